@@ -1,0 +1,9 @@
+using System;
+
+namespace TalviVan.Messaging
+{
+	/// <summary>
+	/// Delegate für Aufrufer von Methode via Funktionszeiger.
+	/// </summary>
+	public delegate void MessageAbo(object sender, object Infos);
+}

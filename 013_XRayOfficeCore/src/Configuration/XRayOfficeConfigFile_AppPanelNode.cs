@@ -1,0 +1,138 @@
+using System;
+using System.Xml;
+
+namespace XRayOfficeCore.Configuration
+{
+    /// <summary>
+    /// XML element for an app panel with typed access to its attributes.
+    /// </summary>
+    public class XRayOfficeConfigFile_AppPanelNode : XmlElement
+    {
+        #region Constructors
+        public XRayOfficeConfigFile_AppPanelNode(string strPrefix, string strLocalName, string strNamespaceURI, XmlDocument doc) :
+            base(strPrefix, strLocalName, strNamespaceURI, doc)
+        {
+            // The known-attributes list is static and grows by four entries with every constructed
+            // node, duplicates included.
+            s_arrKnownAttributes.Add("type");
+            s_arrKnownAttributes.Add("refWindow");
+            s_arrKnownAttributes.Add("LoadOnStartUp");
+            s_arrKnownAttributes.Add("DisposeOnClose");
+        }
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Handle is taken from the first child node; an empty string is returned when there is
+        /// none.
+        /// </summary>
+        public string Handle
+        {
+            get
+            {
+                string strHandle = string.Empty;
+                try
+                {
+                    strHandle = this.ChildNodes[0].InnerText;
+                }
+                catch
+                {
+                }
+                return strHandle;
+            }
+        }
+
+        /// <summary>
+        /// Missing attribute means false; an unparsable value throws.
+        /// </summary>
+        public bool LoadOnStartUp
+        {
+            get
+            {
+                bool valReturn = false;
+                if (this.Attributes["LoadOnStartUp"] != null)
+                {
+                    valReturn = bool.Parse(this.Attributes["LoadOnStartUp"].Value);
+                }
+                return valReturn;
+            }
+        }
+
+        /// <summary>
+        /// Missing or unparsable attribute falls back to true.
+        /// </summary>
+        public bool DisposeOnClose
+        {
+            get
+            {
+                bool valReturn = true;
+
+                try
+                {
+                    valReturn = bool.Parse(this.Attributes["DisposeOnClose"].Value);
+                }
+                catch
+                {
+                }
+                return valReturn;
+            }
+        }
+
+        /// <summary>
+        /// A missing attribute leaves an empty string, which the Guid constructor rejects with an
+        /// exception.
+        /// </summary>
+        public Guid refWindow
+        {
+            get
+            {
+                string strGUID = string.Empty;
+                try
+                {
+                    strGUID = this.Attributes["refWindow"].Value;
+                }
+                catch
+                {
+                }
+                return new Guid(strGUID);
+            }
+        }
+
+        /// <summary>
+        /// Returns attributes not in the shared known list, such as custom settings.
+        /// </summary>
+        public System.Collections.ArrayList AdditionalAttributes
+        {
+            get
+            {
+                System.Collections.ArrayList arrAttrs = new System.Collections.ArrayList();
+                foreach (XmlAttribute attr in this.Attributes)
+                {
+                    if (!s_arrKnownAttributes.Contains(attr.Name))
+                    {
+                        arrAttrs.Add(attr);
+                    }
+                }
+                return arrAttrs;
+            }
+        }
+
+        #endregion
+
+        #region Methods
+        public XmlNodeList GetToolPanels()
+        {
+            return this.SelectNodes("ToolPanel");
+        }
+
+        public XmlNodeList GetHostedPanels()
+        {
+            return this.SelectNodes("Panel");
+        }
+        #endregion
+
+        #region Member
+        protected static System.Collections.ArrayList s_arrKnownAttributes = new System.Collections.ArrayList();
+        #endregion
+    }
+}
