@@ -486,5 +486,13 @@ namespace LanlaLor
 			[In, MarshalAs(UnmanagedType.Interface)] IMAGECOMLib.RgbaAOI pAOI, 
 			[In] int X, 
 			[In] int Y);
+
+		/// <summary>1 lets the mouse wheel zoom the image.</summary>
+		[DispId(118)]
+		int InteractiveZoom { [DispId(118)] set; }
+
+		/// <summary>1 lets the mouse drag scroll the image.</summary>
+		[DispId(119)]
+		int InteractiveScroll { [DispId(119)] set; }
 	}
 }

@@ -22,6 +22,7 @@ namespace LanlaLor
         IVM_TRACK_ELL = 0x4000,
         IVM_TRACK_POLY = 0x8000,
         IVM_TRACK_ARC = 0x10000,
-        IVM_ALL = -1
+        IVM_ALL = -1,
+        IV_MENUF_ALL = -1
     }
 }

@@ -510,5 +510,11 @@ namespace LanlaLor
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(117)]
         public virtual extern void AddAOIOverlay([In, MarshalAs(UnmanagedType.Interface)] IMAGECOMLib.RgbaAOI pAOI, [In] int X, [In] int Y);
+
+        [DispId(118)]
+        public virtual extern int InteractiveZoom { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(118)] set; }
+
+        [DispId(119)]
+        public virtual extern int InteractiveScroll { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(119)] set; }
     }
 }

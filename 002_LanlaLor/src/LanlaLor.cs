@@ -121,7 +121,7 @@ namespace LanlaLor
     {
         public global::LanlaLor.IColorLUTToolInternalDataChangedEvent_DataChangedEventHandler m_DataChangedDelegate;
         public int m_dwCookie;
-        public void DataChanged(global::GaldaLio.IStream a)
+        public void DataChanged(global::LanlaLor.IStream a)
         {
             if (m_DataChangedDelegate != null)
             {

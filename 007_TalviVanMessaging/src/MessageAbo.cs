@@ -1,6 +1,6 @@
 using System;
 
-namespace TalviVan.Messaging
+namespace XRayOffice.Messaging
 {
 	/// <summary>
 	/// Delegate für Aufrufer von Methode via Funktionszeiger.

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Threading;
 
-namespace TalviVan.Messaging
+namespace XRayOffice.Messaging
 {
 	/// <summary>
 	/// Stellt Nachrichtendienst (Singleton-Objekt) zur Verfügung.
@@ -126,6 +126,16 @@ namespace TalviVan.Messaging
 		public void SendMessage(object objSender, string strKey, object objInfos)
 		{
 			RaiseEvent(objSender, strKey, objInfos, this._arrAbos, false);
+		}
+
+		/// <summary>
+		/// Sendet Message ohne Argumente synchron.
+		/// </summary>
+		/// <param name="objSender">Objekt des Senders.</param>
+		/// <param name="strKey">Key des Event.</param>
+		public void SendMessage(object objSender, string strKey)
+		{
+			SendMessage(objSender, strKey, null);
 		}
 
 		/// <summary>
