@@ -38,6 +38,16 @@ namespace MultiViewerNETControl
 
             return radius;
         }
+
+        /// <summary>
+        /// The centre of the mesh's own box, before any transform: the three floats before the
+        /// radius (byte offsets 32 to 44).
+        /// </summary>
+        public unsafe Vector3f GetCenter()
+        {
+            float* center = (float*)m_Data + 8;
+            return new Vector3f(center[0], center[1], center[2]);
+        }
     }
 
     public struct MeshAttribute
@@ -52,6 +62,7 @@ namespace MultiViewerNETControl
         public enum RenderMode
         {
             XRAY = 3,
+            RM_XRAY = XRAY,
             SOLID_WIREFRAME = 2,
             WIREFRAME = 1,
             SOLID = 0,
@@ -162,6 +173,33 @@ namespace MultiViewerNETControl
                 MELTEFEN.MultiViewer.Matrix44dHelpers.setIdentity((MELTEFEN.MultiViewer.Matrix44d*)((byte*)m_Attribute + 48));
             }
         }
+
+        /// <summary>
+        /// Each transform step acts after the steps before it; angles are in degrees.
+        /// </summary>
+        public void Transform_Rotate(Vector3f axis, float angle)
+        {
+            unsafe
+            {
+                MELTEFEN.MultiViewer.Matrix44dHelpers.rotate((MELTEFEN.MultiViewer.Matrix44d*)((byte*)m_Attribute + 48), axis.x, axis.y, axis.z, angle);
+            }
+        }
+
+        public void Transform_Scale(Vector3f factor)
+        {
+            unsafe
+            {
+                MELTEFEN.MultiViewer.Matrix44dHelpers.scale((MELTEFEN.MultiViewer.Matrix44d*)((byte*)m_Attribute + 48), factor.x, factor.y, factor.z);
+            }
+        }
+
+        public void Transform_Translate(Vector3f offset)
+        {
+            unsafe
+            {
+                MELTEFEN.MultiViewer.Matrix44dHelpers.translate((MELTEFEN.MultiViewer.Matrix44d*)((byte*)m_Attribute + 48), offset.x, offset.y, offset.z);
+            }
+        }
     }
 
     public class MeshRef
@@ -174,11 +212,10 @@ namespace MultiViewerNETControl
         public unsafe MeshRef(MELTEFEN.MultiViewer.Mesh* mesh)
         {
             m_pMesh = mesh;
-            // The native mesh holds its data pointer in the second 32-bit slot and its attribute
-            // pointer in the third; reading them as int assumes a 32-bit process, and a 64-bit
-            // build would truncate the pointers.
-            data = new MeshData((MELTEFEN.MultiViewer.MeshData*)*((int*)mesh + 1));
-            attribute = new MeshAttribute((MELTEFEN.MultiViewer.MeshAttribute*)*((int*)mesh + 2));
+            // The native mesh holds its data pointer in the second pointer slot and its attribute
+            // pointer in the third.
+            data = new MeshData(*((MELTEFEN.MultiViewer.MeshData**)mesh + 1));
+            attribute = new MeshAttribute(*((MELTEFEN.MultiViewer.MeshAttribute**)mesh + 2));
         }
 
         /// <summary>
@@ -258,6 +295,39 @@ namespace MultiViewerNETControl
             // Resets the whole subtraction node's transform, not the transforms of its individual
             // meshes.
             MELTEFEN.MultiViewer.Matrix44dHelpers.setIdentity(&((MELTEFEN.MultiViewer.CSGSubtraction*)m_pNode)->transform);
+        }
+
+        /// <summary>
+        /// Like the mesh transforms: each step acts after the steps before it; angles in degrees.
+        /// </summary>
+        public unsafe void Transform_Rotate(Vector3f axis, float angle)
+        {
+            MELTEFEN.MultiViewer.Matrix44dHelpers.rotate(&m_pNode->transform, axis.x, axis.y, axis.z, angle);
+        }
+
+        public unsafe void Transform_Translate(Vector3f offset)
+        {
+            MELTEFEN.MultiViewer.Matrix44dHelpers.translate(&m_pNode->transform, offset.x, offset.y, offset.z);
+        }
+
+        /// <summary>
+        /// The lower corner of the box around the left operand's meshes in world coordinates.
+        /// </summary>
+        public unsafe Vector3f GetLBB0()
+        {
+            MELTEFEN.MultiViewer.Vector3f min, max;
+            MELTEFEN.MultiViewer.DataSetHelper.getBoundingBox(&m_pNode->left, &m_pNode->transform, &min, &max);
+            return new Vector3f(min.x, min.y, min.z);
+        }
+
+        /// <summary>
+        /// The upper corner of that box.
+        /// </summary>
+        public unsafe Vector3f GetLBB1()
+        {
+            MELTEFEN.MultiViewer.Vector3f min, max;
+            MELTEFEN.MultiViewer.DataSetHelper.getBoundingBox(&m_pNode->left, &m_pNode->transform, &min, &max);
+            return new Vector3f(max.x, max.y, max.z);
         }
     }
 
@@ -380,10 +450,10 @@ namespace MultiViewerNETControl
         public unsafe VolumeRef(MELTEFEN.MultiViewer.Volume* volume)
         {
             m_pVolume = volume;
-            // Same pointer layout as MeshRef: data in the second 32-bit slot, attribute in the
-            // third, which again assumes 32-bit pointers.
-            data = new VolumeData((MELTEFEN.MultiViewer.VolumeData*)*((int*)volume + 1));
-            attribute = new VolumeAttribute((MELTEFEN.MultiViewer.VolumeAttribute*)*((int*)volume + 2));
+            // Same pointer layout as MeshRef: data in the second pointer slot, attribute in the
+            // third.
+            data = new VolumeData(*((MELTEFEN.MultiViewer.VolumeData**)volume + 1));
+            attribute = new VolumeAttribute(*((MELTEFEN.MultiViewer.VolumeAttribute**)volume + 2));
         }
 
         /// <summary>

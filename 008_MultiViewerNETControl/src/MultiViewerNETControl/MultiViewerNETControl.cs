@@ -41,6 +41,19 @@ namespace MultiViewerNETControl
 		private System.Windows.Forms.MenuItem m_muRed_Cyan;
 		private System.Windows.Forms.MenuItem m_muHHI_Display;
 
+		/// <summary>
+		/// Creates the engine's render frame for this control, which owns it and its view.
+		/// </summary>
+		public unsafe MultiViewerNETControl()
+		{
+			InitializeComponent();
+			m_ObjectList = new global::MultiViewerNETControl.utility.ObjectList();
+			m_pRenderFrame = Module1.CreateRenderFrame(this);
+			m_pView = m_pRenderFrame->view;
+			m_bDeleteMultiViewerRessources = true;
+			m_fFaktor = 0.01f;
+		}
+
 		public System.Windows.Forms.MenuItem AddMenuItem(string a, System.EventHandler b)
 		{
 			// The context menu is created on first use, so items can be added before any menu is
@@ -80,6 +93,28 @@ namespace MultiViewerNETControl
 			OnPaint(a);
 		}
 
+		/// <summary>
+		/// Reads an STL file and puts its mesh into the scene.
+		/// </summary>
+		public void AddObject(string strFileName)
+		{
+			Add(MeshReader.ReadSTL(strFileName));
+		}
+
+		/// <summary>
+		/// The engine takes no COM meshes, so the container holds nothing of the mesh but what the
+		/// caller sets on it.
+		/// </summary>
+		public global::MultiViewerNETControl.utility.ObjectContainer AddObject(MeshCOMLib.IndexedTriangleMesh mesh)
+		{
+			return new global::MultiViewerNETControl.utility.ObjectContainer();
+		}
+
+		public unsafe void Snapshot()
+		{
+			Module1.SaveSnapshot(m_pRenderFrame, SnapshotName, ExportSize.Width, ExportSize.Height);
+		}
+
 		public void LoadObject(string a)
 		{
 			// Only the text after the last dot is checked. "scan." and "" throw, while a name with
@@ -108,7 +143,7 @@ namespace MultiViewerNETControl
 		{
 			// The object list lives at a fixed offset in the native render frame; every Add,
 			// Remove and Clear uses the same offset.
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
 			Module1.ClearObjectTypes(pObjects);
 			m_ObjectList.Clear();
 			redraw();
@@ -116,7 +151,7 @@ namespace MultiViewerNETControl
 
 		public unsafe CSGNodeSubtractionRef Add(CSGNodeSubtraction node)
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
 			MELTEFEN.MultiViewer.CSGNodeSubtraction* pNode = node.m_pNode;
 			// The returned ref wraps whatever entry AddToObjectTypes returns; keep it to remove
 			// the object later.
@@ -125,42 +160,42 @@ namespace MultiViewerNETControl
 
 		public unsafe SGGeometryNodeRef Add(SGGeometryNode node)
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
 			MELTEFEN.MultiViewer.SGGeometryNode* pNode = node.m_pNode;
 			return new SGGeometryNodeRef(Module1.AddToObjectTypes(pObjects, pNode, 0));
 		}
 
 		public unsafe VolumeRef Add(Volume volume)
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
 			MELTEFEN.MultiViewer.Volume* pVolume = volume.m_pVolume;
 	        return new VolumeRef(Module1.AddToObjectTypes(pObjects, pVolume, 0));
 		}
 
 		public unsafe MeshRef Add(Mesh mesh)
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
 			MELTEFEN.MultiViewer.Mesh* pMesh = mesh.m_pMesh;
 			return new MeshRef(Module1.AddToObjectTypes(pObjects, pMesh, 0));
 		}
 
 		public unsafe void Remove(CSGNodeSubtractionRef node)
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
-			MELTEFEN.MultiViewer.CSGNodeSubtraction* pNode = node.m_pNode;
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.CSGNodeSubtraction* pNode = (MELTEFEN.MultiViewer.CSGNodeSubtraction*) node.m_pNode;
 			Module1.RemoveFromObjectTypes(pObjects, pNode);
 		}
 
 		public unsafe void Remove(SGGeometryNodeRef node)
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
-			MELTEFEN.MultiViewer.SGGeometryNode* pNode = node.m_pNode;
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.SGGeometryNode* pNode = (MELTEFEN.MultiViewer.SGGeometryNode*) node.m_pNode;
 			Module1.RemoveFromObjectTypes(pObjects, pNode);
 		}
 
 		public unsafe void Remove(MeshRef mesh)
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
 			MELTEFEN.MultiViewer.Mesh* pMesh = mesh.m_pMesh;
 			Module1.RemoveFromObjectTypes(pObjects, pMesh);
 		}
@@ -182,7 +217,7 @@ namespace MultiViewerNETControl
 		/// </summary>
 		public unsafe void Clear()
 		{
-			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((int) m_pRenderFrame + 8);
+			MELTEFEN.MultiViewer.ObjectTypes* pObjects = (MELTEFEN.MultiViewer.ObjectTypes*) ((byte*) m_pRenderFrame + 8);
 			Module1.ClearObjectTypes(pObjects);
 		}
 
@@ -191,7 +226,7 @@ namespace MultiViewerNETControl
 		/// </summary>
 		public unsafe void ShowGrid()
 		{
-			bool* pShowGrid = (bool*) ((int) m_pRenderFrame + 192);
+			bool* pShowGrid = (bool*) ((byte*) m_pRenderFrame + 192);
 			(*pShowGrid) = true;
 		}
 
@@ -199,22 +234,22 @@ namespace MultiViewerNETControl
 		{
 			// Perspective values are narrowed to float, while the orthogonal setters pass doubles
 			// through.
-			Module1.SetPerspectiveLH(*((int*) ((int) m_pRenderFrame + 312)), (float) dFOVInRad, (float) dNearPlane, (float) dFarPlane);
+			Module1.SetPerspectiveLH(*((MELTEFEN.MultiViewer.View**) ((byte*) m_pRenderFrame + 312)), (float) dFOVInRad, (float) dNearPlane, (float) dFarPlane);
 		}
 
         public unsafe void SetProjectionPerspectiveRH(double dFOVInRad, double dNearPlane, double dFarPlane)
 		{
-			Module1.SetPerspectiveRH(*((int*) ((int) m_pRenderFrame + 312)), (float) dFOVInRad, (float) dNearPlane, (float) dFarPlane);
+			Module1.SetPerspectiveRH(*((MELTEFEN.MultiViewer.View**) ((byte*) m_pRenderFrame + 312)), (float) dFOVInRad, (float) dNearPlane, (float) dFarPlane);
 		}
 
 		public unsafe void SetProjectionOrthogonalLH(double dLeft, double dRight, double dBottom, double dTop, double dNearPlane, double dFarPlane)
 		{
-			Module1.SetOrthogonalLH(*((int*) ((int) m_pRenderFrame + 312)), dLeft, dRight, dBottom, dTop, dNearPlane, dFarPlane);
+			Module1.SetOrthogonalLH(*((MELTEFEN.MultiViewer.View**) ((byte*) m_pRenderFrame + 312)), dLeft, dRight, dBottom, dTop, dNearPlane, dFarPlane);
 		}
 
 		public unsafe void SetProjectionOrthogonalRH(double dLeft, double dRight, double dBottom, double dTop, double dNearPlane, double dFarPlane)
 		{
-			Module1.SetOrthogonalRH(*((int*) ((int) m_pRenderFrame + 312)), dLeft, dRight, dBottom, dTop, dNearPlane, dFarPlane);
+			Module1.SetOrthogonalRH(*((MELTEFEN.MultiViewer.View**) ((byte*) m_pRenderFrame + 312)), dLeft, dRight, dBottom, dTop, dNearPlane, dFarPlane);
 		}
 
 		public unsafe void SetViewPositionRad(float posX, float poxY, float poxZ, float angleA, float angleB, float angleC)
@@ -226,7 +261,7 @@ namespace MultiViewerNETControl
 			float cosA = (float) System.Math.Cos((double) angleA);
 			float cosB = (float) System.Math.Cos((double) angleB);
 			float cosC = (float) System.Math.Cos((double) angleC);
-			viewMatrix = (double*) ((int) m_pView + 72);
+			viewMatrix = (double*) ((byte*) m_pView + 72);
 			// When angleB is within about 0.0008 rad of +π/2, cosB is nearly zero and the general
 			// formula can no longer tell A and C apart; only C − A still matters, so the matrix is
 			// built from that difference alone.
@@ -301,6 +336,23 @@ namespace MultiViewerNETControl
 			redraw();
 		}
 
+		/// <summary>
+		/// The angles are in degrees: a turns the scene about the vertical axis, b about the
+		/// horizontal one.
+		/// </summary>
+		public void SetViewPosition(float posX, float posY, float posZ, float a, float b)
+		{
+			SetViewPositionRad(posX, posY, posZ, 0f, (float) (a / 180.0 * System.Math.PI), (float) (b / 180.0 * System.Math.PI));
+		}
+
+		/// <summary>
+		/// The text is drawn at the top left of the frame.
+		/// </summary>
+		public unsafe void SetForegroundTextTL(string strText, Color color)
+		{
+			Module1.SetForegroundTextTL(m_pRenderFrame, strText, color);
+		}
+
 		public unsafe Vector3f GetPosition()
 		{
 			double* m_pPosition;
@@ -309,7 +361,7 @@ namespace MultiViewerNETControl
 			// The position is the negated product of the transposed 3×3 rotation with the
 			// translation in elements 12–14. With an identity rotation and translation (1, 2, 3),
 			// the result is (−1, −2, −3).
-			m_pPosition = (double*) (*((int*) ((int) m_pRenderFrame + 312)) + 72);
+			m_pPosition = (double*) ((byte*) *((MELTEFEN.MultiViewer.View**) ((byte*) m_pRenderFrame + 312)) + 72);
 			returner.x = (float) (-(m_pPosition[1] * m_pPosition[13] + m_pPosition[12] * m_pPosition[0] + m_pPosition[2] * m_pPosition[14]));
 			returner.y = (float) (-(m_pPosition[5] * m_pPosition[13] + m_pPosition[4] * m_pPosition[12] + m_pPosition[6] * m_pPosition[14]));
 			returner.z = (float) (-(m_pPosition[9] * m_pPosition[13] + m_pPosition[8] * m_pPosition[12] + m_pPosition[10] * m_pPosition[14]));
@@ -363,6 +415,11 @@ namespace MultiViewerNETControl
             Module1.StopAviRecording(m_pRenderFrame);
 		}
 
+		public unsafe void AviRecordRotation(float x, float y, float z)
+		{
+			Module1.RecordAviRotation(m_pRenderFrame, AVIFileName, m_FPR, x, y, z);
+		}
+
 		public void AviRecordRotation(float xAngle, float yAngle)
 		{
             // Without licence bit 8 this call does nothing and reports nothing.
@@ -395,7 +452,7 @@ namespace MultiViewerNETControl
 		public unsafe void zoom(int Delta)
 		{
 			double* cameraZoom;
-			cameraZoom = (double*) ((int) m_pView + 184);
+			cameraZoom = (double*) ((byte*) m_pView + 184);
 			(*((double*) cameraZoom)) = ((double) m_fFaktor)*((double) (float) Delta) + (*((double*) cameraZoom));
 		}
 
@@ -415,6 +472,10 @@ namespace MultiViewerNETControl
 			{
 				return m_BackColorBottom;
 			}
+			set
+			{
+				m_BackColorBottom = value;
+			}
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("Appearance"), System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
@@ -425,6 +486,11 @@ namespace MultiViewerNETControl
 			{
 				return m_bBackColorBottomEnabled;
 			}
+			[param: MarshalAs(UnmanagedType.U1)]
+			set
+			{
+				m_bBackColorBottomEnabled = value;
+			}
 		}
 
 		[System.ComponentModel.Browsable(true), System.ComponentModel.Category("Coordinate Axis"), System.ComponentModel.DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
@@ -434,12 +500,12 @@ namespace MultiViewerNETControl
 			get
 			{
 				// The flag is read as a byte, so any nonzero value counts as shown.
-				return (*((byte*) ((int) m_pRenderFrame + 348))) != 0;
+				return (*((byte*) ((byte*) m_pRenderFrame + 348))) != 0;
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				(*((bool*) ((int) m_pRenderFrame + 348))) = value;
+				(*((bool*) ((byte*) m_pRenderFrame + 348))) = value;
 				redraw();
 			}
 		}
@@ -451,6 +517,10 @@ namespace MultiViewerNETControl
 			{
 				// The boxed field is unboxed as Size; a null or non-Size value throws.
 				return (System.Drawing.Size)m_Size;
+			}
+			set
+			{
+				m_Size = value;
 			}
 		}
 
@@ -544,12 +614,12 @@ namespace MultiViewerNETControl
 				float eff;
 				// The value is not range-checked; the setter writes it straight to the frame and
 				// repaints.
-				eff = (float) (*((float*) ((int) m_pRenderFrame + 236)));
+				eff = (float) (*((float*) ((byte*) m_pRenderFrame + 236)));
 				return eff;
 			}
 			set
 			{
-				(*((float*) ((int) m_pRenderFrame + 236))) = value;
+				(*((float*) ((byte*) m_pRenderFrame + 236))) = value;
 				redraw();
 			}
 		}
@@ -563,7 +633,7 @@ namespace MultiViewerNETControl
 				// Raw modes 1–5 read as Disabled unless licence bit 4 is set, and any unknown raw
 				// value also reads as Disabled. The stored value is left unchanged, so StereoMod
 				// can differ from this property.
-				switch ((*((int*) ((int) m_pRenderFrame + 232))))
+				switch ((*((int*) ((byte*) m_pRenderFrame + 232))))
 				{
 					case 0 :
 						Stereomodus = eStereoMode.Disabled;
@@ -623,6 +693,10 @@ namespace MultiViewerNETControl
 						break;
 				}
 				return Stereomodus;
+			}
+			set
+			{
+				StereoMod = (MELTEFEN.MultiViewer.StereoMode) (int) value;
 			}
 		}
 
@@ -689,17 +763,21 @@ namespace MultiViewerNETControl
 			{
 				return m_lightDirection;
 			}
+			set
+			{
+				m_lightDirection = value;
+			}
 		}
 
 		protected unsafe MELTEFEN.MultiViewer.StereoMode StereoMod
 		{
 			get
 			{
-				return (MELTEFEN.MultiViewer.StereoMode) (*((int*) ((int) m_pRenderFrame + 232)));
+				return (MELTEFEN.MultiViewer.StereoMode) (*((int*) ((byte*) m_pRenderFrame + 232)));
 			}
 			set
 			{
-				(*((int*) ((int) m_pRenderFrame + 232))) = (int) value;
+				(*((int*) ((byte*) m_pRenderFrame + 232))) = (int) value;
 			}
 		}
 
@@ -766,9 +844,9 @@ namespace MultiViewerNETControl
 			// combination falls through to nothing.
 			if (a.Button == (MouseButtons.Left|MouseButtons.Middle))
 			{
-				view = (MELTEFEN.MultiViewer.View*) ((int) m_pView + 168);
+				view = (MELTEFEN.MultiViewer.View*) ((byte*) m_pView + 168);
 				(*((double*) view)) = ((float) (a.X - m_OldMouseX))*0.009999999776482582 + (*((double*) view));
-				panY = (double*) ((int) m_pView + 176);
+				panY = (double*) ((byte*) m_pView + 176);
 				(*panY) = (*panY) - ((float) (a.Y - m_OldMouseY))*0.009999999776482582;
 				redraw();
 			}
@@ -784,9 +862,9 @@ namespace MultiViewerNETControl
 			}
 			else if (a.Button == MouseButtons.Right)
 			{
-				view = (MELTEFEN.MultiViewer.View*) ((int) m_pView + 168);
+				view = (MELTEFEN.MultiViewer.View*) ((byte*) m_pView + 168);
 				(*((double*) view)) = ((float) (a.X - m_OldMouseX))*0.004999999888241291 + (*((double*) view));
-				panY = (double*) ((int) m_pView + 176);
+				panY = (double*) ((byte*) m_pView + 176);
 				(*panY) = (*panY) - ((float) (a.Y - m_OldMouseY))*0.004999999888241291;
 				redraw();
 			}

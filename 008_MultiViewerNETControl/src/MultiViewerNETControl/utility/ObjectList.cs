@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using PelsaVex.MultiViewer;
 using System.Collections;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
@@ -262,6 +261,16 @@ namespace MultiViewerNETControl.utility
                 throw new System.IndexOutOfRangeException();
 
             return i;
+        }
+
+        public virtual bool Contains(object value)
+        {
+            for (ObjectNode node = first; node != null; node = node.next)
+            {
+                if (object.Equals(node.item, value))
+                    return true;
+            }
+            return false;
         }
 
         public virtual void Insert(int index, object value)

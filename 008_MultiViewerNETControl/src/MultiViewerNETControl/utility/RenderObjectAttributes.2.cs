@@ -12,6 +12,23 @@ namespace MultiViewerNETControl.utility
         protected RenderObjectAttribute* m_Attribute;
         protected Vector3f m_vector;
 
+        public RenderObjectAttributes(RenderObjectAttribute* attr)
+        {
+            m_Attribute = attr;
+        }
+
+        /// <summary>
+        /// Shares the other's native record, as op_Assign does.
+        /// </summary>
+        public RenderObjectAttributes(RenderObjectAttributes other)
+        {
+            m_Attribute = other.m_Attribute;
+        }
+
+        public RenderObjectAttributes()
+        {
+        }
+
         [System.ComponentModel.DescriptionAttribute("Gets or sets the visible state for the selected object"),
         System.ComponentModel.CategoryAttribute("View")]
         public bool Visible

@@ -7,6 +7,8 @@ using System.Globalization;
 
 namespace MultiViewerNETControl.utility
 {
+    public delegate void VectorChangedHandler(Vector3f vector);
+
     /// <summary>
     /// The converter makes a property grid show the vector as one expandable row with editable X, Y
     /// and Z children.
