@@ -608,7 +608,7 @@ namespace XLabGUI
       this.m_ctrMultiview3d.StereoEffect = 0.08F;
       this.m_ctrMultiview3d.Stereomodus = MultiViewerNETControl.eStereoMode.eConventional;
       this.m_ctrMultiview3d.TabIndex = 0;
-      this.m_ctrMultiview3d.View = Declaration.eViews.VIEW_2D_PRE;
+      this.m_ctrMultiview3d.View = Declaration.eViews.YZ;
       this.m_ctrMultiview3d.ViewType = MultiViewerRenderFrame.eViewType.VIEWTYPE_OPENGL;
       this.m_ctrMultiview3d.ZoomFactor = 0.01F;
       this.m_ctrMultiview3d.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_ctrMultiview3d_MouseDown);
@@ -637,7 +637,7 @@ namespace XLabGUI
       this.m_ctrMutiviewerPre.StereoEffect = 0.08F;
       this.m_ctrMutiviewerPre.Stereomodus = MultiViewerNETControl.eStereoMode.eConventional;
       this.m_ctrMutiviewerPre.TabIndex = 1;
-      this.m_ctrMutiviewerPre.View = Declaration.eViews.VIEW_2D_PRE;
+      this.m_ctrMutiviewerPre.View = Declaration.eViews.YZ;
       this.m_ctrMutiviewerPre.ViewType = MultiViewerRenderFrame.eViewType.VIEWTYPE_OPENGL;
       this.m_ctrMutiviewerPre.ZoomFactor = 0.01F;
       this.m_ctrMutiviewerPre.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_ctrMutiviewerPre_MouseDown);
@@ -666,7 +666,7 @@ namespace XLabGUI
       this.m_ctrMultiviewerTop.StereoEffect = 0.08F;
       this.m_ctrMultiviewerTop.Stereomodus = MultiViewerNETControl.eStereoMode.eConventional;
       this.m_ctrMultiviewerTop.TabIndex = 2;
-      this.m_ctrMultiviewerTop.View = Declaration.eViews.VIEW_2D_PRE;
+      this.m_ctrMultiviewerTop.View = Declaration.eViews.YZ;
       this.m_ctrMultiviewerTop.ViewType = MultiViewerRenderFrame.eViewType.VIEWTYPE_OPENGL;
       this.m_ctrMultiviewerTop.ZoomFactor = 0.01F;
       this.m_ctrMultiviewerTop.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_ctrMultiviewerTop_MouseDown);
@@ -695,7 +695,7 @@ namespace XLabGUI
       this.m_ctrMultiviewerLeft.StereoEffect = 0.08F;
       this.m_ctrMultiviewerLeft.Stereomodus = MultiViewerNETControl.eStereoMode.eConventional;
       this.m_ctrMultiviewerLeft.TabIndex = 3;
-      this.m_ctrMultiviewerLeft.View = Declaration.eViews.VIEW_2D_PRE;
+      this.m_ctrMultiviewerLeft.View = Declaration.eViews.YZ;
       this.m_ctrMultiviewerLeft.ViewType = MultiViewerRenderFrame.eViewType.VIEWTYPE_OPENGL;
       this.m_ctrMultiviewerLeft.ZoomFactor = 0.01F;
       this.m_ctrMultiviewerLeft.MouseDown += new System.Windows.Forms.MouseEventHandler(this.m_ctrMultiviewerLeft_MouseDown);

@@ -46,7 +46,7 @@ namespace XLabGUI
       m_ctrMultiview3d.SetProjectionPerspectiveRH(1, 1, 1500);
       m_ctrMultiview3d.SetViewPosition(0, 0, -20, 0, 45);
       m_ctrMultiview3d.ShowCoordinateAxes = true;
-      m_ctrMultiview3d.View = eViews.VIEW_3D;
+      m_ctrMultiview3d.View = eViews.TPerspective;
       m_ctrMultiview3d.SetForegroundTextTL("3D", Color.Black);
       m_ctrMultiview3d.ShowGrid();
       m_ctrMultiview3d.BackColor = Color.LightSteelBlue;
@@ -61,7 +61,7 @@ namespace XLabGUI
       // The designer gives all four viewers OpenGL and VIEW_2D_PRE. Here the three 2D views switch
       // to GDI and each gets its own View. Only the 3D view keeps OpenGL.
       m_ctrMutiviewerPre.ViewType = eViewType.VIEWTYPE_GDI;
-			m_ctrMutiviewerPre.View = eViews.VIEW_2D_PRE;
+			m_ctrMutiviewerPre.View = eViews.YZ;
       m_ctrMutiviewerPre.SetForegroundTextTL("front", Color.DarkBlue);
       m_ctrMutiviewerPre.ShowGrid();
 
@@ -71,7 +71,7 @@ namespace XLabGUI
       m_ctrMultiviewerTop.ShowCoordinateAxes = true;
       m_ctrMultiviewerTop.BackColor = Color.LightSteelBlue;
       m_ctrMultiviewerTop.ViewType = eViewType.VIEWTYPE_GDI;
-			m_ctrMultiviewerTop.View = eViews.VIEW_2D_XZ;
+			m_ctrMultiviewerTop.View = eViews.XZ;
       m_ctrMultiviewerTop.SetForegroundTextTL("top", Color.DarkGreen);
       m_ctrMultiviewerTop.ShowGrid();
 
@@ -81,7 +81,7 @@ namespace XLabGUI
       m_ctrMultiviewerLeft.ShowCoordinateAxes = true;
       m_ctrMultiviewerLeft.BackColor = Color.LightSteelBlue;
       m_ctrMultiviewerLeft.ViewType = eViewType.VIEWTYPE_GDI;
-			m_ctrMultiviewerLeft.View = eViews.VIEW_2D_XY;
+			m_ctrMultiviewerLeft.View = eViews.XY;
       m_ctrMultiviewerLeft.SetForegroundTextTL("left", Color.DarkRed);
       m_ctrMultiviewerLeft.ShowGrid();
 
@@ -937,14 +937,14 @@ namespace XLabGUI
 
         if (objRef.IsValid())
         {
-          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef,eViews.VIEW_3D);
+          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef,eViews.TPerspective);
           m_ObjectCtl.m_objSelectedMesh.BoundingBox = true;
 
         }
         else
         {
           m_ObjectCtl.m_objSelectedMesh = null;
-          m_ObjectCtl.SetSelectedObject(null,eViews.VIEW_3D);
+          m_ObjectCtl.SetSelectedObject(null,eViews.TPerspective);
  
         }
         MultiMultiView.MultiMultiView.GetInstance().redraw();
@@ -971,7 +971,7 @@ namespace XLabGUI
 
         if (objRef.IsValid())
         {
-          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef,eViews.VIEW_2D_PRE);
+          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef,eViews.YZ);
           m_ObjectCtl.m_objSelectedMesh.BoundingBox = true;
 
         }
@@ -979,7 +979,7 @@ namespace XLabGUI
         {
           m_ObjectCtl.m_objSelectedMesh = null;
           // A miss is reported with VIEW_3D, while a hit reports the view that was clicked.
-          m_ObjectCtl.SetSelectedObject(null, eViews.VIEW_3D);
+          m_ObjectCtl.SetSelectedObject(null, eViews.TPerspective);
 
         }
 
@@ -1003,14 +1003,14 @@ namespace XLabGUI
 
         if (objRef.IsValid())
         {
-          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef,eViews.VIEW_2D_XZ);
+          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef,eViews.XZ);
           m_ObjectCtl.m_objSelectedMesh.BoundingBox = true;
 
         }
         else
         {
           m_ObjectCtl.m_objSelectedMesh = null;
-          m_ObjectCtl.SetSelectedObject(null, eViews.VIEW_3D);
+          m_ObjectCtl.SetSelectedObject(null, eViews.TPerspective);
         
         }
 
@@ -1034,14 +1034,14 @@ namespace XLabGUI
 
         if (objRef.IsValid())
         {
-          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef, eViews.VIEW_2D_XY);
+          m_ObjectCtl.m_objSelectedMesh = m_ObjectCtl.SetSelectedObject(objRef, eViews.XY);
           m_ObjectCtl.m_objSelectedMesh.BoundingBox = true;
 
         }
         else
         {
           m_ObjectCtl.m_objSelectedMesh = null;
-          m_ObjectCtl.SetSelectedObject(null, eViews.VIEW_3D);
+          m_ObjectCtl.SetSelectedObject(null, eViews.TPerspective);
 
         }
 

@@ -321,7 +321,7 @@ namespace XLabGUI.FacilityOverview
            this.m_detectorPreviewMultiViewer.StereoEffect = 0.08F;
            this.m_detectorPreviewMultiViewer.Stereomodus = MultiViewerNETControl.eStereoMode.quadbuffer;
            this.m_detectorPreviewMultiViewer.TabIndex = 0;
-           this.m_detectorPreviewMultiViewer.View = Declaration.eViews.V1;
+           this.m_detectorPreviewMultiViewer.View = Declaration.eViews.KV;
            this.m_detectorPreviewMultiViewer.ViewType = MultiViewerRenderFrame.eViewType.ONE_VIEW;
            this.m_detectorPreviewMultiViewer.ZoomFactor = 0.01F;
            // 
@@ -619,7 +619,7 @@ namespace XLabGUI.FacilityOverview
             m_detectorPreviewMultiViewer.SetProjectionPerspectiveRH(1, 1, 1500);
             m_detectorPreviewMultiViewer.SetViewPosition(0, 0, -20, 0, 45);
             m_detectorPreviewMultiViewer.ShowCoordinateAxes = false;
-            m_detectorPreviewMultiViewer.View = Declaration.eViews.V1;
+            m_detectorPreviewMultiViewer.View = Declaration.eViews.KV;
             m_detectorPreviewMultiViewer.SetForegroundTextTL("Detector Preview", System.Drawing.Color.Black);
             m_detectorPreviewMultiViewer.ShowGrid();
             m_detectorPreviewMultiViewer.BackColor = System.Drawing.Color.LightSteelBlue;

@@ -121,7 +121,7 @@ namespace XLabGUI.FacilityOverview
             this.m_detectorPreviewMultiViewer.StereoEffect = 0.08F;
             this.m_detectorPreviewMultiViewer.Stereomodus = MultiViewerNETControl.eStereoMode.StereoRedCyanMode;
             this.m_detectorPreviewMultiViewer.TabIndex = 0;
-            this.m_detectorPreviewMultiViewer.View = Declaration.eViews.isometric;
+            this.m_detectorPreviewMultiViewer.View = Declaration.eViews.KV;
             this.m_detectorPreviewMultiViewer.ViewType = MultiViewerRenderFrame.eViewType.full;
             this.m_detectorPreviewMultiViewer.ZoomFactor = 0.01F;
             this.m_detectorPreviewMultiViewer.Load += new System.EventHandler(this.m_detectorPreviewMultiViewer_Load);
@@ -265,7 +265,7 @@ namespace XLabGUI.FacilityOverview
             this.m_detectorPreviewMultiViewer.SetProjectionPerspectiveRH(1d, 1d, 1500d);
             this.m_detectorPreviewMultiViewer.SetViewPosition(0f, 0f, -20f, 0f, 45f);
             this.m_detectorPreviewMultiViewer.ShowCoordinateAxes = true;
-            this.m_detectorPreviewMultiViewer.View = Declaration.eViews.isometric;
+            this.m_detectorPreviewMultiViewer.View = Declaration.eViews.KV;
             this.m_detectorPreviewMultiViewer.SetForegroundTextTL("Detector Preview", Color.Black);
             this.m_detectorPreviewMultiViewer.ShowGrid();
             this.m_detectorPreviewMultiViewer.BackColor = Color.LightSteelBlue;

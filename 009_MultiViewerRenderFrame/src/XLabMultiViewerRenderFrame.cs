@@ -8,18 +8,32 @@ namespace MultiViewerRenderFrame
     {
         perspective,
         orthognal,
-        preview
+        preview,
+        // The names that 011 uses for the same types.
+        PERSPECTIVE = perspective,
+        VIEWTYPE_OPENGL = perspective,
+        full = perspective,
+        ORTHOGONAL = orthognal,
+        VIEWTYPE_GDI = orthognal,
+        VIEWTYPE_NONE = preview,
+        ONE_VIEW = preview,
+        beamEyeView = preview
     };
 
-    public class ZalnoRelMultiViewerRenderFrame : MultiViewerNETControl.MultiViewerNETControl
+    public class XLabMultiViewerRenderFrame : MultiViewerNETControl.MultiViewerNETControl
     {
         private System.ComponentModel.IContainer components;
-        protected Declaration.eViews m_eView = Declaration.eViews.eView_Perspective;
+        protected Declaration.eViews m_eView = Declaration.eViews.YZ;
         protected eViewType m_eViewType = eViewType.perspective;
         /// <summary>
         /// Half-width of the orthographic box; 10 matches the ±10 used in SetNormalPosition.
         /// </summary>
         protected double m_dViewDistance = 10.0;
+
+        public XLabMultiViewerRenderFrame()
+        {
+            InitializeComponent();
+        }
 
         protected override void Dispose(bool disposing)
         {
@@ -90,31 +104,31 @@ namespace MultiViewerRenderFrame
             // Switches on View, not ViewType; unlisted views leave the camera as it is.
             switch (m_eView)
             {
-                case Declaration.eViews.eView_Perspective:
+                case Declaration.eViews.YZ:
                     {
                         this.SetViewPosition(0, 0, 0, 0, 0);
                         this.SetProjectionOrthogonalRH(-10.0, 10.0, -10.0, 10.0, -1000.0, 1000.0);
                         break;
                     }
-                case Declaration.eViews.eView_Left:
+                case Declaration.eViews.XY:
                     {
                         this.SetViewPosition(0, 0, 0, 90, 0);
                         this.SetProjectionOrthogonalRH(-10.0, 10.0, -10.0, 10.0, -1000.0, 1000.0);
                         break;
                     }
-                case Declaration.eViews.eView_Top:
+                case Declaration.eViews.XZ:
                     {
                         this.SetViewPosition(0, 0, 0, 0, -90);
                         this.SetProjectionOrthogonalRH(-10.0, 10.0, -10.0, 10.0, -1000.0, 1000.0);
                         break;
                     }
-                case Declaration.eViews.eView_Alignment:
+                case Declaration.eViews.KV:
                     {
                         this.SetProjectionPerspectiveRH(1.0, 0.1, 1000.0);
                         SetViewPosition(0, 0, 0, 0, 0);
                         break;
                     }
-                case Declaration.eViews.eView_Flat:
+                case Declaration.eViews.TPerspective:
                     {
                         SetViewPosition(0, 0, -20, 45, 45);
                         this.SetProjectionPerspectiveRH(1.0, 1.0, 1000.0);
