@@ -10,6 +10,7 @@ namespace XRayOfficeCore
         /// </summary>
         public enum HotkeyModifierFlags : int
         {
+            NONE = 0x0,
             modAlt = 0x1,
             modControl = 0x2,
             modShift = 0x4,

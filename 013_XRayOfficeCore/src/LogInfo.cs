@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using de.Bravavex.MELTEFEN.Controls.Icons;
 using SystemIcons = de.Bravavex.MELTEFEN.Controls.Icons.SystemIcons;
 
 namespace XRayOfficeCore

@@ -458,7 +458,7 @@ namespace XRayOfficeCore
 					frmMain.BeginInvoke((ThreadStart)delegate { ShowMsgBox(logInfo); });
 					while(_bWaitForMsgBox)
 					{
-						Application.DoEvents();
+						System.Windows.Forms.Application.DoEvents();
 						Thread.Sleep(10);
 					}
 				}

@@ -633,7 +633,7 @@ namespace XRayOfficeCore
 
             foreach (HotKey hk in _listHotKeys)
             {
-                if (hk.Modifier == Modifiers.NONE && hk.Key == key)
+                if (hk.Modifier == HotKey.HotkeyModifierFlags.NONE && hk.Key == key)
                 {
                     hotKey = hk;
                     break;

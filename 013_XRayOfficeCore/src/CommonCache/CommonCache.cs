@@ -56,7 +56,7 @@ namespace XRayOfficeCore.CommonCache {
             if (strProgID == string.Empty) {
                 // Empty ProgID shows a message and returns null instead of throwing; a null ProgID
                 // skips this check and fails in GetTypeFromProgID.
-                MessageBox.Show(Resources.CannotCreateCOMObjectFromEmptyProgID);
+                MessageBox.Show(Properties.Resources.CannotCreateCOMObjectFromEmptyProgID);
                 return default(object);
             }
             //create comobject
@@ -77,7 +77,7 @@ namespace XRayOfficeCore.CommonCache {
                 //check if prog id is defined
                 if (strProgID == string.Empty) {
                     throw new Exception(
-                        Resources.CannotCreateCOMObjectFromEmptyProgID);
+                        Properties.Resources.CannotCreateCOMObjectFromEmptyProgID);
                 }
 
                 //check if server is defined
@@ -92,7 +92,7 @@ namespace XRayOfficeCore.CommonCache {
                 // Unregistered ProgIDs yield a null type, reported here with a resource message
                 // instead of an ArgumentNullException from CreateInstance.
                 if (type == null) {
-                    throw new Exception(Resources.TypeCouldNotBeLoaded);
+                    throw new Exception(Properties.Resources.TypeCouldNotBeLoaded);
                 }
 
                 //create instance of com object
@@ -116,7 +116,7 @@ namespace XRayOfficeCore.CommonCache {
             // Only empty strings are rejected; null arguments pass this check.
             if (strAssemblyFile == string.Empty || strClassName == string.Empty) {
                 throw new Exception(
-                    Resources.CannotCreateNetObjectFromEmptyAssemblyName);
+                    Properties.Resources.CannotCreateNetObjectFromEmptyAssemblyName);
             }
 
             object obj = null;
@@ -128,7 +128,7 @@ namespace XRayOfficeCore.CommonCache {
                 // The file name is resolved to a full path first because Assembly.LoadFile
                 // requires an absolute path.
                 string strFilePath = RessourceManager.GetFullFilePath(strAssemblyFile);
-                strMessage = string.Format(Resources.CanNotLoadAssemby, strFilePath);
+                strMessage = string.Format(Properties.Resources.CanNotLoadAssemby, strFilePath);
                 // LoadFile loads the file into its own context, so the same assembly loaded by
                 // another path yields distinct, incompatible types.
                 assembly = Assembly.LoadFile(strFilePath);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using XRayOfficeInterfaces.Configuration;
 using System.ComponentModel;
 using de.Bravavex.MELTEFEN.Controls.PropertyGridHelper;
 using de.Bravavex.MELTEFEN.Controls.PropertyGridHelper.Converters;
@@ -234,7 +233,7 @@ namespace XRayOfficeCore.Configuration
                     if (item.Category != string.Empty)
                         listAttributes.Add(new CategoryAttribute(item.Category));
                     else
-                        listAttributes.Add(new CategoryAttribute(Resources.SettingsCategory));
+                        listAttributes.Add(new CategoryAttribute(XRayOfficeCore.Properties.Resources.SettingsCategory));
                     if (listAttributes.Count > 0)
                         property.Attributes = listAttributes.ToArray();
 

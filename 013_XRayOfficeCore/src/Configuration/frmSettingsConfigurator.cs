@@ -10,7 +10,7 @@ using de.Bravavex.MELTEFEN.Controls;
 using de.Bravavex.MELTEFEN.Controls.Comparer;
 using de.Bravavex.MELTEFEN.Controls.PropertyGridHelper;
 using de.Bravavex.MELTEFEN.Controls.PropertyGridHelper.Converters;
-using de.Bravavex.MELTEFEN.Controls.Icons;
+using static de.Bravavex.MELTEFEN.Controls.Icons;
 
 namespace XRayOfficeCore.Configuration
 {
@@ -688,7 +688,7 @@ namespace XRayOfficeCore.Configuration
         /// <param name="e"></param>
         private void tvwPanelNodes_DragOver(object sender, DragEventArgs e)
         {
-            // Drop rules: an item whose panel type is Node is never accepted. Empty space accepts
+            // Drop rules: an item whose panel type is None is never accepted. Empty space accepts
             // any other type. Only top-level nodes take children. Panel and DeskPanel accept any
             // type, and ToolPanel accepts only ToolPanel.
             try
@@ -701,7 +701,7 @@ namespace XRayOfficeCore.Configuration
                     if (t != null)
                     {
                         PanelType targetType = _adapter.GetPanelType(t);
-                        if (targetType != PanelType.Node)
+                        if (targetType != PanelType.None)
                         {
                             Point targetPoint = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
                             TreeNode targetNode = ((TreeView)sender).GetNodeAt(targetPoint);
@@ -1145,7 +1145,7 @@ namespace XRayOfficeCore.Configuration
         private void lvwRessourceSettings_DragDrop(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.None;
-            Point targetPoint = ((ListView)sender).PointToClient(new Point(e.X, e.Y));
+            Point targetPoint = ((System.Windows.Forms.ListView)sender).PointToClient(new Point(e.X, e.Y));
             
             // When the drag comes from the available list, the payload is a ListViewItem, so this
             // lookup yields null and the else branch runs.

@@ -86,7 +86,7 @@ namespace XRayOfficeCore.Configuration
 
             foreach (Control c in pgSettings.Controls)
             {
-                ToolStrip ts = c as ToolStrip;
+                System.Windows.Forms.ToolStrip ts = c as System.Windows.Forms.ToolStrip;
                 if(ts!=null)
                 {
                     // Item an Position 2 entfernen, da dies der große Button zum "Nach Kategorie anordnen" ist..
@@ -119,10 +119,10 @@ namespace XRayOfficeCore.Configuration
 
                 // The button and the combo box are registered under the same Guid, so one right
                 // controls both and only superusers get them.
-                IRightsCommand cmd = rs.AddRightsCommandControl(new Guid("40605f4c-b6a9-4e30-95a7-d89694b017bb"), tsbtnCreateFile,null);
+                IRightsCommand cmd = rs.AddRightsCommandControl(new Guid("40605f4c-b6a9-4e30-95a7-d89694b017bb"), tsbtnCreateFile,(Image)null);
                 cmd.SuperUserOnly = true;
 
-                cmd = rs.AddRightsCommandControl(new Guid("40605f4c-b6a9-4e30-95a7-d89694b017bb"), tscmbTextFileType, null);
+                cmd = rs.AddRightsCommandControl(new Guid("40605f4c-b6a9-4e30-95a7-d89694b017bb"), tscmbTextFileType, (Image)null);
                 cmd.SuperUserOnly = true;
             }
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using XRayOfficeCore;
 using XRayOfficeCore.GUI;
 using XRayOfficeCore.Configuration;
-using XRayOfficeCore.Configuration.GUI;
 using de.Bravavex.MELTEFEN.Controls;
 
 namespace XRayOfficeCore.GUI

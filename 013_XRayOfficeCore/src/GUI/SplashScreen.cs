@@ -5,15 +5,10 @@ namespace XRayOfficeCore.GUI
     using System.Windows.Forms;
     using System.Xml;
     using System.Threading;
-	using Configuration.Layouts;
 	using XRayOfficeCore;
     using XRayOfficeCore.Configuration;
-    using XRayOfficeCore.Extensions;
-    using XRayOfficeCore.GUI.xrayOfficeControls;
-    using XRayOfficeCore.GUI.xrayOfficeControls.Forms;
     using XRayOfficeCore.Properties;
     using XRayOfficeCore.Resources;
-    using XRayOfficeCore.Security;
 
     public class SplashScreen : Form, ISplashScreen, ISplashScreenEvents, ISplashWarning, ISplashError
     {

@@ -413,7 +413,7 @@ namespace XRayOfficeCore.GUI
 
         private void DeleteAllToolTipsInToolStrip(Control inControl)
         {
-            if (inControl is ToolStrip)
+            if (inControl is System.Windows.Forms.ToolStrip)
             {
                 // ToolStrip keeps its ToolTip in a non-public property, so reflection is needed to
                 // reach it. The recursion does not descend into a strip once it is found.
@@ -482,9 +482,9 @@ namespace XRayOfficeCore.GUI
                 res.ApplyResources(control, control.Name);
 
                 control.Enabled = true;
-                if (obj is ToolStrip)
+                if (obj is System.Windows.Forms.ToolStrip)
                 {
-                    ToolStrip toolStrip = (ToolStrip)obj;
+                    System.Windows.Forms.ToolStrip toolStrip = (System.Windows.Forms.ToolStrip)obj;
 
                     foreach (ToolStripItem item in toolStrip.Items)
                     {

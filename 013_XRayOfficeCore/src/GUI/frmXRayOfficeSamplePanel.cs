@@ -4,8 +4,6 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
-using de.Bravavex.MELTEFEN.Logging;
-using de.Bravavex.MELTEFEN.Tools.Helpers;
 using XRayOffice;
 using XRayOffice.Messaging;
 using XRayOfficeCore.AccessManagement;
@@ -37,7 +35,7 @@ namespace XRayOfficeCore.GUI
 				// rights.
 				if (rightsServer != null)
 				{
-					rightsServer.AddResource(Resources.ResourceManager);
+					rightsServer.AddResource(Properties.Resources.ResourceManager);
 					rightsServer.AddRightsCommandControl(GetAccessUid(), this, this.Icon);
 					rightsServer.AddRightsCommandControl(new Guid("e42b7e6d-a8de-4af2-a423-5828674e65ef"), GetAccessUid(),
 					                                      grbSample, icon);
