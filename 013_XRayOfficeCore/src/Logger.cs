@@ -106,36 +106,22 @@ namespace XRayOfficeCore
 					// "log.txt" when no config file is loaded.
 					strRet = SettingsManager.getInstance().GetValue<string>("errorlog/file/logpath", strDefaultLogPath + "log.txt", Properties.Resources.cmt_logPathDisplay, Properties.Resources.cmt_logpath);
 
-					string[] strElements = strRet.Split(new string[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
-
-					// The last path element gets a date prefix, so "C:\\Logs\\app.txt" on 5 March
-					// 2024 becomes "C:\\Logs\\240305_app.txt" and a new file starts each day.
-					strElements[strElements.GetUpperBound(0)] = DateTime.Now.ToString("yyMMdd") + "_" + strElements[strElements.GetUpperBound(0)];
+					// The file name gets a date prefix, so "/var/log/app.txt" on 5 March 2024
+					// becomes "/var/log/240305_app.txt" and a new file starts each day.
+					string strFileName = DateTime.Now.ToString("yyMMdd") + "_" + Path.GetFileName(strRet);
+					string strDirLog = Path.GetDirectoryName(strRet);
 
 					// A bare file name with no directory is placed in a "Log" folder under the
 					// settings path.
-					if(strElements.Length == 1)
+					if(string.IsNullOrEmpty(strDirLog))
 					{
-						string strPath = SettingsManager.getInstance().Settingspath;
-						string strDirLog = strPath + "\\" + "Log" + "\\";
-
-						if(!System.IO.Directory.Exists(strDirLog))
-						{
-							System.IO.Directory.CreateDirectory(strDirLog);
-						}
-						strRet = strDirLog + strElements[0];
+						strDirLog = Path.Combine(SettingsManager.getInstance().Settingspath, "Log");
 					}
-					else
+					if(!System.IO.Directory.Exists(strDirLog))
 					{
-						// Empty elements were dropped by the split, so doubled or trailing
-						// backslashes collapse when the path is rebuilt.
-						string strDirLog = string.Join("\\", strElements, 0, strElements.Length - 1);
-						if(!System.IO.Directory.Exists(strDirLog))
-						{
-							System.IO.Directory.CreateDirectory(strDirLog);
-						}
-						strRet = string.Join("\\", strElements);
+						System.IO.Directory.CreateDirectory(strDirLog);
 					}
+					strRet = Path.Combine(strDirLog, strFileName);
 				}
 				catch(System.Exception)
 				{

@@ -452,7 +452,7 @@ namespace XRayOfficeCore
             }
             else
             {
-                strFullPath = ApplicationPath + "\\" + strFilename;
+                strFullPath = Path.Combine(ApplicationPath, strFilename);
             }
             return strFullPath;
         }

@@ -37,6 +37,16 @@ namespace XRayOfficeCore
         Error = 0x03,
         Fatal = 0x04,
         System = 0x05,
+        // the same levels under the names other parts use
+        ERROR = Error,
+        FATAL = Fatal,
+        WARNING = Warn,
+        SYSTEM = System,
+        LOG_ERROR = Error,
+        LOG_EXCEPTION = Error,
+        LOG_MESSAGE = Info,
+        all = System,
+        simple_exception = Error,
     }
 
 }

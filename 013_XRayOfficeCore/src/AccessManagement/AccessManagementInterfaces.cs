@@ -19,7 +19,16 @@ namespace XRayOfficeCore.AccessManagement
         UserCanceled = 0x00,
         OK = 0x01,
         UserUnknown = 0x02,
-        WrongPassword = 0x03
+        WrongPassword = 0x03,
+        // the same results under the names the rights server, its login form and the shell use
+        notLogged = UserCanceled,
+        Ok = OK,
+        success = OK,
+        Error = UserUnknown,
+        failNoUser = UserUnknown,
+        PasswordError = WrongPassword,
+        wrongPassword = WrongPassword,
+        failWrongPassword = WrongPassword
     }
 
     /// <summary>

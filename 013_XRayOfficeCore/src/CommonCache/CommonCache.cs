@@ -163,8 +163,10 @@ namespace XRayOfficeCore.CommonCache {
                 if (hEntry.Value != null) {
                     // Compares against Type.ToString(), the namespace-qualified name without
                     // assembly, so "System.String" matches but "String" does not; subclasses never
-                    // match.
-                    if (hEntry.Value.GetType().ToString() == strTypeName) {
+                    // match. A loaded assembly's runtime type is RuntimeAssembly, so assemblies match
+                    // "System.Reflection.Assembly" through the is-check.
+                    if (hEntry.Value.GetType().ToString() == strTypeName ||
+                        (hEntry.Value is System.Reflection.Assembly && strTypeName == typeof(System.Reflection.Assembly).ToString())) {
                         hasResult.Add(hEntry.Key, hEntry.Value);
                     }
                 }

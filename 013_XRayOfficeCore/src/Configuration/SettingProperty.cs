@@ -225,7 +225,8 @@ namespace XRayOfficeCore.Configuration
         {
             string strValue = Node.Attributes["value"].Value;
 
-            byte[] buffer = Encoding.Default.GetBytes(strValue);
+            // Windows-1252 maps every byte to one char and back; the UTF-8 default of Mono does not.
+            byte[] buffer = Encoding.GetEncoding(1252).GetBytes(strValue);
             MemoryStream stream = new MemoryStream(buffer);
             BinaryFormatter bf = new BinaryFormatter();
             _value = (T)bf.Deserialize(stream);
@@ -256,7 +257,7 @@ namespace XRayOfficeCore.Configuration
                     bf.Serialize(ms, _value);
                     byte[] buffer = ms.ToArray();
 
-                    string strBuffer = Encoding.Default.GetString(buffer);
+                    string strBuffer = Encoding.GetEncoding(1252).GetString(buffer);
 
                     Node.SetAttribute("value", strBuffer);
 

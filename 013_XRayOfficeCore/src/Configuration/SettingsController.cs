@@ -15,10 +15,10 @@ namespace XRayOfficeCore.Configuration
             get
             {
                 string directoryName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                // Always ends in a backslash so callers can append file names directly.
-                if (!directoryName.EndsWith(@"\"))
+                // Always ends in a separator so callers can append file names directly.
+                if (!directoryName.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    directoryName += @"\";
+                    directoryName += Path.DirectorySeparatorChar;
                 }
                 return directoryName;
             }
@@ -67,7 +67,7 @@ namespace XRayOfficeCore.Configuration
                 // the config throws. The folder is created if needed.
                 if (s_strSettingspath == string.Empty)
                 {
-                    s_strSettingspath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\";
+                    s_strSettingspath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
                     string strPath = string.Empty;
                     try
                     {
@@ -79,18 +79,18 @@ namespace XRayOfficeCore.Configuration
                     catch { }
                     if (strPath == string.Empty)
                     {
-                        strPath = @"Example Imaging Lab\";
+                        strPath = @"Example Imaging Lab";
                     }
-                    s_strSettingspath += strPath;
+                    s_strSettingspath = Path.Combine(s_strSettingspath, strPath);
                     if (!Directory.Exists(s_strSettingspath))
                     {
                         Directory.CreateDirectory(s_strSettingspath);
                     }
                     // The separator is appended after the directory check so XMLLocation can
                     // simply concatenate the file name.
-                    if (!s_strSettingspath.EndsWith(@"\"))
+                    if (!s_strSettingspath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
-                        s_strSettingspath += @"\";
+                        s_strSettingspath += Path.DirectorySeparatorChar;
                     }
                 }
                 return s_strSettingspath;

@@ -72,7 +72,7 @@ namespace XRayOfficeCore.Configuration
                 if (s_strSettingspath == String.Empty)
                 {
                     String ProgDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-                    s_strSettingspath = ProgDataPath + "\\";
+                    s_strSettingspath = ProgDataPath;
                     string strConfigPart = string.Empty;
                     try
                     {
@@ -85,15 +85,14 @@ namespace XRayOfficeCore.Configuration
 
                     if (strConfigPart == string.Empty)
                     {
-                        strConfigPart = "Bravavex MELTEFEN\\";
+                        strConfigPart = "Bravavex MELTEFEN";
                     }
-                    s_strSettingspath += strConfigPart;
+                    s_strSettingspath = Path.Combine(s_strSettingspath, strConfigPart);
 
 
                     if (!Directory.Exists(s_strSettingspath)) Directory.CreateDirectory(s_strSettingspath);
-                    // A trailing backslash is guaranteed because file names and "Backups\\" are
-                    // appended directly.
-                    if (!s_strSettingspath.EndsWith("\\")) s_strSettingspath += "\\";
+                    // A trailing separator is guaranteed because file names are appended directly.
+                    if (!s_strSettingspath.EndsWith(Path.DirectorySeparatorChar.ToString())) s_strSettingspath += Path.DirectorySeparatorChar;
                 }
                 return s_strSettingspath;
             }
@@ -150,7 +149,7 @@ namespace XRayOfficeCore.Configuration
             get
             {
                 string strRetVal = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-                if (!strRetVal.EndsWith("\\")) strRetVal += "\\";
+                if (!strRetVal.EndsWith(Path.DirectorySeparatorChar.ToString())) strRetVal += Path.DirectorySeparatorChar;
                 return strRetVal;
             }
         }
@@ -226,8 +225,8 @@ namespace XRayOfficeCore.Configuration
                 // s_dLastBackup starts as DateTime.MinValue, so the first call always backs up.
                 if (DateTime.Now.Subtract(s_dLastBackup).TotalHours > 24)
                 {
-                    string strBackUpPath = Settingspath + "Backups\\";
-                    string strBackUpPathToday = strBackUpPath + DateTime.Now.ToString("yyyyMMdd");
+                    string strBackUpPath = Path.Combine(Settingspath, "Backups");
+                    string strBackUpPathToday = Path.Combine(strBackUpPath, DateTime.Now.ToString("yyyyMMdd"));
                     // There is one folder per day, named year, month and day as eight digits. If
                     // today's folder already exists, nothing is copied, but the timestamp is still
                     // updated.
@@ -241,7 +240,7 @@ namespace XRayOfficeCore.Configuration
                         // GetFiles is not recursive, so only files directly in the settings folder
                         // are copied and the Backups subfolder is never copied into itself.
                         foreach (FileInfo file in origin.GetFiles())
-                            File.Copy(file.FullName, strBackUpPathToday + "\\" + file.Name);
+                            File.Copy(file.FullName, Path.Combine(strBackUpPathToday, file.Name));
 
                         //Backups löschen
                         DirectoryInfo backupDirsInfo = new DirectoryInfo(strBackUpPath);

@@ -10,6 +10,9 @@ namespace XRayOfficeCore.Configuration
     public enum StyleOfLayoutBar : int
     {
         Buttons = 0x00,
-        DropDownButton =  0x01
+        DropDownButton =  0x01,
+        // the same styles under the names the shell uses
+        SingleButtons = Buttons,
+        DropDown = DropDownButton
     }
  }

@@ -13,7 +13,10 @@ namespace XRayOfficeCore.GUI
     public enum ApplicationDockStyle : int
     {
         Out = 0x00,
-        In = 0x01
+        In = 0x01,
+        // the same places under the names the shell uses
+        Floating = Out,
+        Visible = In
     }
 
     /// <summary>

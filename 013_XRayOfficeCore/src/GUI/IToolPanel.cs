@@ -12,7 +12,9 @@ namespace XRayOfficeCore.GUI
         Left,
         Right,
         Top,
-        Bottom
+        Bottom,
+        // not docked to any edge
+        Floating = None
     }
 
     /// <summary>

@@ -346,10 +346,12 @@ namespace XRayOfficeCore.GUI
             if (inControl is System.Windows.Forms.ToolStrip)
             {
                 // ToolStrip exposes its tooltip only through a non-public property, so reflection
-                // is used; a missing property or null value throws here.
-                System.Windows.Forms.ToolTip tt = (System.Windows.Forms.ToolTip)inControl.GetType().GetProperty("ToolTip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(inControl, null);
+                // is used; where the runtime has no such property (Mono) there is nothing to remove.
+                System.Reflection.PropertyInfo pi = inControl.GetType().GetProperty("ToolTip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                System.Windows.Forms.ToolTip tt = pi == null ? null : (System.Windows.Forms.ToolTip)pi.GetValue(inControl, null);
 
-                tt.RemoveAll();
+                if (tt != null)
+                    tt.RemoveAll();
                 return;
             }
 

@@ -44,6 +44,9 @@ namespace XRayOfficeCore.GUI
 					// Required for Windows Form Designer support
 					//
 					InitializeComponent();
+					// Created here, not in Load: rows can arrive while the window is still being
+					// shown on its thread.
+					_arrSplashInfos = new BindingSource();
 
 					#region Init Application Loading
 						#region Get amount of actions
@@ -473,7 +476,6 @@ namespace XRayOfficeCore.GUI
 			{
 				try
 				{
-					_arrSplashInfos = new BindingSource();
 					// Only the three columns below are shown; each DataPropertyName binds to a
 					// SplashInformation property.
 					dgvGrid.AutoGenerateColumns = false;

@@ -416,9 +416,12 @@ namespace XRayOfficeCore.GUI
             if (inControl is System.Windows.Forms.ToolStrip)
             {
                 // ToolStrip keeps its ToolTip in a non-public property, so reflection is needed to
-                // reach it. The recursion does not descend into a strip once it is found.
-                ToolTip toolTip = (ToolTip)inControl.GetType().GetProperty("ToolTip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(inControl, null);
-                toolTip.RemoveAll();
+                // reach it; where the runtime has no such property (Mono) there is nothing to remove.
+                // The recursion does not descend into a strip once it is found.
+                System.Reflection.PropertyInfo pi = inControl.GetType().GetProperty("ToolTip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                ToolTip toolTip = pi == null ? null : (ToolTip)pi.GetValue(inControl, null);
+                if (toolTip != null)
+                    toolTip.RemoveAll();
             }
             else
             {
