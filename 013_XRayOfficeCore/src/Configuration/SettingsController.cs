@@ -67,7 +67,9 @@ namespace XRayOfficeCore.Configuration
                 // the config throws. The folder is created if needed.
                 if (s_strSettingspath == string.Empty)
                 {
-                    s_strSettingspath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                    // On Unix CommonApplicationData is /usr/share, which users can't write; there the
+                    // user's data folder ($XDG_DATA_HOME, ~/.local/share) holds the settings.
+                    s_strSettingspath = Environment.GetFolderPath(Path.DirectorySeparatorChar == '/' ? Environment.SpecialFolder.LocalApplicationData : Environment.SpecialFolder.CommonApplicationData);
                     string strPath = string.Empty;
                     try
                     {

@@ -21,6 +21,7 @@ namespace XRayOfficeCore.Configuration
         private static bool s_hasChanges = false;
         private static System.Resources.ResourceManager s_resourceManager = null;
         private static DateTime s_dLastBackup;
+        private static bool s_bInBackUp;
         private static DateTime s_dateLastloadtime = DateTime.Now;
         private static Timer tmrSave;
         private static string s_strSettingspath = String.Empty;
@@ -71,7 +72,9 @@ namespace XRayOfficeCore.Configuration
                 // wins; a failure reading it is ignored and the fixed folder name is used instead.
                 if (s_strSettingspath == String.Empty)
                 {
-                    String ProgDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                    // On Unix CommonApplicationData is /usr/share, which users can't write; there the
+                    // user's data folder ($XDG_DATA_HOME, ~/.local/share) holds the settings.
+                    String ProgDataPath = Environment.GetFolderPath(Path.DirectorySeparatorChar == '/' ? Environment.SpecialFolder.LocalApplicationData : Environment.SpecialFolder.CommonApplicationData);
                     s_strSettingspath = ProgDataPath;
                     string strConfigPart = string.Empty;
                     try
@@ -220,8 +223,13 @@ namespace XRayOfficeCore.Configuration
 
         private void BackUp()
         {
+            // A failed backup is logged, and the Logger reads its settings through getInstance,
+            // which calls BackUp again: that inner call does nothing.
+            if (s_bInBackUp)
+                return;
             try
             {
+                s_bInBackUp = true;
                 // s_dLastBackup starts as DateTime.MinValue, so the first call always backs up.
                 if (DateTime.Now.Subtract(s_dLastBackup).TotalHours > 24)
                 {
@@ -262,6 +270,10 @@ namespace XRayOfficeCore.Configuration
             catch(Exception exc)
             {
                 Logger.getInstance().Write(exc, LogType.Error);
+            }
+            finally
+            {
+                s_bInBackUp = false;
             }
         }
 
