@@ -541,7 +541,13 @@ namespace XRayOfficeCore
 					{
 						// The file is opened on its own thread so the shell launch does not block
 						// the caller.
-						Thread T = new Thread(delegate() { Process.Start(sFile); });
+						Thread T = new Thread(delegate()
+						{
+							// An exception on this thread would end the program (no viewer for
+							// the file, e.g. no xdg-open on Linux), so it is only logged.
+							try { Process.Start(sFile); }
+							catch(System.Exception ex) { Logger.getInstance().Write(ex, LogType.Error); }
+						});
 						T.Start();
 					}
 				}
