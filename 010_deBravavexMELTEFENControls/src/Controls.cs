@@ -89,4 +89,42 @@ namespace de.Bravavex.MELTEFEN.Controls
 			}
 		}
 	}
+
+	/// <summary>
+	/// Menu strip of the library's forms.
+	/// </summary>
+	public class MenuStrip : System.Windows.Forms.MenuStrip
+	{
+	}
+
+	/// <summary>
+	/// Menu item that the rights server can enable, disable and hide.
+	/// </summary>
+	public class ToolStripMenuItem : System.Windows.Forms.ToolStripMenuItem, IEZRTEnableControl
+	{
+		public event EventHandler EnabledSet;
+
+		public ToolStripMenuItem()
+		{
+		}
+
+		public ToolStripMenuItem(string text, System.Drawing.Image image)
+			: base(text, image)
+		{
+		}
+
+		/// <summary>
+		/// Sets the value first and then raises EnabledSet.
+		/// </summary>
+		public new bool Enabled
+		{
+			get { return base.Enabled; }
+			set
+			{
+				base.Enabled = value;
+				if (EnabledSet != null)
+					EnabledSet(this, EventArgs.Empty);
+			}
+		}
+	}
 }

@@ -51,9 +51,17 @@ namespace de.Bravavex.MELTEFEN.Controls
 		/// </summary>
 		public static class Common
 		{
-			public static Image MoveDown { get { return GetImage("Common_MoveDown"); } }
-			public static Image MoveUp { get { return GetImage("Common_MoveUp"); } }
-			public static Image Record { get { return GetImage("Common_Record"); } }
+			public static Bitmap MoveDown { get { return (Bitmap)GetImage("Common_MoveDown"); } }
+			public static Bitmap MoveUp { get { return (Bitmap)GetImage("Common_MoveUp"); } }
+			public static Bitmap Record { get { return (Bitmap)GetImage("Common_Record"); } }
+			public static Bitmap Delete { get { return (Bitmap)GetImage("Common_Delete"); } }
+			public static Bitmap NewFile { get { return (Bitmap)GetImage("Common_NewFile"); } }
+			public static Bitmap Save { get { return (Bitmap)GetImage("Common_Save"); } }
+			public static Bitmap RenameFolder { get { return (Bitmap)GetImage("Common_RenameFolder"); } }
+			public static Bitmap user { get { return (Bitmap)GetImage("Common_user"); } }
+			public static Bitmap userGroup { get { return (Bitmap)GetImage("Common_userGroup"); } }
+			public static Bitmap FolderClosed { get { return (Bitmap)GetImage("Common_FolderClosed"); } }
+			public static Bitmap Properties { get { return (Bitmap)GetImage("Common_Properties"); } }
 		}
 	}
 }

@@ -146,7 +146,7 @@ namespace XRayOfficeCore.GUI
         /// Each ToolPanel may have a static menu-item.
         /// Dynamic items can be specified in the XRay.Menu.file via the 'activecontrol' tag.
         /// </summary>
-        public virtual ToolStripMenuItem StaticMenuItem
+        public virtual System.Windows.Forms.ToolStripMenuItem StaticMenuItem
         {
             get
             {
