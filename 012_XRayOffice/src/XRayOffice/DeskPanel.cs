@@ -14,6 +14,10 @@ using de.Bravavex.MELTEFEN.Controls;
 using de.Bravavex.MELTEFEN.Controls.PropertyGridHelper;
 
 using Application = XRayOfficeCore.Application;
+using TabbedDocument = TD.SandDock.TabbedDocument;
+using DockableWindow = TD.SandDock.DockableWindow;
+using ContainerDockLocation = TD.SandDock.ContainerDockLocation;
+using WindowOpenMethod = TD.SandDock.WindowOpenMethod;
 
 namespace XRayOffice
 {

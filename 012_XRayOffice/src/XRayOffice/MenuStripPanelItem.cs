@@ -6,6 +6,7 @@ using XRayOfficeCore.GUI;
 using XRayOfficeCore.Logging;
 using XRayOfficeCore.AccessManagement;
 using TD.SandDock;
+using WindowOpenMethod = TD.SandDock.WindowOpenMethod;
 
 namespace XRayOffice
 {

@@ -145,16 +145,16 @@ namespace XRayOffice
                     }
                 }
 
-                Application.EnableVisualStyles();
-                Application.SetCompatibleTextRenderingDefault(false);
+                System.Windows.Forms.Application.EnableVisualStyles();
+                System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
                 frmOffice = new XRayOffice(strFileName);
                 if (frmOffice.QuitApplicationAtStartUp)
                 {
-                    Application.Exit();
+                    System.Windows.Forms.Application.Exit();
                 }
                 else
                 {
-                    Application.Run(frmOffice);
+                    System.Windows.Forms.Application.Run(frmOffice);
                 }
             }
             catch (Win32Exception e)

@@ -9,6 +9,9 @@ using System.Diagnostics;
 using System.IO;
 using XRayOffice.Messaging;
 using ToolStripMenuItem = System.Windows.Forms.ToolStripMenuItem;
+using ToolStrip = System.Windows.Forms.ToolStrip;
+using MenuStrip = System.Windows.Forms.MenuStrip;
+using ToolStripButton = System.Windows.Forms.ToolStripButton;
 
 namespace XRayOffice
 {
