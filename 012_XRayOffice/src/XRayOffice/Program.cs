@@ -19,6 +19,7 @@ namespace XRayOffice
         [STAThread]
         public static void Main(string[] astrArguments)
         {
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
             StartUp su = new StartUp(astrArguments);
         }
 

@@ -30,7 +30,7 @@ namespace XRayOffice
         {
             XRayOffice frmOffice = null;
             String     strUserFile = String.Empty;
-            _strDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Bravavex MELTEFEN\\";
+            _strDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Bravavex MELTEFEN");
             Boolean boolUseAdminLogin   = false;
             Boolean boolSingleInstance  = false;
             
@@ -45,7 +45,7 @@ namespace XRayOffice
                 {
                     if (xmlNodeApp.Attributes["Settingspath"] != null)
                     {
-                        _strDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\" + xmlNodeApp.Attributes["Settingspath"].Value + "\\";
+                        _strDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), xmlNodeApp.Attributes["Settingspath"].Value);
                     }
                     if (xmlNodeApp.Attributes["useAdminLogin"] != null)
                     {
@@ -103,7 +103,7 @@ namespace XRayOffice
                 }
 
                 String strPassword = String.Empty;
-                strUserFile = _strDirectory + "UserLogin.dat";
+                strUserFile = Path.Combine(_strDirectory, "UserLogin.dat");
                 if (boolUseAdminLogin)
                 {
                     // look for the default directory
@@ -282,13 +282,14 @@ namespace XRayOffice
                         arlServices.Add(xmlNode.InnerText);
                     }
                 }
-                ServiceController[] services = ServiceController.GetServices();
+                // Services are asked for only when one is named (GetServices throws on Mono).
+                ServiceController[] services = arlServices.Count > 0 ? ServiceController.GetServices() : new ServiceController[0];
                 foreach (String strServiceName in arlServices)
                 {
                     for (int i = 0; i < services.Length; i++)
                     {
                         boolProcess = false;
-                        if (strServiceName.EndsWith("*") && services[i].ServiceName.StartsWith(strServiceName.Substring(0, strServiceName.Length - 2)))
+                        if (strServiceName.EndsWith("*") && services[i].ServiceName.StartsWith(strServiceName.Substring(0, strServiceName.Length - 1)))
                         {
                             boolProcess = true;
                         }
@@ -319,7 +320,7 @@ namespace XRayOffice
                         boolProcess = false;
                         if (strProcessName.EndsWith("*"))
                         {
-                            if (process.ProcessName.ToLower().StartsWith(strProcessName.ToLower().Substring(0, strProcessName.Length - 2)))
+                            if (process.ProcessName.ToLower().StartsWith(strProcessName.ToLower().Substring(0, strProcessName.Length - 1)))
                             {
                                 boolProcess = true;
                             }
