@@ -162,6 +162,9 @@ namespace XRayOfficeCore
 				s_logger = new Logger();
 				s_notify = new NotifyIcon();
 				s_notify.Icon = Icons.XRayOfficeIcon;
+				// ~Logger hides the icon; the icon's own finalizer would run after the display has
+				// closed and, after a balloon, end the process on Mono.
+				GC.SuppressFinalize(s_notify);
 			}
 
 			return s_logger;

@@ -14,9 +14,10 @@ namespace XRayOfficeCore.GUI
     {
         Out = 0x00,
         In = 0x01,
-        // the same places under the names the shell uses
-        Floating = Out,
-        Visible = In
+        // the shell's own two requests (its DockChanged handler); panels are created In, which
+        // leaves the document where the docking put it
+        Floating = 0x02,
+        Visible = 0x03
     }
 
     /// <summary>

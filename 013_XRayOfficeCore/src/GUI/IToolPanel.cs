@@ -13,8 +13,8 @@ namespace XRayOfficeCore.GUI
         Right,
         Top,
         Bottom,
-        // not docked to any edge
-        Floating = None
+        // floated by the shell; None (at creation) leaves the window where the docking put it
+        Floating
     }
 
     /// <summary>

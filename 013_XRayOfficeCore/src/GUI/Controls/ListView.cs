@@ -194,12 +194,14 @@ namespace XRayOfficeCore.GUI.Controls
                 // Subitems take the item's style, so the stripe colour fills the whole row.
                 e.Item.UseItemStyleForSubItems = true;
 
-                // Even indexes (0, 2, 4 and so on) use colour 1, odd indexes use colour 2.
+                // Even indexes (0, 2, 4 and so on) use colour 1, odd indexes use colour 2. Set only
+                // on a change: each assignment repaints the list (on Mono without end).
                 if (e.ItemIndex % 2 == 0)
                 {
-                    e.Item.BackColor = _lineBackGroundColor1;
+                    if (e.Item.BackColor != _lineBackGroundColor1)
+                        e.Item.BackColor = _lineBackGroundColor1;
                 }
-                else
+                else if (e.Item.BackColor != _lineBackGroundColor2)
                 {
                     e.Item.BackColor = _lineBackGroundColor2;
                 }
