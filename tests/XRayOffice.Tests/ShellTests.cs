@@ -1,0 +1,50 @@
+using System;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Xml;
+using Xunit;
+
+namespace XRayOffice.Tests
+{
+    [Collection("Shell")]
+    public class ShellTests
+    {
+        private readonly ShellFixture _shell;
+
+        public ShellTests(ShellFixture shell)
+        {
+            _shell = shell;
+        }
+
+        [Fact]
+        public void MainFormFromTheExampleSettingsHostsTheApplicationAndTheTools()
+        {
+            Assert.Equal(new[]
+            {
+                "document Sample frmXRayOfficeSamplePanel open Fill",
+                "button Sample Sample frmXRayOfficeSamplePanel open Fill",
+                "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
+                "mnuTools Status Status frmStatusInfo open Bottom",
+                "mnuTools Sample tool Sample tool EmptyToolPanel open Right",
+            }, _shell.Shell.Hosted());
+        }
+
+        [Fact]
+        public void ClosedToolReopensFromItsToolsMenuEntryWhereItWasDocked()
+        {
+            Assert.Equal(new[] { "Sample tool EmptyToolPanel closed None", "Sample tool EmptyToolPanel open Right" },
+                _shell.Shell.CloseAndReopenTool("Sample tool"));
+        }
+
+        [Fact]
+        public void StartUpWithAnEmptyKillServicesListAsksForNoServices()
+        {
+            // StartUp writes <KillServices> with empty entries on the first start; the next start
+            // reads it back.
+            XmlDocument settings = new XmlDocument();
+            settings.LoadXml("<XRayOffice><App /><KillServices><process /><service /></KillServices></XRayOffice>");
+            object startUp = FormatterServices.GetUninitializedObject(typeof(global::XRayOffice.StartUp));
+            typeof(global::XRayOffice.StartUp).GetMethod("StopServices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(startUp, new object[] { settings });
+        }
+    }
+}
