@@ -38,7 +38,8 @@ namespace XRayOffice.Tests
 
             _domain = AppDomain.CreateDomain("Shell", null, new AppDomainSetup { ApplicationBase = strBin });
             Shell = (ShellRunner)_domain.CreateInstanceAndUnwrap(typeof(ShellRunner).Assembly.FullName, typeof(ShellRunner).FullName);
-            Shell.Open(strFile);
+            // a path relative to the directory of the start, as in README's start command
+            Shell.Open(Path.GetTempPath(), Path.Combine(Path.GetFileName(Folder), "settings.xml"));
         }
 
         public void Dispose()
@@ -63,9 +64,10 @@ namespace XRayOffice.Tests
         private global::XRayOffice.XRayOffice _form;
         private Thread _thread;
 
-        public void Open(string strFile)
+        public void Open(string strDirectory, string strFile)
         {
             string strCurrentDirectory = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(strDirectory);
             ManualResetEvent shown = new ManualResetEvent(false);
             _thread = new Thread(() =>
             {
@@ -77,7 +79,7 @@ namespace XRayOffice.Tests
             _thread.SetApartmentState(ApartmentState.STA);
             _thread.Start();
             shown.WaitOne(60000);
-            // the form moves into the settings file's folder
+            // the form has moved into the settings file's folder
             Directory.SetCurrentDirectory(strCurrentDirectory);
         }
 

@@ -462,6 +462,8 @@ namespace XRayOffice
                 try
                 {
                     // Das Arbeitsverzeichnis auf das Verzeichnis der XML-Datei setzen.
+                    // A relative path is resolved first, against the directory the program started in.
+                    strXmlFilePath = System.IO.Path.GetFullPath(strXmlFilePath);
                     System.IO.Directory.SetCurrentDirectory(new System.IO.FileInfo(strXmlFilePath).Directory.ToString());
 
                     // Hooked before LoadOfficeXML so that language changes and static menu items
