@@ -813,6 +813,8 @@ namespace de.Bravavex.MELTEFEN.Controls
 
 			// The first selection of the root happens with events suppressed, so building the tree
 			// does not navigate or raise DirectoryChanged.
+			// The root shows its children, not the placeholder that My Computer starts with
+			ExploreNode(RootNode);
 			m_bSuppressEvents = true;
 			ExpTree.Nodes.Add(RootNode);
 			RootNode.Expand();
@@ -871,7 +873,7 @@ namespace de.Bravavex.MELTEFEN.Controls
 				// Splits the rest of the path into one segment per level. From My Computer,
 				// "C:\Data\Sub" gives "C:", "Data" and "Sub". The walk stops at the first segment
 				// with no matching child and selects a node only when the last segment matches.
-				string[] astrDirs = strPath.Split(new char[] { '\\' });
+				string[] astrDirs = strPath.Split(new char[] { Path.DirectorySeparatorChar });
 				int iNumDirs = astrDirs.Length;
 				bool bFoundMatch = false;
 				// Expand subtree
@@ -919,7 +921,7 @@ namespace de.Bravavex.MELTEFEN.Controls
 			if (ExpTree.SelectedNode == null || strPath == null || strPath == "")
 				return RootNode;
 
-			char[] chTrim = new char[] { '\\' };
+			char[] chTrim = new char[] { Path.DirectorySeparatorChar };
 			string strCompare;
 			strCompare = ((TreeFileNode)ExpTree.SelectedNode).FullName;
 			// Character prefix test against the selected node's path. With "C:\Data" selected,
@@ -956,8 +958,8 @@ namespace de.Bravavex.MELTEFEN.Controls
 				}
 			}
 			// A path with no known prefix is walked from My Computer, with its first segment being
-			// the drive.
-			strPath = strPath.Trim(chTrim);
+			// the drive ("" for the root "/", so a leading separator stays).
+			strPath = strPath.TrimEnd(chTrim);
 			return MyCompNode;
 		}
 
@@ -979,9 +981,9 @@ namespace de.Bravavex.MELTEFEN.Controls
 				int iIconIndex = GetFileInformation(strDrive, FileType.Drive, ref DrvFileInfo);
 
 				Drive.Text = DrvFileInfo.DisplayName;
-				// First two characters of the drive root ("C:\" gives "C:"), matched against path
-				// segments in UpdateTreeView.
-				Drive.DriveID = strDrive.Substring(0, 2);
+				// The drive root without its separator ("C:\" gives "C:", "/" gives ""), matched
+				// against path segments in UpdateTreeView.
+				Drive.DriveID = strDrive.TrimEnd(Path.DirectorySeparatorChar);
 				Drive.ImageIndex = iIconIndex;
 				Drive.SelectedImageIndex = iIconIndex;
 
