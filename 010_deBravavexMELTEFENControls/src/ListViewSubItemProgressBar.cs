@@ -59,13 +59,12 @@ namespace de.Bravavex.MELTEFEN.Controls
         #region Private Methods
         private void DrawSubItem(DrawListViewSubItemEventArgs e, string strText)
         {
-            if (e.Item.Selected)
+            // Set only when it changes: Mono's setter repaints the list even for the same colour,
+            // which would draw the cell again and again.
+            Color colFore = e.Item.Selected ? Color.White : e.Item.ForeColor;
+            if (e.SubItem.ForeColor != colFore)
             {
-                e.SubItem.ForeColor = Color.White;
-            }
-            else
-            {
-                e.SubItem.ForeColor = e.Item.ForeColor;
+                e.SubItem.ForeColor = colFore;
             }
 
             // SubItem.Text must hold a number on the 0 to 100 scale; text that doesn't parse
