@@ -251,8 +251,12 @@ namespace XRayOfficeCore
                     ChannelServices.RegisterChannel(_messagingChannel, false);
                 }
                 
+                MessagingServer msgServer = (MessagingServer)Activator.GetObject(typeof(MessagingServer), Properties.Settings.Default.MessagingServerUrl);
                 ServiceController service = new ServiceController(Properties.Settings.Default.MessagingServiceName);
-                if (service.Status != System.ServiceProcess.ServiceControllerStatus.Running)
+                // Only Windows has a service manager (Mono's ServiceController throws NotImplementedException):
+                // elsewhere the messaging host is started by hand (README) and runs when it answers.
+                bool boolServiceManager = Environment.OSVersion.Platform == PlatformID.Win32NT;
+                if (boolServiceManager && service.Status != System.ServiceProcess.ServiceControllerStatus.Running)
                 {
                     if (service.Status == ServiceControllerStatus.Paused)
                         service.Continue();
@@ -260,9 +264,8 @@ namespace XRayOfficeCore
                         service.Start();
                 }
 
-                if (service.Status == ServiceControllerStatus.Running)
+                if (boolServiceManager ? service.Status == ServiceControllerStatus.Running : MessagingHostAnswers(msgServer))
                 {
-                    MessagingServer msgServer = (MessagingServer)Activator.GetObject(typeof(MessagingServer), Properties.Settings.Default.MessagingServerUrl);
                     if (msgServer == null)
                         return null;
                     else
@@ -272,6 +275,21 @@ namespace XRayOfficeCore
                 {
                     throw new RemotingException(Properties.Resources.MessagingServiceConnectionFailedError);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Without a service manager the messaging host runs when its MessagingServer answers a call.
+        /// </summary>
+        private static bool MessagingHostAnswers(MessagingServer msgServer)
+        {
+            try
+            {
+                return msgServer.Events != null;
+            }
+            catch (RemotingException)
+            {
+                return false;
             }
         }
 
