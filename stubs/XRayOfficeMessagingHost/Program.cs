@@ -24,7 +24,13 @@ namespace XRayOfficeMessagingHost
         {
             string strUrl = args.Length > 0 ? args[0] : c_strDefaultUrl;
             // ipc://portName/objectUri
-            string[] arrParts = strUrl.Substring("ipc://".Length).Split(new char[] { '/' }, 2);
+            string[] arrParts = strUrl.StartsWith("ipc://") ? strUrl.Substring("ipc://".Length).Split(new char[] { '/' }, 2) : new string[0];
+            if (arrParts.Length < 2)
+            {
+                Console.Error.WriteLine("usage: XRayOfficeMessagingHost.exe [ipc://portName/objectUri]");
+                Environment.ExitCode = 1;
+                return;
+            }
 
             Dictionary<string, string> dictChannelProperties = new Dictionary<string, string>();
             dictChannelProperties.Add("portName", arrParts[0]);
