@@ -393,7 +393,7 @@ namespace XRayOfficeCore.Messaging
                     return;
                 }
             }
-            throw new Exception(Properties.Resources.TriedToRaiseNotExistingEvent);
+            throw new Exception(String.Format(Properties.Resources.TriedToRaiseNotExistingEvent, EventKey_));
         }
         #endregion
 
