@@ -220,7 +220,7 @@ namespace XRayOfficeCore.Configuration
             try
             {
                 string[] dllUndType = _settingNode.SelectSingleNode("Handle").InnerText.Split(':');
-                Assembly dll = Assembly.LoadFile(RessourceManager.ApplicationPath + @"\" + dllUndType[0]);
+                Assembly dll = Assembly.LoadFile(System.IO.Path.Combine(RessourceManager.ApplicationPath, dllUndType[0]));
                 _elementType = dll.GetType(dllUndType[1]);
             }
             catch (Exception ex)

@@ -159,7 +159,7 @@ namespace XRayOfficeCore.Configuration
                     // The Handle text is expected as "assembly file:type name", with the file
                     // relative to the application path.
                     String[] strHandle = _settingNode.SelectSingleNode("Handle").InnerText.Split(new String[] { ":" }, StringSplitOptions.None);
-                    Assembly assembly = Assembly.LoadFile(RessourceManager.ApplicationPath + "\\" + strHandle[0]);
+                    Assembly assembly = Assembly.LoadFile(System.IO.Path.Combine(RessourceManager.ApplicationPath, strHandle[0]));
 
                     _elementType = assembly.GetType(strHandle[1]);
 

@@ -15,17 +15,17 @@ namespace XRayOfficeCore.Configuration
     internal class SettingsConfigAdapter
     {
         /// <summary>
-        /// The classes of every assembly in the program folder that match; assemblies that can't be
-        /// loaded are skipped.
+        /// The classes of every loaded assembly (the program's and the plug-ins of the settings
+        /// file) that match; assemblies whose types can't be read are skipped.
         /// </summary>
         private static List<Type> FindTypes(Predicate<Type> match)
         {
             List<Type> listTypes = new List<Type>();
-            foreach (string strFile in Directory.GetFiles(RessourceManager.ApplicationPath, "*.dll"))
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 try
                 {
-                    foreach (Type t in Assembly.LoadFile(strFile).GetTypes())
+                    foreach (Type t in assembly.GetTypes())
                     {
                         if (!t.IsAbstract && match(t))
                             listTypes.Add(t);
