@@ -24,6 +24,7 @@ namespace XRayOffice.Tests
                 "document Sample frmXRayOfficeSamplePanel open Fill",
                 "button Sample Sample frmXRayOfficeSamplePanel open Fill",
                 "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
+                "mnuTools Settings Settings frmSettingsGrid open Left",
                 "mnuTools Status Status frmStatusInfo open Bottom",
                 "mnuTools Sample tool Sample tool EmptyToolPanel open Right",
             }, _shell.Shell.Hosted());

@@ -136,11 +136,30 @@ namespace XRayOfficeCore.Configuration
             probUseDisplayNames.ValueChanged += new EventHandler<SettingPropertyEventArgs<bool>>(probUseDisplayNames_ValueChanged);
             SettingsManager.DataChanged += new EventHandler(SettingsManager_DataChanged);
             SettingsManager.DataAdded += new EventHandler(SettingsManager_DataAdded);
+            pgSettings.SelectedObjectsChanged += new EventHandler(pgSettings_SelectedObjectsChanged);
             
             // Initial bag. Later rebuilds happen in SettingsManager_DataAdded and
             // frmSettingsGrid_CurrentUserChanged.
             pgSettings.SelectedObject = new SettingPropertyBag( SettingsManager.getInstance().Items );  
 
+        }
+
+        /// <summary>
+        /// Mono's property grid builds its toolbar anew for every selected object, without the
+        /// export items; they are put back as the constructor placed them.
+        /// </summary>
+        void pgSettings_SelectedObjectsChanged(object sender, EventArgs e)
+        {
+            foreach (Control c in pgSettings.Controls)
+            {
+                System.Windows.Forms.ToolStrip ts = c as System.Windows.Forms.ToolStrip;
+                if (ts != null && tsbtnCreateFile != null && !ts.Items.Contains(tsbtnCreateFile))
+                {
+                    ts.Items.RemoveAt(2);
+                    ts.Items.Add(tscmbTextFileType);
+                    ts.Items.Add(tsbtnCreateFile);
+                }
+            }
         }
 
         #region Complete Refresh der Anzeige zu Änderung der UseDisplayName-Eigenschaft
@@ -341,7 +360,7 @@ namespace XRayOfficeCore.Configuration
                 // Removes the last five characters, ".resx", and writes a copy alongside, so
                 // "SettingsTexts.resx" also gives "SettingsTexts.de.resx". An existing copy is
                 // overwritten. This must run after Save, since it copies the saved file.
-                fiDefaultFile.CopyTo(fiDefaultFile.Directory + "\\" + fiDefaultFile.Name.Substring(0, fiDefaultFile.Name.Length - 5) + ".de.resx", true);
+                fiDefaultFile.CopyTo(Path.Combine(fiDefaultFile.DirectoryName, fiDefaultFile.Name.Substring(0, fiDefaultFile.Name.Length - 5) + ".de.resx"), true);
             }
         }
 
@@ -358,8 +377,9 @@ namespace XRayOfficeCore.Configuration
             if (item.Hidden == false)
             {
                 // GetString returns null when no text exists under this key. In diff mode only
-                // such entries are written.
-                string strRes = SettingsManager.ResourceManager.GetString(item.FullPath);
+                // such entries are written. Without a texts resource (as SettingItem reads it)
+                // there is no text at all.
+                string strRes = SettingsManager.ResourceManager != null ? SettingsManager.ResourceManager.GetString(item.FullPath) : null;
                 // Wenn diff, dann wird prüfen ob der Eintrag Existiert, falls ja dann nicht anhängen...
                 if (!bDiff || strRes == null)
                 {
