@@ -215,8 +215,9 @@ namespace XRayOfficeCore.GUI
         public void ActivatePanel()
         {
             OnPanelActivating();
-            // A focused panel is already active, so Activate is only called when it has no focus.
-            if (!Focused)
+            // A focused panel is already active, so Activate is only called when it has no focus;
+            // a desk panel's application is not registered, as in ClosePanel and OpenPanel.
+            if (!Focused && XRayOfficeApplication != null)
                 XRayOfficeApplication.Activate();
         }
 

@@ -87,8 +87,8 @@ namespace XRayOfficeCore.GUI
         {
             get
             {
-                // Looked up on every access. ClosePanel and OpenPanel check for null; the other
-                // panel actions use the result directly.
+                // Looked up on every access. ActivatePanel, ClosePanel and OpenPanel check for
+                // null; the other panel actions use the result directly.
                 return XRayOfficeRessourceManager.FindTool(this);
             }
         }
@@ -279,9 +279,9 @@ namespace XRayOfficeCore.GUI
         public void ActivatePanel()
         {
             // Subscribers are notified before activation; Activate is only called when the panel
-            // does not already have focus.
+            // does not already have focus. A desk panel's tool is not registered (see ClosePanel).
             this.OnPanelActivating();
-            if (!this.Focused)
+            if (!this.Focused && this.XRayOfficeTool != null)
             {
                 this.XRayOfficeTool.Activate();
             }
