@@ -1060,7 +1060,10 @@ namespace XRayOffice
             // One button per layout, named after it so CheckMenuItems can find the current one.
             if (_resMng.ConfigFile.AppSection.LayoutBarStyle == XRayOfficeCore.Configuration.StyleOfLayoutBar.SingleButtons)
             {
-                applicationBar.Items.Clear();
+                // Only the layout buttons before toolStripSeparatorAppBar are rebuilt; the
+                // separator and the application buttons after it stay.
+                while (applicationBar.Items.IndexOf(toolStripSeparatorAppBar) > 0)
+                    applicationBar.Items.RemoveAt(0);
 
                 foreach (XRayOfficeCore.Configuration.XRayOfficeConfigFile_LayoutNode node in _resMng.ConfigFile.Layouts)
                 {
@@ -1738,8 +1741,12 @@ namespace XRayOffice
 			if (strName == String.Empty)
 				return;
 
-			// Renaming saves the current layout under the new name; an empty name cancels.
+			// Renaming saves the current layout under the new name; an empty name cancels. The
+			// start layout follows the rename, and the renamed layout stays the current one.
+			if (_resMng.ConfigFile.AppSection.SelectedLayout == _resMng.CurrentLayout)
+				_resMng.ConfigFile.AppSection.SelectedLayout = strName;
 			SaveLayout(strName);
+			_resMng.CurrentLayout = strName;
 
             InitLayoutManager();
         }
