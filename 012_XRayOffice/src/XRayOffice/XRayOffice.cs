@@ -2207,9 +2207,9 @@ namespace XRayOffice
                 if (File.Exists(strFile))
                 {
                     // Opens the log with the program associated with its file type; errors are
-                    // ignored.
+                    // ignored. On Linux the desktop's opener stands for that association.
                     Process prcNewProcess = new Process();
-                    prcNewProcess.StartInfo = new ProcessStartInfo(strFile);
+                    prcNewProcess.StartInfo = Environment.OSVersion.Platform == PlatformID.Unix ? new ProcessStartInfo("xdg-open", "\"" + strFile + "\"") : new ProcessStartInfo(strFile);
                     prcNewProcess.Start();
                 }
                 else
@@ -2235,8 +2235,8 @@ namespace XRayOffice
                 {
                     Process prcNewProcess = new Process();
                     // The folder path is quoted so a path with spaces reaches explorer as one
-                    // argument.
-                    prcNewProcess.StartInfo = new ProcessStartInfo("explorer", "\"" + sDir + "\"");
+                    // argument. Linux has no explorer; the desktop's opener shows the folder there.
+                    prcNewProcess.StartInfo = new ProcessStartInfo(Environment.OSVersion.Platform == PlatformID.Unix ? "xdg-open" : "explorer", "\"" + sDir + "\"");
                     prcNewProcess.Start();
                 }
                 else
