@@ -2441,13 +2441,14 @@ namespace XRayOffice
 
 		private void _Sender_DockChanged(XRayOfficeCore.Application sender, EventArgs args)
 		{
+			// Docked is the style just requested: Floating floats the document, Visible docks it.
 			if (sender.Docked == XRayOfficeCore.GUI.ApplicationDockStyle.Floating)
 			{
-				((TD.SandDock.TabbedDocument)((System.Windows.Forms.Form)sender.AppPanel).Parent).OpenDocked();
+				((TD.SandDock.TabbedDocument)((System.Windows.Forms.Form)sender.AppPanel).Parent).OpenFloating();
 			}
 			else if(sender.Docked == XRayOfficeCore.GUI.ApplicationDockStyle.Visible)
 			{
-				((TD.SandDock.TabbedDocument)((System.Windows.Forms.Form)sender.AppPanel).Parent).OpenFloating();
+				((TD.SandDock.TabbedDocument)((System.Windows.Forms.Form)sender.AppPanel).Parent).OpenDocked();
 			}
 		}
 
