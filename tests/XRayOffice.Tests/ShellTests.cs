@@ -16,18 +16,23 @@ namespace XRayOffice.Tests
             _shell = shell;
         }
 
+        /// <summary>
+        /// What the example settings' Default layout shows.
+        /// </summary>
+        internal static readonly string[] ExampleHosted =
+        {
+            "document Sample frmXRayOfficeSamplePanel open Fill",
+            "button Sample Sample frmXRayOfficeSamplePanel open Fill",
+            "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
+            "mnuTools Settings Settings frmSettingsGrid open Left",
+            "mnuTools Status Status frmStatusInfo open Bottom",
+            "mnuTools Sample tool Sample tool EmptyToolPanel open Right",
+        };
+
         [Fact]
         public void MainFormFromTheExampleSettingsHostsTheApplicationAndTheTools()
         {
-            Assert.Equal(new[]
-            {
-                "document Sample frmXRayOfficeSamplePanel open Fill",
-                "button Sample Sample frmXRayOfficeSamplePanel open Fill",
-                "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
-                "mnuTools Settings Settings frmSettingsGrid open Left",
-                "mnuTools Status Status frmStatusInfo open Bottom",
-                "mnuTools Sample tool Sample tool EmptyToolPanel open Right",
-            }, _shell.Shell.Hosted());
+            Assert.Equal(ExampleHosted, _shell.Shell.Hosted());
         }
 
         [Fact]
