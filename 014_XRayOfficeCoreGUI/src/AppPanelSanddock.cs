@@ -211,6 +211,10 @@ namespace XRayOfficeCore.GUI
         /// </summary>
         private void SaveXML()
         {
+            // The shell's close asks to save its layout after the applications are cleaned up;
+            // this panel's application is gone then, and with it its node to save into.
+            if (this.XRayOfficeApplication == null)
+                return;
             XmlNode node = ((XmlNode)XRayOfficeRessourceManager.ConfigFile.PanelsSection).SelectSingleNode("//AppPanel[@refWindow='" + this.XRayOfficeApplication.RefWindow.ToString().ToLower() + "']");
             if (node != null)
             {

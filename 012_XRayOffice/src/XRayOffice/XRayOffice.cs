@@ -1829,9 +1829,10 @@ namespace XRayOffice
 
                     // Returns merged menu items until only two remain in menuBar1. [XRayOffice,
                     // File, Edit, Help] gives File and Edit back and leaves XRayOffice and Help.
+                    // Insert, unlike Mono's Add, takes an item out of the strip that holds it.
                     while (menuBar1.Items.Count != 2)
                     {
-                        mnuSelectedAppMenuStrip.Items.Add(menuBar1.Items[1]);
+                        mnuSelectedAppMenuStrip.Items.Insert(mnuSelectedAppMenuStrip.Items.Count, menuBar1.Items[1]);
                     }
                 }
 
@@ -2552,7 +2553,7 @@ namespace XRayOffice
                     // = 2 moves.
                     for (int i = 1; i < iMenuItemCount; i++)
                     {
-                        mnuSelectedAppMenuStrip.Items.Add(menuBar1.Items[1]);
+                        mnuSelectedAppMenuStrip.Items.Insert(mnuSelectedAppMenuStrip.Items.Count, menuBar1.Items[1]);
                     }
                 }
 
@@ -2602,9 +2603,10 @@ namespace XRayOffice
                         aList.Add(menuBar1.Items[i]);
                     }
                     
+                    // Insert, unlike Mono's Add, takes the item out of menuBar1.
                     foreach (ToolStripItem item in aList)
                     {
-                        mnuSelectedAppMenuStrip.Items.Add(item);
+                        mnuSelectedAppMenuStrip.Items.Insert(mnuSelectedAppMenuStrip.Items.Count, item);
                     }
                 }
 
