@@ -7,7 +7,7 @@ namespace XLabGUI
     /// Detector geometry, pixel grid, afterglow and efficiency settings for the property grid.
     /// Pixel pitch is derived from size over count whenever either of them changes.
     /// </summary>
-    public class DetectorBase : ICustomClass
+    public class DetectorBase : ICustomClass, ISupportsQuantumEfficiency
     {
         protected double m_dTranslX;
         protected double m_dTranslY;
@@ -409,9 +409,17 @@ namespace XLabGUI
         }
 
         /// <summary>
+        /// Sets the given quantumefficiency for the detector.
+        /// </summary>
+        public void SetQuantumEfficiency(QuantumEfficiency q)
+        {
+            m_objQuantumEfficiency = q;
+        }
+
+        /// <summary>
         /// Removes the quantumefficiency from the detector.
         /// </summary>
-        internal void RemoveQuantumEfficiency()
+        public void DeleteQuantumEfficiency()
         {
             {
                 try
@@ -425,7 +433,7 @@ namespace XLabGUI
         /// <summary>
         /// Gets or sets the quantum efficiency for the detector.
         /// </summary>
-        internal QuantumEfficiency QuantumEfficiency
+        public QuantumEfficiency QuantumEfficiency
         {
             get
             {

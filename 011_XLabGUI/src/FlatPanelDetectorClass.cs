@@ -5,16 +5,9 @@ using System.Drawing.Design;
 using Linie;
 using LanlaLor;
 using System.ComponentModel;
-using XlabCore.Symboltable;
-using CalculationF;
 
 namespace XLabGUI
 {
-/// <summary>
-/// The explicit 0 makes energy equal 1. Files store the name rather than the number, so the names
-/// must not change.
-/// </summary>
-public enum eSignalFormation { photon = 0, energy };
 
 
 /// <summary>

@@ -19,7 +19,7 @@ namespace XLabGUI
 
 		public ConeClass()
 		{
-			m_eObjectType = GeometricObject.eObjectType.CONE;
+			m_eObjectType = eObjectType.CONE;
 			m_dRadius = 1.0;
 			m_dHeight = 1.0;
 			m_bIsOK = true;

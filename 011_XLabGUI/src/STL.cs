@@ -264,7 +264,7 @@ public class STL : GeometricObject
     /// Weight is hidden from the grid but is still saved and restored through STLData.
     /// </summary>
     [Browsable(false)]
-    public double Weight
+    public override double Weight
     {
         get
         {
@@ -279,7 +279,7 @@ public class STL : GeometricObject
 	[Category("Position")]
     [DisplayName("Translation in x-direction")]
     [Browsable(true)]
-    public double TranslX
+    public override double TranslX
     {
         get
         {
@@ -294,7 +294,7 @@ public class STL : GeometricObject
     [Browsable(true)]
     [DisplayName("Translation in y-direction")]
     [Category("Position")]
-    public double TranslY
+    public override double TranslY
     {
         get
         {
@@ -309,7 +309,7 @@ public class STL : GeometricObject
     [DisplayName("Translation in z-direction")]
     [Browsable(true)]
     [Category("Position")]
-    public double TranslZ
+    public override double TranslZ
     {
         get
         {

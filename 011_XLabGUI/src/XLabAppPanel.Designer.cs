@@ -7,15 +7,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using de.Bravavex.MELTEFEN.Controls;
-using de.Bravavex.MELTEFEN.Controls.Filter;
-using de.Bravavex.MELTEFEN.IO;
-using de.Bravavex.MELTEFEN.XLAB_Import;
-using de.Bravavex.MELTEFEN.XLAB_Declaration;
 using XRayOfficeCore;
 using XRayOfficeCore.GUI;
-using XRayOfficeCore.Settings;
-using de.Bravavex.MELTEFEN.Controls.Helpers;
-using XRayOfficeSanddockPanels.Helpers;
 using XLabGUI.Properties;
 
 namespace XLabGUI

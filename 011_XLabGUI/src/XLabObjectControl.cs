@@ -11,7 +11,6 @@ using XRayOffice.Messaging;
 using LanlaLor;
 using VellaTro;
 using XRayOfficeCore;
-using XRayOfficeSanddockPanels;
 
 using XLabGUI.PropertyClasses;
 
@@ -1148,7 +1147,7 @@ namespace XLabGUI
                         // A first line starting with "solid" marks an ASCII file, and anything
                         // else is treated as binary. If the file can't be read, FileFormat keeps
                         // its default.
-                        stl.FileFormat = (line.Trim().ToLower().StartsWith("solid")) ? eFileFormat.ascii : eFileFormat.binary;
+                        stl.FileFormat = (line.Trim().ToLower().StartsWith("solid")) ? eFileFormat.STL_ASCII : eFileFormat.STL_BINARY;
 
                         sr.Close();
                     }

@@ -1,6 +1,4 @@
 using System;
-using NetControls;
-using IMAGECOMLib;
 using XRayOfficeCore.Configuration;
 using System.Xml;
 using System.Windows.Forms;

@@ -19,7 +19,7 @@ namespace XLabGUI.PreView
 	public partial class NewPreViewPanel : AppPanelSanddock
 	{
 		private IContainer components;
-		private Panel m_ViewerPanel;
+		private System.Windows.Forms.Panel m_ViewerPanel;
 		private ToolStrip m_ToolStrip;
 		private ToolStripButton m_tsbMakeProjectjion;
 		private ToolStripButton m_tsbStop;

@@ -66,7 +66,7 @@ namespace XLabGUI.PreView
 					th = new System.Threading.Thread(new System.Threading.ThreadStart(ShowProgress));
 					th.Priority = System.Threading.ThreadPriority.AboveNormal;
 					th.Start();
-					Application.DoEvents();
+					System.Windows.Forms.Application.DoEvents();
 
 					RecPreViewFrm frm = new RecPreViewFrm();
 					frm.LoadRecFile(fd.FileName);

@@ -1,0 +1,11 @@
+using System;
+
+namespace XLabGUI
+{
+	/// <summary>
+	/// Arguments of the SourceTypeChanged delegate, which nothing raises.
+	/// </summary>
+	public class SourceEventArgs : EventArgs
+	{
+	}
+}
