@@ -797,7 +797,7 @@ namespace XLabGUI
             m_TsbLoad.Enabled = true;
             TSB_Material.Enabled = false;
             m_TsbMakeProjektions.Enabled = true;
-            TSB_ObjScatter.Enabled = false;
+            TSB_ObjScatter.Enabled = true;
             m_TsbSave.Enabled = true;
             TSB_ViewPoint.Enabled = true;
             TSB_ZoomIn.Enabled = true;

@@ -138,6 +138,8 @@ namespace XLabGUI
                 // another node is selected.
                 PhantomClass.GetInstance().MyNode = tnPhantom;
                 tnPhantom.ContextMenuStrip = ContextMenuMaker.GetInstance().PhantomContextMenu;
+                // A new tree has no object scatter node, so adding one is offered again.
+                tnPhantom.ContextMenuStrip.Items[1].Enabled = true;
 
                 tnPhantom.Name = "phantom";
 
@@ -1071,6 +1073,9 @@ namespace XLabGUI
                     tnObject.ContextMenuStrip = ContextMenuMaker.GetInstance().GeometricObejctStrip;
                     ecyl.MVObjectRef = compRef.AddL(eObjectType.CYLINDER);
                     ecyl.MVObjectRef.Transform_Scale(new Vector3f(1.5f, 0.8f, 1));
+                    ecyl.SizeX = 1.5;
+                    ecyl.SizeY = 0.8;
+                    ecyl.Height = 1;
 
                     XLabGUI.MultiMultiView.MultiMultiView.GetInstance().redraw();
 
@@ -1421,7 +1426,7 @@ namespace XLabGUI
                     DeleteGeometricObject(selectedNode);
                     break;
 
-                case "elliptic":
+                case "ellipticcylinder":
                     DeleteGeometricObject(selectedNode);
                     break;
 
@@ -1548,7 +1553,7 @@ namespace XLabGUI
             }
             catch { }
             ((AbsorberClass)tnComposition.Parent.Tag).RemoveComposition((CompositionClass)tnComposition.Tag);
-            m_TreeView.Nodes.Remove(tnComposition);
+            tnComposition.Remove();
             m_TreeView.Refresh();
 
             if (PropertyValueChanged != null)
@@ -1576,7 +1581,7 @@ namespace XLabGUI
                 }
             }
             PhantomClass.GetInstance().DeleteAbsorber((AbsorberClass)tnAbsorber.Tag);
-            m_TreeView.Nodes.Remove(tnAbsorber);
+            tnAbsorber.Remove();
 
             if (PropertyValueChanged != null)
                 PropertyValueChanged(this, new PropertyValueChangedEventArgs(null, null));
