@@ -78,8 +78,10 @@ namespace XLabGUI
 		private void m_btnAddElement_Click(object sender, EventArgs e)
 		{
 			ElementClass element = new ElementClass();
-			PeriodensystemDlg dlg = new PeriodensystemDlg(m_btnAddElement, element);
-			dlg.ShowDialog(this);
+			using (PeriodensystemDlg dlg = new PeriodensystemDlg(m_btnAddElement, element))
+			{
+				dlg.ShowDialog(this);
+			}
 			// Only an element button sets the atomic number; the close button leaves it 0.
 			if (element.Kennzahl == 0)
 				return;

@@ -57,7 +57,7 @@ namespace XLabGUI
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "STLLoadProgressDlg";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "STLLoadProgressDlg";
+            base.Text = "STLLoadProgressDlg";
             this.TopMost = true;
             this.ResumeLayout(false);
             this.PerformLayout();

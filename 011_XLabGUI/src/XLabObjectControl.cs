@@ -591,18 +591,14 @@ namespace XLabGUI
                     }
                 }
 
-                // The progress dialog runs modally on its own thread while the mesh loads on this
-                // one. It is ended with Abort in the finally block, so it closes even when loading
-                // throws.
-                Thread showProgress = new Thread( new ThreadStart( ShowProgress ) );
+                // The progress dialog shows while the mesh loads. It is closed in the finally
+                // block, so it closes even when loading throws.
+                STLLoadProgressDlg showProgress = ShowProgress();
                 
                 
                 try
                 {
-                    showProgress.Priority = ThreadPriority.AboveNormal;
-                    showProgress.Start();
-                    // Lets this thread pump pending window messages before the blocking load
-                    // starts.
+                    // Lets this thread paint the dialog before the blocking load starts.
                     System.Windows.Forms.Application.DoEvents();
                     //Add Left or Right and get [MeshRef]
                     if (cube.Weight > 0.0)
@@ -629,7 +625,7 @@ namespace XLabGUI
                 }
                 finally
                 {
-                    showProgress.Abort();
+                    showProgress.Close();
                 }
                 // The centre is read once the mesh exists. If loading failed above, MVObjectRef is
                 // unset and these calls throw out of the method.
@@ -1179,16 +1175,18 @@ namespace XLabGUI
                     ((Control)m_Parent).Cursor = Cursors.WaitCursor;
                     RefreshAll();
                     XLabGUI.MultiMultiView.MultiMultiView.GetInstance().redraw();
-                    // Start new thread which shows the loading window
-                    Thread showProgress = new Thread(new ThreadStart(ShowProgress));
-                    showProgress.Priority = ThreadPriority.AboveNormal;
-                    // Same progress-thread pattern as in CreateObjectFromXml. The dialog is
-                    // aborted once AddL returns.
-                    showProgress.Start();
+                    // Show the loading window, as in CreateObjectFromXml
+                    STLLoadProgressDlg showProgress = ShowProgress();
                     System.Windows.Forms.Application.DoEvents();
-                    stl.MVObjectRef = compRef.AddL(stl.Filename);
-                    // Stop window when stl has been loaded
-                    showProgress.Abort();
+                    try
+                    {
+                        stl.MVObjectRef = compRef.AddL(stl.Filename);
+                    }
+                    finally
+                    {
+                        // Stop window when stl has been loaded
+                        showProgress.Close();
+                    }
 
                     double centerx = stl.MVObjectRef.GetCenter().x;
                     double centery = stl.MVObjectRef.GetCenter().y;
@@ -1225,13 +1223,14 @@ namespace XLabGUI
         }
 
         /// <summary>
-        /// Runs on the progress thread. ShowDialog blocks until the thread is aborted by the
-        /// loading code.
+        /// Shows the progress dialog without blocking, on this thread: Mono's WinForms does not
+        /// survive a modal dialog on a second thread that is aborted. The loading code closes it.
         /// </summary>
-        private void ShowProgress()
+        private STLLoadProgressDlg ShowProgress()
         {
             STLLoadProgressDlg stlLoadProgressDlg = new STLLoadProgressDlg();
-            stlLoadProgressDlg.ShowDialog();
+            stlLoadProgressDlg.Show();
+            return stlLoadProgressDlg;
         }
 
         /// <summary>

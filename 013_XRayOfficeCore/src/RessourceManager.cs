@@ -1269,7 +1269,9 @@ namespace XRayOfficeCore
                 if (obj is Form)
                 {
                     ((Form)obj).Close();
-                    if (((Form)obj).Visible)
+                    // Close disposes a form that never got a handle, such as a document whose tab
+                    // was never shown; its Visible flag stays set, but it is closed.
+                    if (((Form)obj).Visible && !((Form)obj).IsDisposed)
                         return false;
 
                     ((Form)obj).Dispose();

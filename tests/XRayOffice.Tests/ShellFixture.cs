@@ -35,6 +35,11 @@ namespace XRayOffice.Tests
             ((XmlElement)doc.SelectSingleNode("XRayOffice/App")).SetAttribute("Settingspath", Path.Combine(Folder, "settings"));
             string strFile = Path.Combine(Folder, "settings.xml");
             doc.Save(strFile);
+            // XLab's first start is over: no path dialog; its saved objects in the temporary folder
+            Directory.CreateDirectory(Path.Combine(Folder, "settings"));
+            new XmlDocument { InnerXml = "<settings><XLabGUI><GUISettings><FirstInit>True</FirstInit><SavedObjects>"
+                + Path.Combine(Folder, "SavedObjects") + "</SavedObjects></GUISettings></XLabGUI></settings>" }
+                .Save(Path.Combine(Folder, "settings", "XRayOfficesettings.xml"));
 
             _domain = AppDomain.CreateDomain("Shell", null, new AppDomainSetup { ApplicationBase = strBin });
             Shell = (ShellRunner)_domain.CreateInstanceAndUnwrap(typeof(ShellRunner).Assembly.FullName, typeof(ShellRunner).FullName);

@@ -22,8 +22,11 @@ namespace XRayOffice.Tests
             Assert.Equal(new[]
             {
                 "document Sample frmXRayOfficeSamplePanel open Fill",
+                "document XLab XLab open Fill",
                 "button Sample Sample frmXRayOfficeSamplePanel open Fill",
+                "button XLab XLab XLab open Fill",
                 "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
+                "mnuApplications XLab XLab XLab open Fill",
                 "mnuTools Status Status frmStatusInfo open Bottom",
                 "mnuTools Sample tool Sample tool EmptyToolPanel open Right",
             }, _shell.Shell.Hosted());

@@ -308,30 +308,32 @@ namespace XRayOffice.Tests
             Run(_core, () =>
             {
                 SimpleFilter filter = new SimpleFilter();
-                MaterialDlg dlg = new MaterialDlg(filter, eXLabTypes.FILTER);
-                Answer<PeriodensystemDlg>(table => Invoke(table, "m_btn_Fe_Click"));
-                Invoke(dlg, "m_btnAddElement_Click");
-                DataGridView components = Get<DataGridView>(dlg, "m_grdComponents");
-                Assert.Equal("Fe", components.Rows[0].Cells[0].Value);
+                using (MaterialDlg dlg = new MaterialDlg(filter, eXLabTypes.FILTER))
+                {
+                    Answer<PeriodensystemDlg>(table => Invoke(table, "m_btn_Fe_Click"));
+                    Invoke(dlg, "m_btnAddElement_Click");
+                    DataGridView components = Get<DataGridView>(dlg, "m_grdComponents");
+                    Assert.Equal("Fe", components.Rows[0].Cells[0].Value);
 
-                // the close button of the table adds nothing
-                Answer<PeriodensystemDlg>(table => Invoke(table, "m_btnClose_Click"));
-                Invoke(dlg, "m_btnAddElement_Click");
-                Assert.Equal(1, components.Rows.Count);
+                    // the close button of the table adds nothing
+                    Answer<PeriodensystemDlg>(table => Invoke(table, "m_btnClose_Click"));
+                    Invoke(dlg, "m_btnAddElement_Click");
+                    Assert.Equal(1, components.Rows.Count);
 
-                components.Rows[0].Cells[1].Value = "0";
-                Answer<Form>(box => box.Close(), "MessageBoxForm");
-                Invoke(dlg, "m_btnOK_Click");
-                Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
-                Assert.Equal("", filter.MaterialName);
+                    components.Rows[0].Cells[1].Value = "0";
+                    Answer<Form>(box => box.Close(), "MessageBoxForm");
+                    Invoke(dlg, "m_btnOK_Click");
+                    Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+                    Assert.Equal("", filter.MaterialName);
 
-                components.Rows[0].Cells[1].Value = "1";
-                Invoke(dlg, "m_btnOK_Click");
-                Assert.Equal(DialogResult.OK, dlg.DialogResult);
-                Assert.Equal("Fe", dlg.Data);
-                Assert.Equal("Fe", filter.MaterialName);
-                Assert.Equal(7.874, filter.Material.Density);
-                Assert.Equal(1.0, filter.Material.Components.Single().Fraction);
+                    components.Rows[0].Cells[1].Value = "1";
+                    Invoke(dlg, "m_btnOK_Click");
+                    Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                    Assert.Equal("Fe", dlg.Data);
+                    Assert.Equal("Fe", filter.MaterialName);
+                    Assert.Equal(7.874, filter.Material.Density);
+                    Assert.Equal(1.0, filter.Material.Components.Single().Fraction);
+                }
             });
         }
     }
