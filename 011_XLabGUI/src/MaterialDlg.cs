@@ -80,6 +80,8 @@ namespace XLabGUI
 			ElementClass element = new ElementClass();
 			using (PeriodensystemDlg dlg = new PeriodensystemDlg(m_btnAddElement, element))
 			{
+				// The table slides open to its own size, not to the frame's default.
+				dlg.EndSize = dlg.Size;
 				dlg.ShowDialog(this);
 			}
 			// Only an element button sets the atomic number; the close button leaves it 0.

@@ -402,6 +402,7 @@ namespace XLabGUI
     private void TSB_ViewPoint_Click(object sender, EventArgs e)
     {
 			MultiMultiView.MultiMultiView.GetInstance().SetDefaultViewPoint();
+			MultiMultiView.MultiMultiView.GetInstance().redraw();
     }
 
     private void TSB_DeleteSel_Click(object sender, EventArgs e)
