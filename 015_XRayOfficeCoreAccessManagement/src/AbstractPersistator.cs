@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NetControls;
+using de.Bravavex.MELTEFEN.Cyrpting;
 using XRayOfficeCore;
 namespace XRayOfficeCore.AccessManagement
 {

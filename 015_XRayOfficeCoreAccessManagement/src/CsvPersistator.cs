@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using NetControls;
+using de.Bravavex.MELTEFEN.Cyrpting;
 using XRayOfficeCore;
 namespace XRayOfficeCore.AccessManagement
 {

@@ -60,7 +60,7 @@ namespace XRayOfficeCore.AccessManagement
             DelegateWithoutParam del)
             : base(id, image)
         {
-            this.ParentId = this.RightsServer.NullGuid;
+            this.ParentId = RessourceManager.getInstance().RightsServer.NullGuid;
             _ctrl = ctrl;
             _callback = del;
 

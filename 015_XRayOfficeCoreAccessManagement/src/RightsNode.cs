@@ -7,6 +7,7 @@ using de.Bravavex.MELTEFEN.Controls;
 using XRayOfficeCore.GUI;
 using XRayOfficeCore.AccessManagement;
 using System.Drawing;
+using DataGridView = System.Windows.Forms.DataGridView;
 
 namespace XRayOfficeCore.AccessManagement
 {

@@ -87,8 +87,8 @@ namespace XRayOfficeCore.AccessManagement
         {
             //default Werte setzen
             _strPersitatorclassname = "XRayOfficeCore.AccessManagement.CsvPersistator";
-            _strPersistatorpath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + 
-                "\\" + RessourceManager.getInstance().ConfigFile.AppSection.Settingspath + "\\Access.zrt";
+            _strPersistatorpath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), 
+                RessourceManager.getInstance().ConfigFile.AppSection.Settingspath, "Access.zrt");
         }
         #endregion
         #region Events

@@ -176,7 +176,7 @@ namespace XRayOfficeCore.AccessManagement
                 RightsNode node;
                 // Only active, non-superuser commands get a node. "ids" records exactly those, so
                 // the loop below can tell a missing parent from one still waiting to be placed.
-                foreach (XRayOfficeCore.ICommand command in Persistator.Commands.Values)
+                foreach (ICommand command in Persistator.Commands.Values)
                 {
                     if (command.IsActive && !command.SuperUserOnly)
                     {
@@ -271,11 +271,11 @@ namespace XRayOfficeCore.AccessManagement
                 _roleRoot.ImageKey = "folder";
                 this.tvwUserRoles.Nodes.Add(_roleRoot);
                 ArrayList rolesAndUsers = new ArrayList();
-                foreach (XRayOfficeCore.IPerson person in Persistator.Persons.Values)
+                foreach (IPerson person in Persistator.Persons.Values)
                     rolesAndUsers.Add(person);
                 rolesAndUsers.Sort(new de.Bravavex.MELTEFEN.Controls.Comparer.StringCompare(true, "Name"));
                 UserNode uNode;
-                foreach (XRayOfficeCore.IPerson person in rolesAndUsers)
+                foreach (IPerson person in rolesAndUsers)
                 {
                     // Superusers are never listed.
                     if (!person.IsSuperUser)
@@ -287,11 +287,11 @@ namespace XRayOfficeCore.AccessManagement
                 // The list is reused for roles. The role check list below also reads this sorted
                 // role list.
                 rolesAndUsers.Clear();
-                foreach (XRayOfficeCore.IRole role in Persistator.Roles.Values)
+                foreach (IRole role in Persistator.Roles.Values)
                     rolesAndUsers.Add(role);
                 rolesAndUsers.Sort(new de.Bravavex.MELTEFEN.Controls.Comparer.StringCompare(true, "Name"));
                 RoleNode rNode;
-                foreach (XRayOfficeCore.IRole role in rolesAndUsers)
+                foreach (IRole role in rolesAndUsers)
                 {
                     // The admin and superuser roles never appear in the tree.
                     if (role.Id != Persistator.AdminRoleGuid && role.Id != Persistator.SuperUserGuid)
@@ -302,11 +302,11 @@ namespace XRayOfficeCore.AccessManagement
                 }
                 // A null current user throws in the loop below. The catch logs it and leaves the
                 // list partly filled.
-                XRayOfficeCore.IPerson currentUser = (XRayOfficeCore.IPerson)RessourceManager.getInstance().RightsServer.CurrentUser;
+                IPerson currentUser = (IPerson)RessourceManager.getInstance().RightsServer.CurrentUser;
                 lvwRoles.CheckBoxes = true;
                 bool add;
                 ListViewItem item;
-                foreach (XRayOfficeCore.IRole role in rolesAndUsers)
+                foreach (IRole role in rolesAndUsers)
                 {
                     add = true;
                     // The superuser role is never offered. The admin role is offered to superusers
@@ -388,7 +388,7 @@ namespace XRayOfficeCore.AccessManagement
         /// Zeigt die Rechte der übergebenen Rolle an.
         /// </summary>
         /// <param name="role"></param>
-        private void ShowRolePermissions(XRayOfficeCore.IRole role)
+        private void ShowRolePermissions(IRole role)
         {
             // Suppresses RightsNode_PermissionsChanged while nodes are reset and refilled, so
             // showing a role never modifies it.
@@ -403,7 +403,7 @@ namespace XRayOfficeCore.AccessManagement
             }
             if (role != null)
             {
-                foreach (XRayOfficeCore.ICommand4Role command4Role in role.Commands.Values)
+                foreach (ICommand4Role command4Role in role.Commands.Values)
                 {
                     // Role entries for commands without a node (inactive or superuser-only) are
                     // left in the role unchanged.
@@ -421,21 +421,21 @@ namespace XRayOfficeCore.AccessManagement
                 node.DoInit = true;
                 if (node.CommandForRole == null)
                 {
-                    node.CommandForRole = new XRayOfficeCore.Command4Role(node.Command);
-                    node.CommandForRole.Permission = XRayOfficeCore.CommandPermission.NotAllowed;
+                    node.CommandForRole = new Command4Role(node.Command);
+                    node.CommandForRole.Permission = CommandPermission.NotAllowed;
                 }
                 node.Update();
                 node.DoInit = false;
             }
             // Only admins and superusers may edit the permission grid.
-            if (((XRayOfficeCore.IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsAdmin || ((XRayOfficeCore.IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsSuperUser)
+            if (((IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsAdmin || ((IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsSuperUser)
                 tvwRights4Role.Enabled = true;
             else
                 tvwRights4Role.Enabled = false;
             _bIgnorePermissionChanges = false;
         }
 
-        private void ShowUserRoles(XRayOfficeCore.IPerson person)
+        private void ShowUserRoles(IPerson person)
         {
             // Users cannot change their own roles, and the admin person's roles are fixed.
             if (person.Equals(RessourceManager.getInstance().RightsServer.CurrentUser))
@@ -446,7 +446,7 @@ namespace XRayOfficeCore.AccessManagement
                 lvwRoles.Enabled = false;
             // Only checks boxes. The caller clears all checks first. These changes do not alter
             // the user, because OnlvwRoles_ItemChecked acts only while the list has focus.
-            foreach (XRayOfficeCore.IRole role in person.Roles)
+            foreach (IRole role in person.Roles)
                 foreach (ListViewItem item in lvwRoles.Items)
                 {
                     if (role.Equals(item.Tag))
@@ -459,7 +459,7 @@ namespace XRayOfficeCore.AccessManagement
         /// Löscht den übergebenen Benutzer aus einem Arry.
         /// </summary>
         /// <param name="person">Benutzer der gelöscht werden soll.</param>
-        private void DeleteUser(XRayOfficeCore.IPerson person)
+        private void DeleteUser(IPerson person)
         {
             // Removal is by id, but only if this exact person is stored.
             if (Persistator.Persons.ContainsValue(person))
@@ -469,11 +469,11 @@ namespace XRayOfficeCore.AccessManagement
         /// Löscht die übergebene Rolle aus einem Arry.
         /// </summary>
         /// <param name="role">Die Rolle welche gelöscht werden soll.</param>
-        private void DeleteRole(XRayOfficeCore.IRole role)
+        private void DeleteRole(IRole role)
         {
             // Removes the role from every person before deleting it, so that no person keeps a
             // deleted role.
-            foreach (XRayOfficeCore.IPerson person in Persistator.Persons.Values)
+            foreach (IPerson person in Persistator.Persons.Values)
                 if (person.Roles.Contains(role))
                     person.Roles.Remove(role);
             Persistator.Roles.Remove(role.Id);
@@ -513,7 +513,7 @@ namespace XRayOfficeCore.AccessManagement
             DialogResult result = MessageBox.Show(message, this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question,MessageBoxDefaultButton.Button2);
             if (result == DialogResult.Yes)
             {
-                ((XRayOfficeCore.AbstractPersistator)Persistator).ClearPersistator();
+                ((AbstractPersistator)Persistator).ClearPersistator();
                 _dictPermissionNodes.Clear();
                 InitUserAndRoles();
                 InitRoleFunctionReferences();
@@ -529,7 +529,7 @@ namespace XRayOfficeCore.AccessManagement
                 if (tvwUserRoles.SelectedNode is UserNode)
                 {
                     TreeNode node = tvwUserRoles.SelectedNode;
-                    XRayOfficeCore.IPerson user = (XRayOfficeCore.IPerson)node.Tag;
+                    IPerson user = (IPerson)node.Tag;
 
                     frmUserEdit frm = new frmUserEdit(user);
                     frm.Text = Messages.txtEditUser;
@@ -571,7 +571,7 @@ namespace XRayOfficeCore.AccessManagement
                     item.Checked = false;
                 if (e.Node is UserNode)
                 {
-                    ShowUserRoles((XRayOfficeCore.IPerson)e.Node.Tag);
+                    ShowUserRoles((IPerson)e.Node.Tag);
                     pnlRoles.Dock = DockStyle.Fill;
                     pnlRoles.BringToFront();
                     pnlRoles.Visible = true;
@@ -579,7 +579,7 @@ namespace XRayOfficeCore.AccessManagement
                 }
                 else if (e.Node is RoleNode)
                 {
-                    this._currentRole = (XRayOfficeCore.IRole)e.Node.Tag;
+                    this._currentRole = (IRole)e.Node.Tag;
                     ShowRolePermissions(_currentRole);
                     pnlRights4Role.Dock = DockStyle.Fill;
                     pnlRights4Role.BringToFront();
@@ -592,7 +592,7 @@ namespace XRayOfficeCore.AccessManagement
                     pnlRoles.Visible = false;
                 }
                 // Users can always be deleted. Roles can be deleted only by admins.
-                if (e.Node is UserNode || (e.Node is RoleNode && ((XRayOfficeCore.IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsAdmin))
+                if (e.Node is UserNode || (e.Node is RoleNode && ((IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsAdmin))
                     mnuDelete.Enabled = true;
                 else
                     mnuDelete.Enabled = false;
@@ -602,7 +602,7 @@ namespace XRayOfficeCore.AccessManagement
                     mnuProperties.Enabled = false;
                 // For non-admins these entries are disabled here and never enabled again in this
                 // handler.
-                if (!((XRayOfficeCore.IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsAdmin)
+                if (!((IPerson)RessourceManager.getInstance().RightsServer.CurrentUser).IsAdmin)
                 {
                     mnu_addRole.Enabled = false;
                     mnuDeleteAll.Enabled = false;
@@ -619,10 +619,10 @@ namespace XRayOfficeCore.AccessManagement
             {
                 // Only user clicks count. Checks set by code while the list lacks focus do not
                 // change the user's roles.
-                if (lvwRoles.Focused && this.tvwUserRoles.SelectedNode != null && this.tvwUserRoles.SelectedNode.Tag is XRayOfficeCore.IPerson)
+                if (lvwRoles.Focused && this.tvwUserRoles.SelectedNode != null && this.tvwUserRoles.SelectedNode.Tag is IPerson)
                 {
-                    XRayOfficeCore.IPerson user = (XRayOfficeCore.IPerson)this.tvwUserRoles.SelectedNode.Tag;
-                    XRayOfficeCore.IRole role = (XRayOfficeCore.IRole)e.Item.Tag;
+                    IPerson user = (IPerson)this.tvwUserRoles.SelectedNode.Tag;
+                    IRole role = (IRole)e.Item.Tag;
                     if (e.Item.Checked)
                         user.AddRole(role);
                     else
@@ -652,7 +652,7 @@ namespace XRayOfficeCore.AccessManagement
                 {
                     if (this.tvwUserRoles.SelectedNode is UserNode)
                     {
-                        DeleteUser((XRayOfficeCore.IPerson)this.tvwUserRoles.SelectedNode.Tag);
+                        DeleteUser((IPerson)this.tvwUserRoles.SelectedNode.Tag);
                         // The rebuild removes the deleted node, so the selection moves to the
                         // branch root.
                         InitUserAndRoles();
@@ -661,7 +661,7 @@ namespace XRayOfficeCore.AccessManagement
                     }
                     else if (this.tvwUserRoles.SelectedNode is RoleNode)
                     {
-                        DeleteRole((XRayOfficeCore.IRole)this.tvwUserRoles.SelectedNode.Tag);
+                        DeleteRole((IRole)this.tvwUserRoles.SelectedNode.Tag);
                         // The rebuild removes the deleted node, so the selection moves to the
                         // branch root.
                         InitUserAndRoles();
@@ -695,10 +695,10 @@ namespace XRayOfficeCore.AccessManagement
                 // the role.
                 if (_currentRole.Commands.ContainsValue(node.CommandForRole))
                 {
-                    if (node.CommandForRole.Permission == XRayOfficeCore.CommandPermission.NotAllowed)
+                    if (node.CommandForRole.Permission == CommandPermission.NotAllowed)
                         _currentRole.Commands.Remove(node.Id);
                 }
-                else if (node.CommandForRole.Permission != XRayOfficeCore.CommandPermission.NotAllowed)
+                else if (node.CommandForRole.Permission != CommandPermission.NotAllowed)
                     _currentRole.AddCommand(node.CommandForRole);
                 tsbtnSave.Enabled = true;
             }

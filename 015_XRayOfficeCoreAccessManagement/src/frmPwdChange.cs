@@ -43,7 +43,7 @@ namespace XRayOfficeCore.AccessManagement
             else
             {
                 person.Password = txtNewPwd.Text.GetHashCode().ToString();
-                RightsServer rightsServer = RessourceManager.getInstance().RightsServer;
+                IRightsServer rightsServer = RessourceManager.getInstance().RightsServer;
                 rightsServer.Save();
                 this.DialogResult = DialogResult.OK;
                 Close();

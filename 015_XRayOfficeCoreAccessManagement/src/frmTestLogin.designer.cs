@@ -18,7 +18,7 @@ namespace XRayOfficeCore.AccessManagement
         public frmTestLogin()
         {
             InitializeComponent();
-            RightsServer rightsServer = RessourceManager.getInstance().RightsServer;
+            IRightsServer rightsServer = RessourceManager.getInstance().RightsServer;
         }
 
         private void frmTest_Load(object sender, EventArgs e)

@@ -11,6 +11,10 @@ using de.Bravavex.MELTEFEN.Controls.Comparer;
 using de.Bravavex.MELTEFEN.Controls.PropertyGridHelper;
 using de.Bravavex.MELTEFEN.Controls.PropertyGridHelper.Converters;
 using static de.Bravavex.MELTEFEN.Controls.Icons;
+// the dialog's own buttons and boxes are the WinForms ones, not the library's of the same name
+using Button = System.Windows.Forms.Button;
+using TextBox = System.Windows.Forms.TextBox;
+using TreeView = System.Windows.Forms.TreeView;
 
 namespace XRayOfficeCore.Configuration
 {

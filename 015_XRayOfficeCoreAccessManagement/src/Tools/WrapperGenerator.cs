@@ -278,6 +278,7 @@ namespace XRayOfficeCore.AccessManagement.Tools
             strB.Append("\tusing System.ComponentModel;\r\n");
             // Generated code refers to SimpleExpand and the Loc attributes, so this using must
             // stay in step with the namespace that holds them.
+            strB.Append("\tusing de.Bravavex.MELTEFEN.Controls.PropertyGridHelper;\r\n");
             strB.Append("\tusing de.Bravavex.MELTEFEN.Controls.PropertyGridHelper.Converters;\r\n");
             strB.Append("\r\n");
         }
