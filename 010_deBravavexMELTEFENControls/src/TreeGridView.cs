@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace de.Bravavex.MELTEFEN.Controls
@@ -12,6 +13,7 @@ namespace de.Bravavex.MELTEFEN.Controls
 	{
 		private TreeGridNodeCollection m_Nodes;
 		private ImageList m_ImageList;
+		private Dictionary<DataGridViewCell, object> m_LastValues = new Dictionary<DataGridViewCell, object>();
 
 		public TreeGridView()
 		{
@@ -27,6 +29,23 @@ namespace de.Bravavex.MELTEFEN.Controls
 		{
 			get { return m_ImageList; }
 			set { m_ImageList = value; }
+		}
+
+		/// <summary>
+		/// Raises CellValueChanged only when a cell's value changes, as the nodes that set their
+		/// own cells from this event expect (Mono's grid raises it for every assignment).
+		/// </summary>
+		protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+		{
+			if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
+			{
+				DataGridViewCell cell = Rows[e.RowIndex].Cells[e.ColumnIndex];
+				object last;
+				if (m_LastValues.TryGetValue(cell, out last) && Equals(last, cell.Value))
+					return;
+				m_LastValues[cell] = cell.Value;
+			}
+			base.OnCellValueChanged(e);
 		}
 
 		/// <summary>

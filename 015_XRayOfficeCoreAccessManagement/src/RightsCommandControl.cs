@@ -334,7 +334,7 @@ namespace XRayOfficeCore.AccessManagement
                 }
                 else
                 {
-                    if (ctrlAsDropDownItem.OwnerItem == null)
+                    if (!_ownerItem.DropDownItems.Contains(ctrlAsDropDownItem))
                     {
                         // If the list has shrunk, the item goes to the end instead of an
                         // out-of-range index.

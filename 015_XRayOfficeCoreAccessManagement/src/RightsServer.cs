@@ -168,6 +168,7 @@ namespace XRayOfficeCore.AccessManagement
         {
             get
             {
+                if (!this._isInitialized) { this.Init(); }
                 int intCount = 0;
                 if (this.Persitator != null)
                 {
@@ -589,7 +590,8 @@ namespace XRayOfficeCore.AccessManagement
                 {
                     if (stream != null)
                     {
-                        ResourceReader resReader = new ResourceReader(stream);
+                        // reads the resources of both writers, the classic and the preserializing one
+                        System.Resources.Extensions.DeserializingResourceReader resReader = new System.Resources.Extensions.DeserializingResourceReader(stream);
                         IDictionaryEnumerator enumerator = resReader.GetEnumerator();
                         while (enumerator.MoveNext())
                         {
@@ -609,7 +611,7 @@ namespace XRayOfficeCore.AccessManagement
                 {
                     strValue = null;
                     for (System.Globalization.CultureInfo resCulture = System.Globalization.CultureInfo.CurrentUICulture;
-                    strValue == null && resCulture != System.Globalization.CultureInfo.InvariantCulture;
+                    strValue == null;
                     resCulture = resCulture.Parent)
                     {
                         oValue = resManager.GetObject(strKey);
