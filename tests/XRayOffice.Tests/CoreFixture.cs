@@ -35,6 +35,7 @@ namespace XRayOffice.Tests
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "xrayoffice-core-" + Guid.NewGuid().ToString("N"));
         public readonly List<string> Events = new List<string>();
+        public string AccessFile { get { return Path.Combine(Folder, "Access.zrt"); } }
         public readonly RessourceManager Manager = RessourceManager.getInstance();
         public XRayOfficeCore.Application SampleApplication;
         private Thread _splashThread;
@@ -45,6 +46,9 @@ namespace XRayOffice.Tests
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(Path.GetDirectoryName(typeof(CoreFixture).Assembly.Location), "TestData", "CoreSettings.xml"));
             ((XmlElement)doc.SelectSingleNode("XRayOffice/App")).SetAttribute("Settingspath", Path.Combine(Folder, "settings"));
+            // the rights server works on a copy of the sample store (user admin, password admin)
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(CoreFixture).Assembly.Location), "Access.zrt"), AccessFile);
+            ((XmlElement)doc.SelectSingleNode("XRayOffice/Ressources/NetObject[@name='RightsServer']")).SetAttribute("PersistatorPath", AccessFile);
             string strFile = Path.Combine(Folder, "settings.xml");
             doc.Save(strFile);
 

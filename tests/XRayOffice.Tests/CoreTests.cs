@@ -75,6 +75,7 @@ namespace XRayOffice.Tests
             Assert.Equal(new[]
             {
                 "Resource: XRayOffice.Tests.CoreNetObject",
+                "Resource: XRayOfficeCore.AccessManagement.RightsServer",
                 "Application: XRayOfficeCore.GUI.frmXRayOfficeSamplePanel",
                 "XRayOfficeCore.GUI.Panel",
                 "Tool: XRayOfficeCore.GUI.EmptyToolPanel",
@@ -82,7 +83,7 @@ namespace XRayOffice.Tests
                 "Tool: XRayOfficeCore.Logging.NoSuchPanel",
             }, rows.Select(r => r[0]));
             // finished steps show their status image; those that went well have no error text
-            Assert.All(new[] { 0, 1, 3, 4 }, i => Assert.Equal(new[] { "", "status" }, new[] { rows[i][1], rows[i][2] }));
+            Assert.All(new[] { 0, 1, 2, 4, 5 }, i => Assert.Equal(new[] { "", "status" }, new[] { rows[i][1], rows[i][2] }));
         }
 
         [Fact]
