@@ -47,7 +47,7 @@ namespace XRayOffice.Tests
             doc.Load(Path.Combine(Path.GetDirectoryName(typeof(CoreFixture).Assembly.Location), "TestData", "CoreSettings.xml"));
             ((XmlElement)doc.SelectSingleNode("XRayOffice/App")).SetAttribute("Settingspath", Path.Combine(Folder, "settings"));
             // the rights server works on a copy of the sample store (user admin, password admin)
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(CoreFixture).Assembly.Location), "Access.zrt"), AccessFile);
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(CoreFixture).Assembly.Location), "TestData", "Access.zrt"), AccessFile);
             ((XmlElement)doc.SelectSingleNode("XRayOffice/Ressources/NetObject[@name='RightsServer']")).SetAttribute("PersistatorPath", AccessFile);
             string strFile = Path.Combine(Folder, "settings.xml");
             doc.Save(strFile);

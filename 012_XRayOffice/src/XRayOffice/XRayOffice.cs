@@ -9,6 +9,9 @@ using System.Diagnostics;
 using System.IO;
 using XRayOffice.Messaging;
 using ToolStripMenuItem = System.Windows.Forms.ToolStripMenuItem;
+using ToolStrip = System.Windows.Forms.ToolStrip;
+using MenuStrip = System.Windows.Forms.MenuStrip;
+using ToolStripButton = System.Windows.Forms.ToolStripButton;
 
 namespace XRayOffice
 {
@@ -459,6 +462,8 @@ namespace XRayOffice
                 try
                 {
                     // Das Arbeitsverzeichnis auf das Verzeichnis der XML-Datei setzen.
+                    // A relative path is resolved first, against the directory the program started in.
+                    strXmlFilePath = System.IO.Path.GetFullPath(strXmlFilePath);
                     System.IO.Directory.SetCurrentDirectory(new System.IO.FileInfo(strXmlFilePath).Directory.ToString());
 
                     // Hooked before LoadOfficeXML so that language changes and static menu items
