@@ -441,6 +441,12 @@ namespace XRayOfficeCore.AccessManagement
                 frmlog.TopMost = true;
                 frmlog.ShowDialog();
                 lresResult = frmlog.LogOnResult;
+                // Mono disables the other forms while the dialog is open, so that the rights set at
+                // the log-on could not disable their controls; they are set again now.
+                foreach (IRightsCommand command in this._listRightCommands)
+                {
+                    SetPermissionToCommand(command);
+                }
             }
             return lresResult;
         }

@@ -424,7 +424,7 @@ namespace XRayOffice.Tests
                             Get<ToolStripItem>(f, "mnu_addRole").PerformClick();
                             Assert.Equal(new[] { "admin", "doomed", "tester" }, users.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
-                            // the role's rights: the sample panel granted, its group hidden
+                            // the role's rights: the sample panel granted, its group denied, the user management hidden
                             TreeNode role = Get<TreeNode>(f, "_roleRoot").Nodes.Cast<TreeNode>().Single(n => n.Text == "Operators");
                             tree.SelectedNode = role;
                             DataGridView grid = Get<DataGridView>(f, "tvwRights4Role");
@@ -432,9 +432,11 @@ namespace XRayOffice.Tests
                             DataGridViewRow group = grid.Rows[panel.Index + 1];
                             Assert.Equal(Server.GetResourceStringName(SampleGroup), group.Cells[0].Value);
                             Assert.Equal(new object[] { false, false, false }, new[] { 1, 2, 3 }.Select(i => panel.Cells[i].Value));
+                            DataGridViewRow management = grid.Rows.Cast<DataGridViewRow>().Single(r => Server.GetResourceStringName(UserManagement).Equals(r.Cells[0].Value));
                             panel.Cells[1].Value = true;
-                            group.Cells[3].Value = true;
-                            Assert.Equal(new object[] { true, false, false, false, false, true }, new[] { 1, 2, 3 }.Select(i => panel.Cells[i].Value).Concat(new[] { 1, 2, 3 }.Select(i => group.Cells[i].Value)));
+                            group.Cells[2].Value = true;
+                            management.Cells[3].Value = true;
+                            Assert.Equal(new object[] { true, false, false, false, true, false, false, false, true }, new[] { panel, group, management }.SelectMany(r => new[] { 1, 2, 3 }.Select(i => r.Cells[i].Value)));
 
                             // the user gets the role
                             tree.SelectedNode = users.Nodes.Cast<TreeNode>().Single(n => n.Text == "tester");
@@ -476,6 +478,35 @@ namespace XRayOffice.Tests
                         }),
                         Message(messages, DialogResult.Yes),
                         Message(messages, DialogResult.Yes));
+
+                    // log off, and log on as the new user through the dialog, which holds the other
+                    // forms while it is open: a form's controls under the same rights follow them
+                    Form window = new Form();
+                    de.Bravavex.MELTEFEN.Controls.GroupBox outer = new de.Bravavex.MELTEFEN.Controls.GroupBox(), inner = new de.Bravavex.MELTEFEN.Controls.GroupBox();
+                    outer.Controls.Add(inner);
+                    window.Controls.Add(outer);
+                    System.Windows.Forms.ToolStripMenuItem menu = new System.Windows.Forms.ToolStripMenuItem("Users");
+                    de.Bravavex.MELTEFEN.Controls.ToolStripMenuItem item = new de.Bravavex.MELTEFEN.Controls.ToolStripMenuItem("User management", null);
+                    menu.DropDownItems.Add(item);
+                    window.Show();
+                    List<IRightsCommand> commands = new List<IRightsCommand>
+                    {
+                        Server.AddRightsCommandControl(SamplePanel, outer, (System.Drawing.Image)null),
+                        Server.AddRightsCommandControl(SampleGroup, SamplePanel, inner, (System.Drawing.Image)null),
+                        Server.AddRightsCommandControl(UserManagement, item, (System.Drawing.Image)null),
+                    };
+                    try
+                    {
+                        Server.LogOff();
+                        Assert.False(outer.Enabled);
+                        Drive(() => Server.LogOn(), LoginAs("tester", "test"));
+                        Assert.Equal(new[] { true, false, false }, new[] { outer.Enabled, inner.Enabled, menu.DropDownItems.Contains(item) });
+                    }
+                    finally
+                    {
+                        Server.RemoveCommands(commands);
+                        window.Close();
+                    }
                 });
             }
             finally
@@ -495,7 +526,7 @@ namespace XRayOffice.Tests
                 IRightsCommand group = next.AddSimpleRightsCommand(SampleGroup, SamplePanel, null);
                 IRightsCommand management = next.AddSimpleRightsCommand(UserManagement, Guid.Empty, null);
                 next.ForceUpdate();
-                Assert.Equal(new[] { "granted", "hidden", "denied" }, new[] { panel, group, management }.Select(c => c.IsGranted ? "granted" : c.IsHidden ? "hidden" : "denied"));
+                Assert.Equal(new[] { "granted", "denied", "hidden" }, new[] { panel, group, management }.Select(c => c.IsGranted ? "granted" : c.IsHidden ? "hidden" : "denied"));
             }
             finally
             {
