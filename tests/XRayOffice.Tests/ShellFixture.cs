@@ -33,6 +33,9 @@ namespace XRayOffice.Tests
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(strBin, "TestData", "ExampleSettings.xml"));
             ((XmlElement)doc.SelectSingleNode("XRayOffice/App")).SetAttribute("Settingspath", Path.Combine(Folder, "settings"));
+            // without the rights server, whose login dialog would wait at the start (AccessTests drive it)
+            XmlNode rightsServer = doc.SelectSingleNode("XRayOffice/Ressources/NetObject[@name='RightsServer']");
+            rightsServer.ParentNode.RemoveChild(rightsServer);
             string strFile = Path.Combine(Folder, "settings.xml");
             doc.Save(strFile);
 
