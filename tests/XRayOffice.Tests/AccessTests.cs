@@ -307,7 +307,7 @@ namespace XRayOffice.Tests
             {
                 Server.PersistatorPath = _core.AccessFile;
             }
-            Assert.Equal(new[] { "The old password is not correct.", "The two new passwords are not the same." }, messages);
+            Assert.Equal(new[] { "The old password is not correct.", "The two passwords are not the same." }, messages);
         }
 
         [Fact]
