@@ -26,7 +26,7 @@ namespace XRayOffice.Tests
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "xrayoffice-files-" + Guid.NewGuid().ToString("N"));
         private readonly FileBrowserForm _form;
-        private readonly TreeView _tree;
+        private readonly de.Bravavex.MELTEFEN.Controls.TreeView _tree;
         private readonly de.Bravavex.MELTEFEN.Controls.ListView _list;
 
         public FileBrowserTests()
@@ -38,7 +38,7 @@ namespace XRayOffice.Tests
             File.WriteAllBytes(Path.Combine(_folder, "c.log"), new byte[1]);
             _form = new FileBrowserForm(_folder);
             _form.Show();
-            _tree = Find<TreeView>(_form);
+            _tree = Find<de.Bravavex.MELTEFEN.Controls.TreeView>(_form);
             _list = Find<de.Bravavex.MELTEFEN.Controls.ListView>(_form);
         }
 
@@ -138,7 +138,7 @@ namespace XRayOffice.Tests
             using (FileBrowserForm form = new FileBrowserForm(strMissing))
             {
                 Assert.StartsWith(strMissing + ": ", Find<StatusStrip>(form).Items[0].Text);
-                Assert.Equal("/", ((TreeFileNode)Find<TreeView>(form).Nodes[0].Nodes[0]).FullName);
+                Assert.Equal("/", ((TreeFileNode)Find<de.Bravavex.MELTEFEN.Controls.TreeView>(form).Nodes[0].Nodes[0]).FullName);
             }
         }
 
