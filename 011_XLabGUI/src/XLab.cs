@@ -402,6 +402,7 @@ namespace XLabGUI
     private void TSB_ViewPoint_Click(object sender, EventArgs e)
     {
 			MultiMultiView.MultiMultiView.GetInstance().SetDefaultViewPoint();
+			MultiMultiView.MultiMultiView.GetInstance().redraw();
     }
 
     private void TSB_DeleteSel_Click(object sender, EventArgs e)
@@ -797,7 +798,7 @@ namespace XLabGUI
             m_TsbLoad.Enabled = true;
             TSB_Material.Enabled = false;
             m_TsbMakeProjektions.Enabled = true;
-            TSB_ObjScatter.Enabled = false;
+            TSB_ObjScatter.Enabled = true;
             m_TsbSave.Enabled = true;
             TSB_ViewPoint.Enabled = true;
             TSB_ZoomIn.Enabled = true;

@@ -11,7 +11,6 @@ using XRayOffice.Messaging;
 using LanlaLor;
 using VellaTro;
 using XRayOfficeCore;
-using XRayOfficeSanddockPanels;
 
 using XLabGUI.PropertyClasses;
 
@@ -139,6 +138,8 @@ namespace XLabGUI
                 // another node is selected.
                 PhantomClass.GetInstance().MyNode = tnPhantom;
                 tnPhantom.ContextMenuStrip = ContextMenuMaker.GetInstance().PhantomContextMenu;
+                // A new tree has no object scatter node, so adding one is offered again.
+                tnPhantom.ContextMenuStrip.Items[1].Enabled = true;
 
                 tnPhantom.Name = "phantom";
 
@@ -590,18 +591,14 @@ namespace XLabGUI
                     }
                 }
 
-                // The progress dialog runs modally on its own thread while the mesh loads on this
-                // one. It is ended with Abort in the finally block, so it closes even when loading
-                // throws.
-                Thread showProgress = new Thread( new ThreadStart( ShowProgress ) );
+                // The progress dialog shows while the mesh loads. It is closed in the finally
+                // block, so it closes even when loading throws.
+                STLLoadProgressDlg showProgress = ShowProgress();
                 
                 
                 try
                 {
-                    showProgress.Priority = ThreadPriority.AboveNormal;
-                    showProgress.Start();
-                    // Lets this thread pump pending window messages before the blocking load
-                    // starts.
+                    // Lets this thread paint the dialog before the blocking load starts.
                     System.Windows.Forms.Application.DoEvents();
                     //Add Left or Right and get [MeshRef]
                     if (cube.Weight > 0.0)
@@ -628,7 +625,7 @@ namespace XLabGUI
                 }
                 finally
                 {
-                    showProgress.Abort();
+                    showProgress.Close();
                 }
                 // The centre is read once the mesh exists. If loading failed above, MVObjectRef is
                 // unset and these calls throw out of the method.
@@ -1072,6 +1069,9 @@ namespace XLabGUI
                     tnObject.ContextMenuStrip = ContextMenuMaker.GetInstance().GeometricObejctStrip;
                     ecyl.MVObjectRef = compRef.AddL(eObjectType.CYLINDER);
                     ecyl.MVObjectRef.Transform_Scale(new Vector3f(1.5f, 0.8f, 1));
+                    ecyl.SizeX = 1.5;
+                    ecyl.SizeY = 0.8;
+                    ecyl.Height = 1;
 
                     XLabGUI.MultiMultiView.MultiMultiView.GetInstance().redraw();
 
@@ -1148,7 +1148,7 @@ namespace XLabGUI
                         // A first line starting with "solid" marks an ASCII file, and anything
                         // else is treated as binary. If the file can't be read, FileFormat keeps
                         // its default.
-                        stl.FileFormat = (line.Trim().ToLower().StartsWith("solid")) ? eFileFormat.ascii : eFileFormat.binary;
+                        stl.FileFormat = (line.Trim().ToLower().StartsWith("solid")) ? eFileFormat.STL_ASCII : eFileFormat.STL_BINARY;
 
                         sr.Close();
                     }
@@ -1175,16 +1175,18 @@ namespace XLabGUI
                     ((Control)m_Parent).Cursor = Cursors.WaitCursor;
                     RefreshAll();
                     XLabGUI.MultiMultiView.MultiMultiView.GetInstance().redraw();
-                    // Start new thread which shows the loading window
-                    Thread showProgress = new Thread(new ThreadStart(ShowProgress));
-                    showProgress.Priority = ThreadPriority.AboveNormal;
-                    // Same progress-thread pattern as in CreateObjectFromXml. The dialog is
-                    // aborted once AddL returns.
-                    showProgress.Start();
+                    // Show the loading window, as in CreateObjectFromXml
+                    STLLoadProgressDlg showProgress = ShowProgress();
                     System.Windows.Forms.Application.DoEvents();
-                    stl.MVObjectRef = compRef.AddL(stl.Filename);
-                    // Stop window when stl has been loaded
-                    showProgress.Abort();
+                    try
+                    {
+                        stl.MVObjectRef = compRef.AddL(stl.Filename);
+                    }
+                    finally
+                    {
+                        // Stop window when stl has been loaded
+                        showProgress.Close();
+                    }
 
                     double centerx = stl.MVObjectRef.GetCenter().x;
                     double centery = stl.MVObjectRef.GetCenter().y;
@@ -1221,13 +1223,14 @@ namespace XLabGUI
         }
 
         /// <summary>
-        /// Runs on the progress thread. ShowDialog blocks until the thread is aborted by the
-        /// loading code.
+        /// Shows the progress dialog without blocking, on this thread: Mono's WinForms does not
+        /// survive a modal dialog on a second thread that is aborted. The loading code closes it.
         /// </summary>
-        private void ShowProgress()
+        private STLLoadProgressDlg ShowProgress()
         {
             STLLoadProgressDlg stlLoadProgressDlg = new STLLoadProgressDlg();
-            stlLoadProgressDlg.ShowDialog();
+            stlLoadProgressDlg.Show();
+            return stlLoadProgressDlg;
         }
 
         /// <summary>
@@ -1422,7 +1425,7 @@ namespace XLabGUI
                     DeleteGeometricObject(selectedNode);
                     break;
 
-                case "elliptic":
+                case "ellipticcylinder":
                     DeleteGeometricObject(selectedNode);
                     break;
 
@@ -1549,7 +1552,7 @@ namespace XLabGUI
             }
             catch { }
             ((AbsorberClass)tnComposition.Parent.Tag).RemoveComposition((CompositionClass)tnComposition.Tag);
-            m_TreeView.Nodes.Remove(tnComposition);
+            tnComposition.Remove();
             m_TreeView.Refresh();
 
             if (PropertyValueChanged != null)
@@ -1577,7 +1580,7 @@ namespace XLabGUI
                 }
             }
             PhantomClass.GetInstance().DeleteAbsorber((AbsorberClass)tnAbsorber.Tag);
-            m_TreeView.Nodes.Remove(tnAbsorber);
+            tnAbsorber.Remove();
 
             if (PropertyValueChanged != null)
                 PropertyValueChanged(this, new PropertyValueChangedEventArgs(null, null));

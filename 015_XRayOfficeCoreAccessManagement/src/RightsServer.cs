@@ -87,8 +87,8 @@ namespace XRayOfficeCore.AccessManagement
         {
             //default Werte setzen
             _strPersitatorclassname = "XRayOfficeCore.AccessManagement.CsvPersistator";
-            _strPersistatorpath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + 
-                "\\" + RessourceManager.getInstance().ConfigFile.AppSection.Settingspath + "\\Access.zrt";
+            _strPersistatorpath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), 
+                RessourceManager.getInstance().ConfigFile.AppSection.Settingspath, "Access.zrt");
         }
         #endregion
         #region Events
@@ -168,6 +168,7 @@ namespace XRayOfficeCore.AccessManagement
         {
             get
             {
+                if (!this._isInitialized) { this.Init(); }
                 int intCount = 0;
                 if (this.Persitator != null)
                 {
@@ -440,6 +441,12 @@ namespace XRayOfficeCore.AccessManagement
                 frmlog.TopMost = true;
                 frmlog.ShowDialog();
                 lresResult = frmlog.LogOnResult;
+                // Mono disables the other forms while the dialog is open, so that the rights set at
+                // the log-on could not disable their controls; they are set again now.
+                foreach (IRightsCommand command in this._listRightCommands)
+                {
+                    SetPermissionToCommand(command);
+                }
             }
             return lresResult;
         }
@@ -589,7 +596,8 @@ namespace XRayOfficeCore.AccessManagement
                 {
                     if (stream != null)
                     {
-                        ResourceReader resReader = new ResourceReader(stream);
+                        // reads the resources of both writers, the classic and the preserializing one
+                        System.Resources.Extensions.DeserializingResourceReader resReader = new System.Resources.Extensions.DeserializingResourceReader(stream);
                         IDictionaryEnumerator enumerator = resReader.GetEnumerator();
                         while (enumerator.MoveNext())
                         {
@@ -609,7 +617,7 @@ namespace XRayOfficeCore.AccessManagement
                 {
                     strValue = null;
                     for (System.Globalization.CultureInfo resCulture = System.Globalization.CultureInfo.CurrentUICulture;
-                    strValue == null && resCulture != System.Globalization.CultureInfo.InvariantCulture;
+                    strValue == null;
                     resCulture = resCulture.Parent)
                     {
                         oValue = resManager.GetObject(strKey);

@@ -14,7 +14,7 @@ namespace FileBrowserExample
 	public class FileBrowserForm : Form
 	{
 		private SplitContainer m_splitBrowser;
-		private TreeView m_tvFolders;
+		private de.Bravavex.MELTEFEN.Controls.TreeView m_tvFolders;
 		private de.Bravavex.MELTEFEN.Controls.ListView m_lvFiles;
 		private System.Windows.Forms.ListView m_lvDrive;
 		private StatusStrip m_stsStatus;
@@ -134,7 +134,7 @@ namespace FileBrowserExample
 		private void InitializeComponent()
 		{
 			m_splitBrowser = new SplitContainer();
-			m_tvFolders = new TreeView();
+			m_tvFolders = new de.Bravavex.MELTEFEN.Controls.TreeView();
 			m_lvFiles = new de.Bravavex.MELTEFEN.Controls.ListView();
 			m_lvDrive = new System.Windows.Forms.ListView();
 			m_stsStatus = new StatusStrip();

@@ -43,9 +43,17 @@ namespace XRayOffice.Tests
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(Path.GetDirectoryName(typeof(ShellFixture).Assembly.Location), "TestData", "ExampleSettings.xml"));
             ((XmlElement)doc.SelectSingleNode("XRayOffice/App")).SetAttribute("Settingspath", Path.Combine(Folder, "settings"));
+            // without the rights server, whose login dialog would wait at the start (AccessTests drive it)
+            XmlNode rightsServer = doc.SelectSingleNode("XRayOffice/Ressources/NetObject[@name='RightsServer']");
+            rightsServer.ParentNode.RemoveChild(rightsServer);
             if (edit != null)
                 edit(doc);
             doc.Save(SettingsFile);
+            // XLab's first start is over: no path dialog; its saved objects in the temporary folder
+            Directory.CreateDirectory(Path.Combine(Folder, "settings"));
+            new XmlDocument { InnerXml = "<settings><XLabGUI><GUISettings><FirstInit>True</FirstInit><SavedObjects>"
+                + Path.Combine(Folder, "SavedObjects") + "</SavedObjects></GUISettings></XLabGUI></settings>" }
+                .Save(Path.Combine(Folder, "settings", "XRayOfficesettings.xml"));
             Start();
         }
 
@@ -393,13 +401,13 @@ namespace XRayOffice.Tests
         }
 
         /// <summary>
-        /// Docks the application through its Application, to each style in turn.
+        /// Docks the application titled strText through its Application, to each style in turn.
         /// </summary>
-        public string[] DockApplication(params XRayOfficeCore.GUI.ApplicationDockStyle[] styles)
+        public string[] DockApplication(string strText, params XRayOfficeCore.GUI.ApplicationDockStyle[] styles)
         {
             return OnForm(() =>
             {
-                XRayOfficeCore.Application application = XRayOfficeCore.RessourceManager.getInstance().Applications.Values.First();
+                XRayOfficeCore.Application application = XRayOfficeCore.RessourceManager.getInstance().Applications.Values.First(app => ((Form)app.AppPanel).Text == strText);
                 return styles.Select(style => { application.Dock(style); return Describe((DockControl)((Form)application.AppPanel).Parent) + (((DockControl)((Form)application.AppPanel).Parent).IsFloating ? " floating" : ""); }).ToArray();
             });
         }

@@ -57,7 +57,7 @@ namespace XRayOffice.Tests
                 shell.Shell.Click("mnuSelectLayout/Default");
                 Assert.Equal(new[] { "Default*", "Tools" }, shell.Shell.Items(strBar).Take(2));
                 Assert.Contains("mnuTools Status Status frmStatusInfo open Bottom", shell.Shell.Hosted());
-                Assert.Equal("button Sample Sample frmXRayOfficeSamplePanel open Fill", shell.Shell.Hosted()[1]);
+                Assert.Contains("button Sample Sample frmXRayOfficeSamplePanel open Fill", shell.Shell.Hosted());
             }
         }
 
@@ -137,10 +137,12 @@ namespace XRayOffice.Tests
         {
             try
             {
+                // with XLab's menus merged into the menu bar
+                _shell.Shell.Click("mnuApplications/XLab");
                 _shell.Shell.Click("mnuLanguages/Deutsch");
                 Assert.Equal(new[] { "Deutsch*", "English" }, _shell.Shell.Items("mnuLanguages"));
                 Assert.Equal("XRayOffice Arbeitsplatz", _shell.Shell.Title());
-                Assert.Equal(new[] { "XRayOffice", "Hilfe" }, _shell.Shell.Items("menuBar1"));
+                Assert.Equal(new[] { "XRayOffice", "File", "XLab-Objects", "Settings", "Hilfe" }, _shell.Shell.Items("menuBar1"));
                 Assert.Equal(new[] { "Neu", "Umbenennen", "Speichern", "Als Startlayout*", "Standard-", "Löschen" }, _shell.Shell.Items("mnuLayoutEdit"));
 
                 _shell.Shell.Click("mnuLanguages/English");
@@ -151,12 +153,14 @@ namespace XRayOffice.Tests
                 _shell.Shell.SelectLanguage("fr");
                 Assert.Equal(new[] { "Deutsch", "English" }, _shell.Shell.Items("mnuLanguages"));
                 Assert.Equal("XRayOffice workbench", _shell.Shell.Title());
-                Assert.Equal(new[] { "XRayOffice", "Help" }, _shell.Shell.Items("menuBar1"));
+                Assert.Equal(new[] { "XRayOffice", "File", "XLab-Objects", "Settings", "Help" }, _shell.Shell.Items("menuBar1"));
             }
             finally
             {
                 _shell.Shell.SelectLanguage("en");
+                _shell.Shell.Click("mnuApplications/Sample");
             }
+            Assert.Equal(new[] { "XRayOffice", "Help" }, _shell.Shell.Items("menuBar1"));
         }
 
         [Fact]
@@ -274,8 +278,8 @@ namespace XRayOffice.Tests
         [Fact]
         public void ApplicationFloatsAndDocksAgain()
         {
-            Assert.Equal(new[] { "Sample frmXRayOfficeSamplePanel open None floating", "Sample frmXRayOfficeSamplePanel open Fill" },
-                _shell.Shell.DockApplication(ApplicationDockStyle.Floating, ApplicationDockStyle.Visible));
+            Assert.Equal(new[] { "XLab XLab open None floating", "XLab XLab open Fill" },
+                _shell.Shell.DockApplication("XLab", ApplicationDockStyle.Floating, ApplicationDockStyle.Visible));
         }
 
         [Fact]

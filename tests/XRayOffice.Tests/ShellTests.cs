@@ -22,8 +22,11 @@ namespace XRayOffice.Tests
         internal static readonly string[] ExampleHosted =
         {
             "document Sample frmXRayOfficeSamplePanel open Fill",
+            "document XLab XLab open Fill",
             "button Sample Sample frmXRayOfficeSamplePanel open Fill",
+            "button XLab XLab XLab open Fill",
             "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
+            "mnuApplications XLab XLab XLab open Fill",
             "mnuTools Settings Settings frmSettingsGrid open Left",
             "mnuTools Status Status frmStatusInfo open Bottom",
             "mnuTools Sample tool Sample tool EmptyToolPanel open Right",
