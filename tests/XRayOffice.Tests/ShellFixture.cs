@@ -27,7 +27,6 @@ namespace XRayOffice.Tests
         public ShellRunner Shell;
         /// <summary>The dialogs that the last start showed.</summary>
         public string[] StartDialogs;
-        private AppDomain _domain;
 
         public ShellFixture()
             : this(null)
@@ -74,8 +73,8 @@ namespace XRayOffice.Tests
 
         private void Start()
         {
-            _domain = AppDomain.CreateDomain("Shell", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(ShellFixture).Assembly.Location) });
-            Shell = (ShellRunner)_domain.CreateInstanceAndUnwrap(typeof(ShellRunner).Assembly.FullName, typeof(ShellRunner).FullName);
+            AppDomain domain = AppDomain.CreateDomain("Shell", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(ShellFixture).Assembly.Location) });
+            Shell = (ShellRunner)domain.CreateInstanceAndUnwrap(typeof(ShellRunner).Assembly.FullName, typeof(ShellRunner).FullName);
             // a path relative to the directory of the start, as in README's start command
             StartDialogs = Shell.Open(Path.GetTempPath(), Path.Combine(Path.GetFileName(Folder), "settings.xml"));
         }
@@ -86,8 +85,9 @@ namespace XRayOffice.Tests
         /// </summary>
         public string[] Restart(params string[] astrAnswers)
         {
+            // the ended shell's domain stays loaded: Mono's AppDomain.Unload aborts the thread-pool
+            // threads that have run in it, now and then in the middle of the runner's own work
             string[] astrDialogs = Shell.Quit(astrAnswers);
-            AppDomain.Unload(_domain);
             Start();
             return astrDialogs;
         }
@@ -103,7 +103,6 @@ namespace XRayOffice.Tests
             }
             try
             {
-                AppDomain.Unload(_domain);
                 Directory.Delete(Folder, true);
             }
             catch (Exception)
