@@ -153,6 +153,7 @@ namespace XLabGUI
             // The focal-spot data is added as a child of the custom node before that node is
             // attached.
             GetFocalNode(doc, customNode);
+            Source.GetFilterNodes(doc, customNode);
 
             sourceNode.AppendChild(customNode);
         }
@@ -167,8 +168,8 @@ namespace XLabGUI
             foreach (XmlNode child in node)
             {
                 // This matches the element named after the enum value, which is the "CustomSource"
-                // that GetSourceNode writes.
-                if (child.Name == eSourceType.CustomSource.ToString())
+                // that GetSourceNode writes, or the older name "CustomerSource".
+                if (child.Name == eSourceType.CustomSource.ToString() || child.Name == "CustomerSource")
                 {
                     customNode = child;
                     // Only the first matching child is read.

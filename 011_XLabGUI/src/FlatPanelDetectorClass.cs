@@ -329,10 +329,6 @@ public class FlatPanelDetectorClass : DetectorBase {
         // add gain 
         flatpanelnode.Attributes.Append(docParent.CreateAttribute("Gain")).Value = System.Xml.XmlConvert.ToString(this.Gain);                                
 
-        // add Quantum Efficiency   
-        if(this.QuantumEfficiency != null) 
-            this.QuantumEfficiency.GetQuantumEfficiencyNode(docParent, flatpanelnode); 
-
         // Append Afterglow
         if (m_eAfterglow == eAfterglow.constant)
         { 

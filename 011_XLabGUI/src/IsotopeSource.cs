@@ -224,6 +224,14 @@ namespace XLabGUI
                     {
                     }
                 }
+                else if (attr.Name == "ScalingFactor")
+                {
+                    try
+                    {
+                        ScalingFactor = XmlConvert.ToDouble(attr.Value);
+                    }
+                    catch (Exception) { }
+                }
                 else if (attr.Name == "FocalSpotSim")
                 {
                     try
@@ -298,10 +306,10 @@ namespace XLabGUI
             }
             node.Attributes.Append(docParent.CreateAttribute("TranslZ")).Value = XmlConvert.ToString(this.TranslZDir);
             node.Attributes.Append(docParent.CreateAttribute("FocalSpotSim")).Value = XmlConvert.ToString(this.FocalSpotSim);
-            // ScalingFactor is written here but SetXmlNode does not read it back.
             node.Attributes.Append(docParent.CreateAttribute("ScalingFactor")).Value = XmlConvert.ToString(this.ScalingFactor);
 
             base.GetFocalNode(docParent, node);
+            Source.GetFilterNodes(docParent, node);
             nodePSource.AppendChild(node);
         }
 

@@ -699,6 +699,7 @@ Editor(typeof(System.Windows.Forms.Design.FileNameEditor), typeof(System.Drawing
                         case "AddInherentPrefilter": this.AddInherentPrefilter = XmlConvert.ToBoolean(attr.Value); break;
                         case "RippleKV": this.RippleKV = XmlConvert.ToDouble(attr.Value); break;
                         case "NumberOfPhotons": NumberOfPhotons = XmlConvert.ToDouble(attr.Value); break;
+                        case "ScalingFactor": this.ScalingFactor = XmlConvert.ToDouble(attr.Value); break;
                     }
                 }
                 catch { }

@@ -238,19 +238,26 @@ namespace XLabGUI
         }
 
         /// <summary>
-        /// Reads Name, Density and the child components of the given node; CombinedLength and
-        /// CombinedDetector are not read here. Components are appended to any already present.
+        /// Reads Name, Density, CombinedLength, CombinedDetector and the child components of the
+        /// given node; the material of an ObjectScatter node stands in its ScatterMaterial child.
+        /// The components read replace those present.
         /// </summary>
         public void SetMaterialNode( XmlNode childNode )
         {
             // Stays true only if every Fraction and Density attribute parses; any fallback below
             // clears it.
             m_bIsOk = true;
+            DeleteAllComponents( );
 
             if( childNode.HasChildNodes )
             {
                 foreach( XmlNode child in childNode.ChildNodes )
                 {
+                    if( child.Name == "ScatterMaterial" )
+                    {
+                        SetMaterialNode( child );
+                        continue;
+                    }
                     MaterialComponent Comp = new MaterialComponent( );
 
                     foreach( XmlAttribute attr in child.Attributes )
@@ -282,11 +289,18 @@ namespace XLabGUI
             {
                 if( attr.Name == "Name" )
                 {
-                    // Children are read first, so the name is taken only when the list is still
-                    // empty after them. A material with components keeps its previous name.
-                    if( Components.Count == 0 )
+                    MaterialName = attr.Value;
+                }
+                else if( attr.Name == "CombinedLength" || attr.Name == "CombinedDetector" )
+                {
+                    try
                     {
-                        MaterialName = attr.Value;
+                        int iValue = System.Xml.XmlConvert.ToInt32( attr.Value );
+                        if( attr.Name == "CombinedLength" ) CombinedLength = iValue; else CombinedDetector = iValue;
+                    }
+                    catch( Exception )
+                    {
+                        m_bIsOk = false;
                     }
                 }
                 else if( attr.Name == "Density" )

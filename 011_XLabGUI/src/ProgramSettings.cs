@@ -49,7 +49,7 @@ namespace XLabGUI
 			{
 				m_eAxisUnit = eAxisUnits.cm ;
 				WinSet = SettingsController.getInstance();
-				string strTemp = WinSet.getValue ( "XLabGUI/GUISettings/", "AxisUnits" , "centimetre");
+				string strTemp = WinSet.getValue ( "XLabGUI/GUISettings", "AxisUnits" , "centimetre");
 				// AxisFactor scales centimetre values into the chosen unit. For example, 25 cm
 				// becomes 0.25 with metre and 250 with millimetre. Only these three exact strings
 				// are matched.

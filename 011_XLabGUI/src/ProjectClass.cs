@@ -278,9 +278,9 @@ namespace XLabGUI
                 // Written only when true. A false value leaves any existing attribute unchanged
                 // and adds none, so on load an absent attribute keeps the current setting.
                 if (XLabXmlIOController.CheckAttribute(node,"DoScatterApproximation"))
-			node.Attributes["DoScatterApproximation"].Value =  DoScatterApproximation.ToString();
+			node.Attributes["DoScatterApproximation"].Value =  System.Xml.XmlConvert.ToString(DoScatterApproximation);
                 else
-                    node.Attributes.Append(docParent.CreateAttribute("DoScatterApproximation")).Value = DoScatterApproximation.ToString();
+                    node.Attributes.Append(docParent.CreateAttribute("DoScatterApproximation")).Value = System.Xml.XmlConvert.ToString(DoScatterApproximation);
             }
 			//ScatterRadiation
 			if (XLabXmlIOController.CheckAttribute(node,"ScatterRadiation"))
@@ -440,11 +440,11 @@ namespace XLabGUI
 				{
 					try
 					{
-						// Only the exact lower-case strings "true" and "false" select the flag
-						// modes. Any other text is taken as a numeric value and switches the mode
-						// to Value.
-						if(at.Value=="true") AutoIntensity = eAutoIntensity.True;
-						else if (at.Value=="false") AutoIntensity = eAutoIntensity.False;
+						// "true" and "false" in any case (the enum names are written) select the
+						// flag modes. Any other text is taken as a numeric value and switches the
+						// mode to Value.
+						if(at.Value.ToLower()=="true") AutoIntensity = eAutoIntensity.True;
+						else if (at.Value.ToLower()=="false") AutoIntensity = eAutoIntensity.False;
 						else
 						{
 							double xxx;

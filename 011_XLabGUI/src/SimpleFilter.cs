@@ -110,8 +110,8 @@ namespace XLabGUI
             foreach (XmlAttribute attr in node.Attributes)
             {
                 // Attribute names are matched case-insensitively here, but child element names
-                // below are matched exactly.
-                if (attr.Name.ToLower() == "material")
+                // below are matched exactly. GetSimpleFilterNode writes the name as "Name".
+                if (attr.Name.ToLower() == "material" || attr.Name.ToLower() == "name")
                 {
                     MaterialName = attr.Value;
                 }

@@ -138,7 +138,7 @@ namespace XLabGUI {
             }
 
             // Returned as-is when the node has no children.
-            string result = "Source type  not found";
+            string result = "Source type not found";
 
             // Each child switches the type again, so the last child decides the final type and the
             // returned name; the whole node, not the child, is passed to the source.
@@ -149,8 +149,8 @@ namespace XLabGUI {
                         ((ComputedSourceClass)m_objSelectedSource).SetXmlNode(node);
                         result = "ComputedSource";
                         break;
-                    // The element name matched here is "CustomerSource", yet the name returned is
-                    // "CustomSource".
+                    // GetSourceNode writes "CustomSource"; "CustomerSource" is read as well.
+                    case "CustomSource":
                     case "CustomerSource":
                         SetType(eSourceType.CustomSource);
                         ((CustomSource)m_objSelectedSource).SetXmlNode(node);

@@ -79,40 +79,40 @@ namespace XLabGUI
         internal void FirstInit()
         {
             // All default folders are siblings of the startup folder, e.g. startup "C:\App\bin"
-            // gives "C:\App\SavedObjects"; GetFullPath collapses the ".\..\" part.
+            // gives "C:\App\SavedObjects"; GetFullPath collapses the ".." part.
             string strStartPath = Application.StartupPath;
-            string strPathXLab = Path.GetFullPath(strStartPath + ".\\..\\ScorpiusXLab");
+            string strPathXLab = Path.GetFullPath(Path.Combine(strStartPath, "..", "ScorpiusXLab"));
             // The x86 executable wins when both exist; XLabPath is left untouched when neither is
             // found.
-            if (File.Exists(strPathXLab + "\\Scorpius_XLab_x86_80.exe") || File.Exists(strPathXLab + "\\Scorpius_XLab_x64_80.exe"))
+            if (File.Exists(Path.Combine(strPathXLab, "Scorpius_XLab_x86_80.exe")) || File.Exists(Path.Combine(strPathXLab, "Scorpius_XLab_x64_80.exe")))
             {
-                if (File.Exists(strPathXLab + "\\Scorpius_XLab_x86_80.exe"))
+                if (File.Exists(Path.Combine(strPathXLab, "Scorpius_XLab_x86_80.exe")))
                 {
-                    SettingsController.getInstance().setValue("XLabGUI/GUISettings", "XLabPath", strPathXLab + "\\Scorpius_XLab_x86_80.exe");
+                    SettingsController.getInstance().setValue("XLabGUI/GUISettings", "XLabPath", Path.Combine(strPathXLab, "Scorpius_XLab_x86_80.exe"));
                 }
                 else
                 {
-                    SettingsController.getInstance().setValue("XLabGUI/GUISettings", "XLabPath", strPathXLab + "\\Scorpius_XLab_x64_80.exe");
+                    SettingsController.getInstance().setValue("XLabGUI/GUISettings", "XLabPath", Path.Combine(strPathXLab, "Scorpius_XLab_x64_80.exe"));
                 }
             }
-            string strPathLoggerFile = Path.GetFullPath(strStartPath + ".\\..\\Loggerfile");
-            if (File.Exists(strPathLoggerFile + "\\LoggerConfig.xml"))
+            string strPathLoggerFile = Path.GetFullPath(Path.Combine(strStartPath, "..", "Loggerfile"));
+            if (File.Exists(Path.Combine(strPathLoggerFile, "LoggerConfig.xml")))
             {
-                SettingsController.getInstance().setValue("XLabGUI/GUISettings", "LoggerPath", strPathLoggerFile + "\\LoggerConfig.xml");
+                SettingsController.getInstance().setValue("XLabGUI/GUISettings", "LoggerPath", Path.Combine(strPathLoggerFile, "LoggerConfig.xml"));
             }
-            string strPathEPDL = Path.GetFullPath(strStartPath + ".\\..\\EPDL97");
+            string strPathEPDL = Path.GetFullPath(Path.Combine(strStartPath, "..", "EPDL97"));
             if (Directory.Exists(strPathEPDL))
             {
                SettingsController.getInstance().setValue("XLabGUI/GUISettings", "EPDLPath", strPathEPDL);
             }
 
-            string strPathTmp = Path.GetFullPath(strStartPath + ".\\..\\Temporary Files");
+            string strPathTmp = Path.GetFullPath(Path.Combine(strStartPath, "..", "Temporary Files"));
             if (Directory.Exists(strPathTmp))
             {
                 SettingsController.getInstance().setValue("XLabGUI/GUISettings", "TmpDirectory", strPathTmp);
             }
 
-            string strPathSavingObjects = Path.GetFullPath(strStartPath + ".\\..\\SavedObjects");
+            string strPathSavingObjects = Path.GetFullPath(Path.Combine(strStartPath, "..", "SavedObjects"));
             // SavedObjects is only written to the settings when the folder had to be created here;
             // an existing folder leaves the setting empty and CheckDirectories fills it in
             // afterwards.
@@ -124,7 +124,7 @@ namespace XLabGUI
 
             // WorkingDirectory is stored even if the folder does not exist, unlike the other
             // paths.
-            string strWorkingDirectory = Path.GetFullPath(strStartPath + ".\\..\\WorkingDirectory");
+            string strWorkingDirectory = Path.GetFullPath(Path.Combine(strStartPath, "..", "WorkingDirectory"));
             SettingsController.getInstance().setValue("XLabGUI/GUISettings", "WorkingDirectory", strWorkingDirectory);
 
             SettingsDlg dlg = new SettingsDlg("Please check the setting values");
@@ -163,7 +163,7 @@ namespace XLabGUI
                 {
                     // if not default location is parent directory named SavedObjects
                     strObjectsPath = Application.StartupPath;
-                    strObjectsPath = Path.GetFullPath(strObjectsPath + ".\\..\\SavedObjects");
+                    strObjectsPath = Path.GetFullPath(Path.Combine(strObjectsPath, "..", "SavedObjects"));
                     SettingsController.getInstance().setValue("XLabGUI/GUISettings", "SavedObjects", strObjectsPath);
                 }
 
@@ -174,7 +174,7 @@ namespace XLabGUI
                 }
 
                 // build files for XRaySource ->*.xra
-                string strXRaySubPath = strObjectsPath + "\\XRaySource";
+                string strXRaySubPath = Path.Combine(strObjectsPath, "XRaySource");
                 if (!Directory.Exists(strXRaySubPath))
                 {
                     Directory.CreateDirectory(strXRaySubPath);
@@ -200,7 +200,7 @@ namespace XLabGUI
                 }
 
                 // build files for DetectorSource ->*.det
-                string strDetectorSubPath = strObjectsPath + "\\Detector";
+                string strDetectorSubPath = Path.Combine(strObjectsPath, "Detector");
                 if (!Directory.Exists(strDetectorSubPath))
                 {
                     Directory.CreateDirectory(strDetectorSubPath);
@@ -220,7 +220,7 @@ namespace XLabGUI
                 }
 
                 // build files for PhantomSource ->*.abs
-                string strPhantomSubPath = strObjectsPath + "\\Phantom";
+                string strPhantomSubPath = Path.Combine(strObjectsPath, "Phantom");
                 if (!Directory.Exists(strPhantomSubPath))
                 {
                     Directory.CreateDirectory(strPhantomSubPath);
@@ -239,7 +239,7 @@ namespace XLabGUI
                 }
 
                 // build files for Material Tree ->*.mat
-                string strMaterialSubPath = strObjectsPath + "\\Material";
+                string strMaterialSubPath = Path.Combine(strObjectsPath, "Material");
                 if (!Directory.Exists(strMaterialSubPath))
                 {
                     Directory.CreateDirectory(strMaterialSubPath);
@@ -271,7 +271,7 @@ namespace XLabGUI
         {
             try
             {
-                string strFilePath = Application.StartupPath + "\\XlabConfiguration.xml";
+                string strFilePath = Path.Combine(Application.StartupPath, "XlabConfiguration.xml");
                 XmlDocument docSettings = new XmlDocument();
                 docSettings.Load(strFilePath);
             }
@@ -305,11 +305,9 @@ namespace XLabGUI
                 {
                     string sFileName = objName.m_strName;
                     XmlDocument doc = new XmlDocument();
-                    // The name is the text after the last backslash minus a four-character
-                    // extension, e.g. "...\Detector\D1.det" gives "D1"; a path with no backslash
-                    // still works since the index is -1.
-                    int iIndex = sFileName.LastIndexOf('\\');
-                    string strName = sFileName.Substring(iIndex + 1, sFileName.Length - iIndex - 5);
+                    // The name is the file name without its extension, e.g. "...\Detector\D1.det"
+                    // gives "D1".
+                    string strName = Path.GetFileNameWithoutExtension(sFileName);
                     // The name is set on the detector before it is serialized so the written XML
                     // carries it.
                     DetectorClass.GetInstance().Name = strName;
@@ -377,8 +375,7 @@ namespace XLabGUI
                 try
                 {
                     string sFileName = objName.m_strName;
-                    int iIndex = sFileName.LastIndexOf('\\');
-                    string strName = sFileName.Substring(iIndex + 1, sFileName.Length - iIndex - 5);
+                    string strName = Path.GetFileNameWithoutExtension(sFileName);
                     XmlDocument doc = new XmlDocument();
                     PhantomClass.GetInstance().Name = strName;
                     XmlNode procProject = doc.CreateNode(XmlNodeType.Element, "PROJECT", null);

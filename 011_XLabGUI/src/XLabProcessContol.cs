@@ -92,10 +92,9 @@ namespace XLabGUI
                         if ((strTmpDirectory == "")||(!Directory.Exists(strTmpDirectory)))
                         {
                             strTmpDirectory = Application.StartupPath;
-                            // Falls back to a folder relative to the startup path when no usable
-                            // temporary directory is configured; the relative part is appended
-                            // without a separator, so it depends on the form of StartupPath.
-                            strTmpDirectory = Path.GetFullPath(strTmpDirectory + "..\\..\\TmpDirectory");
+                            // Falls back to the folder TmpDirectory beside the startup folder when
+                            // no usable temporary directory is configured.
+                            strTmpDirectory = Path.GetFullPath(Path.Combine(strTmpDirectory, "..", "TmpDirectory"));
                             HelperClass.CreateDirectories(strTmpDirectory);
                         }
                         // Tick count makes each temporary file name unique per run, so earlier

@@ -200,12 +200,10 @@ namespace XLabGUI
                 m_strXmlPath = dialog.FileName;
                 try
                 {
-                    // The path is split at the last backslash into the project name and folder.
-                    // For example, C:\p\scan.xml gives the name "scan" and the folder C:\p.
-                    int nl = m_strXmlPath.LastIndexOf("\\");
-
-                    string strProjectName = m_strXmlPath.Substring(m_strXmlPath.LastIndexOf("\\") + 1);
-                    string strProjectDir = m_strXmlPath.Substring(0, m_strXmlPath.LastIndexOf("\\"));
+                    // The path is split into the project name and folder. For example,
+                    // C:\p\scan.xml gives the name "scan" and the folder C:\p.
+                    string strProjectName = Path.GetFileName(m_strXmlPath);
+                    string strProjectDir = Path.GetDirectoryName(m_strXmlPath);
 
                     // The dialog filter "*xml" does not force the extension, so ".xml" is appended
                     // when it is missing. When it is present, the name is cut at the first ".xml".
@@ -365,8 +363,8 @@ namespace XLabGUI
                     // Without an extension, BaseDir keeps only the last path segment while
                     // resultsDir keeps the full path. BaseDir here is used as the project's
                     // BaseName.
-                    BaseName = m_strXmlPath.Substring(m_strXmlPath.LastIndexOf("\\") + 1) + ".xml";
-                    BaseDir = m_strXmlPath.Substring(m_strXmlPath.LastIndexOf("\\") + 1);
+                    BaseName = Path.GetFileName(m_strXmlPath) + ".xml";
+                    BaseDir = Path.GetFileName(m_strXmlPath);
                 }
                 else
                 {
@@ -374,14 +372,14 @@ namespace XLabGUI
                     try
                     {
                         resultsDir = m_strXmlPath.Substring(0, resultsDir.Length - 4);//Remove the ".xml"
-                        BaseName = m_strXmlPath.Substring(m_strXmlPath.LastIndexOf("\\") + 1);
+                        BaseName = Path.GetFileName(m_strXmlPath);
                         BaseDir = BaseName.Substring(0, BaseName.Length - 4);//Remove the ".xml"
                     }
                     catch (Exception)
                     {
                     }
                 }
-                string tmpName = m_strXmlPath.Substring(m_strXmlPath.LastIndexOf("\\") + 1);
+                string tmpName = Path.GetFileName(m_strXmlPath);
                 try
                 {
                     HelperClass.CreateDirectories(resultsDir);

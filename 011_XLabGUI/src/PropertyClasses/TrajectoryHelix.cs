@@ -212,8 +212,8 @@ namespace XLabGUI.PropertyClasses
             procSpiralTrajectory.Attributes.Append(docParent.CreateAttribute("ReconstructionStartPosition")).Value = XmlConvert.ToString(ReconstructionStartPosition);
             procSpiralTrajectory.Attributes.Append(docParent.CreateAttribute("ReconstructionEndPosition")).Value = XmlConvert.ToString(ReconstructionEndPosition);
 
-            // Written as "ProjNumberPerRotation", but SetTrajectoryNode only reads
-            // "ProjectionNumberPerRotation", so this value does not come back on load.
+            // Written as "ProjNumberPerRotation"; SetTrajectoryNode also reads the longer
+            // "ProjectionNumberPerRotation".
             procSpiralTrajectory.Attributes.Append(docParent.CreateAttribute("ProjNumberPerRotation")).Value = XmlConvert.ToString(ProjectionNumberPerRotation);
 
             // Scan geometry and pitch are only saved in advanced mode; otherwise those values are
@@ -353,6 +353,7 @@ namespace XLabGUI.PropertyClasses
                                 ReconstructionEndPosition = XmlConvert.ToDouble(theAttribute.Value);
                                 break;
                             }
+                        case "ProjNumberPerRotation":
                         case "ProjectionNumberPerRotation":
                             {
                                 ProjectionNumberPerRotation = XmlConvert.ToInt32(theAttribute.Value);
