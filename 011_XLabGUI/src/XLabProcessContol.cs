@@ -259,9 +259,8 @@ namespace XLabGUI
 
         private void StartUDP()
         {
-            // Listens on a fixed port while the external program is given the configured port;
-            // they agree only while the setting is 11234.
-            UdpServer.Start(11234);  
+            // Listens on the port the external program is given.
+            UdpServer.Start(int.Parse(SettingsController.getInstance().getValue("XLabGUI/UDPSettings", "Port", "11234")));
         }
 
         public void Cancel()

@@ -48,7 +48,6 @@ namespace ImgViewServer
 				throw new ArgumentException("No window with the handle " + hParent + ".");
 			View.Text = caption;
 			parent.Controls.Add(View);
-			View.BringToFront();
 		}
 
 		public void SetAOI(object pNewAOI_)

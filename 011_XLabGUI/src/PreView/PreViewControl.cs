@@ -456,7 +456,7 @@ namespace XLabGUI.PreView
 
 			try
 			{
-				m_spImgView = new ImgViewClass();
+				m_spImgView = new ImgViewServer.ImgView();
 				if ( m_spImgView == null )
 				{
 					m_bAutomatic = true;
@@ -475,7 +475,7 @@ namespace XLabGUI.PreView
 				m_spImgView.InteractiveZoom = 1;
 				m_spImgView.InteractiveScroll = 1;
 
-				m_spWordImageIo = new WordImageIoClass();
+				m_spWordImageIo = new ImgViewServer.WordImageIo();
 
 				SetImageViewImage( m_aoiDummy );
 			}
