@@ -78,7 +78,7 @@ namespace XRayOffice.Tests
                 shell.Shell.Click("mnuLayoutEdit/Standard");
                 Assert.Contains("button Sample Sample frmXRayOfficeSamplePanel open Fill", shell.Shell.Hosted());
                 XmlNode second = shell.Settings().SelectSingleNode("XRayOffice/Layout[@Name='Second']");
-                Assert.Equal(c_strSample, second.SelectSingleNode("DocumentContainer/Group/Control/@Guid").Value);
+                Assert.Contains(c_strSample, second.SelectNodes("DocumentContainer/Group/Control/@Guid").Cast<XmlNode>().Select(n => n.Value));
 
                 shell.Shell.DockTool("Sample tool", ToolDockStyle.Top);
                 shell.Shell.Click("mnuLayoutEdit/Save");
@@ -91,6 +91,8 @@ namespace XRayOffice.Tests
                 Assert.Equal("Renamed", shell.Settings().SelectSingleNode("XRayOffice/App/@SelectedLayout").Value);
 
                 shell.Restart();
+                // Standard put the projection preview last, so it is the active application
+                shell.Shell.Click("mnuApplications/Sample");
                 Assert.Equal(new[] { "Renamed*", "Default" }, shell.Shell.Items("mnuSelectLayout"));
                 Assert.Contains("mnuTools Sample tool Sample tool EmptyToolPanel open Top", shell.Shell.Hosted());
 

@@ -25,6 +25,8 @@ namespace XRayOffice.Tests
             "document XLab XLab open Fill",
             "button Sample Sample frmXRayOfficeSamplePanel open Fill",
             "button XLab XLab XLab open Fill",
+            "button Projections Projections NewPreViewPanel closed None",
+            "mnuApplications Projections Projections NewPreViewPanel closed None",
             "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
             "mnuApplications XLab XLab XLab open Fill",
             "mnuTools Settings Settings frmSettingsGrid open Left",
