@@ -244,6 +244,24 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
+        public void InfoPanelListsWarningsAndErrorsOfTheDatagramsAndClearsAtTheNextRun()
+        {
+            ListView list = Get<ListView>(s_info, "m_lstMessage");
+            OnUi(() =>
+            {
+                MessageParser.GetInstance().ParseString("WARNING: The shape STL is not projected");
+                MessageParser.GetInstance().ParseString("ERROR: cannot read the project");
+                return 0;
+            });
+            string[] rows = OnUi(() => Rows(list));
+            Assert.Equal(new[] { "Warning: The shape STL is not projected", "Error: cannot read the project" }, rows.Skip(rows.Length - 2));
+            Assert.Equal(new[] { 1, 2 }, OnUi(() => list.Items.Cast<ListViewItem>().Skip(rows.Length - 2).Select(i => i.ImageIndex).ToArray()));
+            string strResults = LoadProject(1);
+            MakeProjections(strResults, 1);
+            Assert.DoesNotContain(OnUi(() => Rows(list)), r => r.StartsWith("Warning"));
+        }
+
+        [Fact]
         public void ProgressOfARunShowsInTheProgressControl()
         {
             string strResults = LoadProject(400);
