@@ -3,9 +3,9 @@
 // projects the phantom's shapes in parallel along z onto the detector (beam from the source at +z
 // to the detector at -z; detector columns along x, rows along y, top row first), turning the
 // phantom about the trajectory's axis (y unless RotDirX/RotDirZ is set) by StartAngle +
-// i * ScanRange / ProjectionNumber degrees. A pixel is 60000 * exp(-0.5 * sum(density * path in
-// mm)), path lengths sampled along the ray. Shapes of weight < 0 cut their composition; STL shapes
-// are left out (with a warning).
+// i * ScanRange / ProjectionNumber degrees. A pixel is 60000 * exp(-0.5 * sum(density * path)),
+// the paths in the project's length unit, sampled along the ray. Shapes of weight < 0 cut their
+// composition; STL shapes are left out (with a warning).
 //
 // Output, all little-endian:
 //   BaseDir/BaseName/raw/BaseName+BaseNameAffix+"_0000.raw" ... one per projection:
