@@ -27,7 +27,7 @@ namespace XRayOffice.Tests
     /// the waits run on the test thread, each with a time limit.
     /// </summary>
     [Collection("Core")]
-    public class ProjectionTests
+    public class ProjectionTests : IDisposable
     {
         private const int c_iTimeout = 30000;
         private static NewPreViewPanel s_panel;
@@ -57,6 +57,16 @@ namespace XRayOffice.Tests
                 // as the shell shows them: the slider announces itself, the panel puts in its viewer
                 Raise(s_slider, "OnLoad", EventArgs.Empty);
                 Raise(s_panel, "OnLoad", EventArgs.Empty);
+                return 0;
+            });
+        }
+
+        /// <summary>A loaded project changes XLab's views; the other XLab tests start from the default viewpoint.</summary>
+        public void Dispose()
+        {
+            OnUi(() =>
+            {
+                Button("TSB_ViewPoint").PerformClick();
                 return 0;
             });
         }
