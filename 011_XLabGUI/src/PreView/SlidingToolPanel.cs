@@ -99,7 +99,15 @@ namespace XLabGUI.PreView
 		{
 			STLLoadProgressDlg dlg = new STLLoadProgressDlg();
 			dlg.Text = "Loading *.rek file.";			
-			dlg.ShowDialog();
+			try
+			{
+				dlg.ShowDialog();
+			}
+			finally
+			{
+				// Abort ends the dialog's loop; on Mono its window stayed on the screen until disposed
+				dlg.Dispose();
+			}
 		}
 
 
