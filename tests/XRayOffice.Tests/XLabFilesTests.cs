@@ -27,6 +27,32 @@ namespace XRayOffice.Tests
             _core = core;
         }
 
+        /// <summary>
+        /// Runs the test's steps, then sets back what a new project keeps (the detector's MTF and
+        /// afterglow modes, the trajectory type, the source type shown, the views' zoom), for the
+        /// tests that follow.
+        /// </summary>
+        private void RunFiles(Action action)
+        {
+            Run(_core, () =>
+            {
+                try
+                {
+                    action();
+                }
+                finally
+                {
+                    NewProject();
+                    DetectorClass.DetectorMTF = eDetectorMTF.none;
+                    ((FlatPanelDetectorClass)DetectorClass.GetInstance()).Afterglow = eAfterglow.none;
+                    TrajectoryClass.TrajectoryType = eTrajectories.StandardCT;
+                    TrajectoryClass.GetInstance().TrajectoryType = eTrajectories.StandardCT;
+                    Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem = "ComputedSource";
+                    Button("TSB_ViewPoint").PerformClick();
+                }
+            });
+        }
+
         /// <summary>Runs the action on the first open form of type T (named strType, if given).</summary>
         private static void Answer<T>(Action<T> action, string strType = null) where T : Form
         {
@@ -82,6 +108,17 @@ namespace XRayOffice.Tests
             return folder;
         }
 
+        /// <summary>
+        /// File → New project with the file chosen in the dialog; an earlier test's project counts
+        /// as saved, so that New asks nothing.
+        /// </summary>
+        private static void NewProjectFile(string strFile)
+        {
+            XLabXmlIOController.GetInstance().SetProjectChanged(false);
+            AnswerFile(strFile);
+            Click("m_tmiNewFile");
+        }
+
         private static MaterialClass Material(string strName, double dDensity, string strElement)
         {
             MaterialClass material = new MaterialClass { MaterialName = strName, Density = dDensity };
@@ -127,12 +164,11 @@ namespace XRayOffice.Tests
         [Fact]
         public void ProjectWithEveryKindOfElementSavedAndLoadedBackIsTheSame()
         {
-            Run(_core, () =>
+            RunFiles(() =>
             {
                 string folder = TempFolder();
                 // New project: a folder of the chosen name with the xml of that name in it
-                AnswerFile(Path.Combine(folder, "scan.xml"));
-                Click("m_tmiNewFile");
+                NewProjectFile(Path.Combine(folder, "scan.xml"));
                 string strFile = Path.Combine(folder, "scan", "scan.xml");
                 Assert.Equal(strFile, XLabXmlIOController.GetInstance().XMLPath);
                 Assert.True(Directory.Exists(Path.Combine(folder, "scan")));
@@ -207,7 +243,8 @@ namespace XRayOffice.Tests
                     Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem = strSource;
                     Source.GetInstance().ScalingFactor = 3;
                     ((SimpleFilter)Add(Node("project", "source"), "TSB_Filter").Tag).MaterialName = "Sn";
-                    TrajectoryClass.TrajectoryType = eTrajectories.HelixCT;
+                    Select("project", "trajectory");
+                    Edit("TrajectoryType", eTrajectories.HelixCT);
                     ((TrajectoryHelix)TrajectoryClass.GetInstance()).ProjectionNumberPerRotation = 50;
                     Click("m_tmiSave");
                     AssertLoadsBackTheSame();
@@ -215,6 +252,7 @@ namespace XRayOffice.Tests
                     Assert.Equal(50, ((TrajectoryHelix)TrajectoryClass.GetInstance()).ProjectionNumberPerRotation);
                     Assert.Contains(Node("project", "source").Nodes.Cast<TreeNode>(), n => n.Name == "filter");
                 }
+
 
                 // Save As: the project takes the new file's name and folder
                 string strCopy = Path.Combine(folder, "copy.xml");
@@ -224,6 +262,124 @@ namespace XRayOffice.Tests
                 Assert.Equal("copy", ProjectClass.GetInstance().BaseName);
                 Assert.Equal(folder, ProjectClass.GetInstance().BaseDir);
                 Assert.True(File.Exists(strCopy));
+            });
+        }
+
+        /// <summary>Names the object in the next name dialog and confirms it.</summary>
+        private static void AnswerName(string strName)
+        {
+            Answer<NameDlg>(dlg =>
+            {
+                Get<TextBox>(dlg, "m_txtName").Text = strName;
+                Invoke(dlg, "m_btnOK_Click");
+            });
+        }
+
+        /// <summary>Picks the object in the next selection dialog and loads it.</summary>
+        private static void AnswerSelection(string strName)
+        {
+            Answer<SelectionDlg>(dlg =>
+            {
+                Get<ListBox>(dlg, "m_lstNames").SelectedItem = strName;
+                Invoke(dlg, "m_btnLoad_Click");
+            });
+        }
+
+        [Fact]
+        public void DetectorSourceAndPhantomSavedAsObjectFilesLoadBack()
+        {
+            RunFiles(() =>
+            {
+                string strObjects = SettingsController.getInstance().getValue("XLabGUI/GUISettings", "SavedObjects", "");
+                NewProjectFile(Path.Combine(TempFolder(), "objects.xml"));
+
+                ((FlatPanelDetectorClass)DetectorClass.GetInstance()).PixelX = 128;
+                Select("project", "source");
+                Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem = "IsotopeSource";
+                ((IsotopeSource)Source.GetInstance()).Energy = 662;
+                ((SimpleFilter)Add(Node("project", "source"), "TSB_Filter").Tag).MaterialName = "Pb";
+                TreeNode composition = Add(Add(Node("project", "phantom"), "TSB_Absorber"), "TSB_Compo");
+                Add(composition, "TSB_Cylinder");
+                Edit("Radius", 2.5);
+
+                // an empty name is refused and the dialog stays open
+                Answer<NameDlg>(dlg =>
+                {
+                    Answer<Form>(box => box.Close(), "MessageBoxForm");
+                    Invoke(dlg, "m_btnOK_Click");
+                    Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+                    AnswerName("flat");
+                });
+                Click("m_mniSaveDetector");
+                AnswerName("cesium");
+                Click("m_mniSaveSource");
+                AnswerName("rod");
+                Click("m_mniSavePhantom");
+                Assert.True(File.Exists(Path.Combine(strObjects, "Detector", "flat.det")));
+                Assert.True(File.Exists(Path.Combine(strObjects, "XRaySource", "cesium.xra")));
+                Assert.True(File.Exists(Path.Combine(strObjects, "Phantom", "rod.abs")));
+                Assert.Equal("flat", DetectorClass.GetInstance().Name);
+                Assert.Equal("cesium", Source.GetInstance().Name);
+
+                NewProject();
+                Assert.Equal(512u, ((FlatPanelDetectorClass)DetectorClass.GetInstance()).PixelX);
+                AnswerSelection("flat");
+                Click("m_mniLoadDetector");
+                AnswerSelection("cesium");
+                Click("m_mniLoadSource");
+                AnswerSelection("rod");
+                Click("m_mniLoadPhantom");
+                Assert.Equal(128u, ((FlatPanelDetectorClass)DetectorClass.GetInstance()).PixelX);
+                Assert.Equal(662, ((IsotopeSource)Source.GetInstance()).Energy);
+                Assert.Equal("IsotopeSource", Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem);
+                Assert.Equal("Pb", ((SimpleFilter)Node("project", "source", "filter").Tag).MaterialName);
+                TreeNode cylinder = Node("project", "phantom", "absorber", "composition", "cylinder");
+                Assert.Equal(2.5, ((CylinderClass)cylinder.Tag).Radius);
+                Assert.True(((GeometricObject)cylinder.Tag).MVObjectRef.Meshes[0].IsValid());
+            });
+        }
+
+        [Fact]
+        public void PathSettingsRefuseAWrongPathAndSaveRightOnes()
+        {
+            RunFiles(() =>
+            {
+                string folder = TempFolder();
+                string strLogger = Path.Combine(folder, "LoggerConfig.xml"), strXLab = Path.Combine(folder, "xlab.exe");
+                File.WriteAllText(strLogger, "<Logger/>");
+                File.WriteAllText(strXLab, "");
+                string strBefore = SettingsController.getInstance().getValue("XLabGUI/GUISettings", "XLabPath", "");
+                string strMessage = null;
+                bool bShown = false;
+                Answer<SettingsDlg>(dlg =>
+                {
+                    SettingsControl control = Get<SettingsControl>(dlg, "m_SettingsControl");
+                    Get<TextBox>(control, "m_txtXLabPath").Text = Path.Combine(folder, "missing.exe");
+                    Get<TextBox>(control, "m_txtLoggerPath").Text = strLogger;
+                    foreach (string strBox in new[] { "m_txtEPDLPath", "m_txtTmpDirectory", "m_txtWorkingDirectory" })
+                        Get<TextBox>(control, strBox).Text = folder;
+
+                    // the wrong path: asked whether to keep it, No keeps the dialog open
+                    Answer<Form>(box =>
+                    {
+                        strMessage = Get<string>(box, "msgbox_text");
+                        box.Close();
+                    }, "MessageBoxForm");
+                    Invoke(dlg, "m_btnIsOk_Click");
+                    Assert.Contains("can't find the Scorpius XLab exe", strMessage);
+                    Assert.DoesNotContain("logger", strMessage);
+                    Assert.True(Get<Label>(control, "m_lblXLabOK").Visible);
+                    Assert.False(Get<Label>(control, "m_lblLoggerOk").Visible);
+                    Assert.Equal(strBefore, SettingsController.getInstance().getValue("XLabGUI/GUISettings", "XLabPath", ""));
+                    bShown = dlg.Visible;
+
+                    Get<TextBox>(control, "m_txtXLabPath").Text = strXLab;
+                    Invoke(dlg, "m_btnIsOk_Click");
+                });
+                Click("m_tsiProgrammSettings");
+                Assert.True(bShown);
+                Assert.Equal(strXLab, SettingsController.getInstance().getValue("XLabGUI/GUISettings", "XLabPath", ""));
+                Assert.Equal(folder, SettingsController.getInstance().getValue("XLabGUI/GUISettings", "EPDLPath", ""));
             });
         }
     }
