@@ -481,6 +481,8 @@ namespace XLabGUI
                         case "objectscatter": ScatterRadiation = eScatterRadiation.ObjectScatter; continue;
                         case "objectscattering": ScatterRadiation = eScatterRadiation.ObjectScatter; continue;
                         case "none": ScatterRadiation = eScatterRadiation.none; continue;
+                        case "ids": ScatterRadiation = eScatterRadiation.IDS; continue;
+                        case "both": ScatterRadiation = eScatterRadiation.both; continue;
                         default: continue;
                     }
                 } else if (at.Name.ToLower() == "dolut") {

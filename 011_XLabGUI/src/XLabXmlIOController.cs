@@ -680,16 +680,16 @@ namespace XLabGUI
                 if (TreeNode != null)
                 {
                     string res = Source.SetXmlNode(TreeNode);
-                    // Both branches select "ComputedSource". An unknown source type only adds a
-                    // warning to the user.
+                    // XLab's source type combo follows the source read (SET_SOURCE_TYPE ignores
+                    // the payload). An unknown source type only adds a warning to the user.
                     if (res == "Source type not found")
                     {
                         System.Windows.Forms.MessageBox.Show("Source type not found.");
-                        Messenger.getInstance().SendMessage(this, "SELECTED_XRAY", "ComputedSource");
+                        Messenger.getInstance().SendMessage(this, "SET_SOURCE_TYPE", "ComputedSource");
                     }
                     else
                     {
-                        Messenger.getInstance().SendMessage(this, "SELECTED_XRAY", "ComputedSource");
+                        Messenger.getInstance().SendMessage(this, "SET_SOURCE_TYPE", "ComputedSource");
                     }
                     TreeNode = null;
                 }

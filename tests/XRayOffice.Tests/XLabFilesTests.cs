@@ -176,7 +176,7 @@ namespace XRayOffice.Tests
 
                 ProjectClass project = ProjectClass.GetInstance();
                 project.DoScatterApproximation = true;
-                project.ScatterRadiation = eScatterRadiation.ObjectScatter;
+                project.ScatterRadiation = eScatterRadiation.both;
                 project.DoReko = true;
                 project.FirstSlice = 3;
 
@@ -249,6 +249,7 @@ namespace XRayOffice.Tests
                     Click("m_tmiSave");
                     AssertLoadsBackTheSame();
                     Assert.Equal(strSource, Source.GetType().ToString());
+                    Assert.Equal(strSource, Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem);
                     Assert.Equal(50, ((TrajectoryHelix)TrajectoryClass.GetInstance()).ProjectionNumberPerRotation);
                     Assert.Contains(Node("project", "source").Nodes.Cast<TreeNode>(), n => n.Name == "filter");
                 }
@@ -262,6 +263,15 @@ namespace XRayOffice.Tests
                 Assert.Equal("copy", ProjectClass.GetInstance().BaseName);
                 Assert.Equal(folder, ProjectClass.GetInstance().BaseDir);
                 Assert.True(File.Exists(strCopy));
+
+                // the example project, with a computed source after the isotope source
+                string strExample = Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml");
+                AnswerFile(Path.GetFullPath(strExample));
+                Click("m_tmiOpen");
+                Assert.Equal("ComputedSource", Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem);
+                Assert.Equal(new[] { "cuboid", "cylinder" }, Node("project", "phantom", "absorber", "composition").Nodes.Cast<TreeNode>().Select(n => n.Name));
+                Assert.Equal("Cu", ((SimpleFilter)Node("project", "source", "filter").Tag).MaterialName);
+                Assert.Equal(Path.GetDirectoryName(Path.GetFullPath(strExample)), ProjectClass.GetInstance().BaseDir);
             });
         }
 
