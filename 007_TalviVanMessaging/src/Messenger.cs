@@ -162,6 +162,10 @@ namespace XRayOffice.Messaging
 			// Each dispatch adds its own marker, so the count is the number of dispatches running,
 			// including nested sends made from inside a handler.
 			_arrLockList.Add(lockAbo);
+			// The marker goes in any case: a handler that throws (or a listener thread aborted
+			// while it dispatches) would leave it, and later registrations would wait for ever.
+			try
+			{
 			foreach ( MsgAbo abo in arrAbosCopy )
 			{
 				if ( abo.Key == strKey )
@@ -224,7 +228,11 @@ namespace XRayOffice.Messaging
 					}
 				}
 			}
-			_arrLockList.Remove(lockAbo);
+			}
+			finally
+			{
+				_arrLockList.Remove(lockAbo);
+			}
 		}
 
 		private class MsgAbo

@@ -58,6 +58,23 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
+        public void DatagramWhoseHandlerFailsLeavesLaterRegistrationsWorking()
+        {
+            // as when Stop aborts the listener thread while it hands on a datagram
+            object failing = new object();
+            Messenger.getInstance().Register(failing, new MessageAbo((s, o) => { throw new System.InvalidOperationException("handler failed"); }), "Warning_Message");
+            try
+            {
+                Assert.Throws<System.InvalidOperationException>(() => MessageParser.GetInstance().ParseString("WARNING: hot"));
+            }
+            finally
+            {
+                Messenger.getInstance().Unregister(failing);
+            }
+            Assert.Equal(new[] { "Message_Message: next" }, Parse("MESSAGE: next"));
+        }
+
+        [Fact]
         public void ProgressNumbersAreReadFromActSlashTotalAndWhatDoesNotParseIsZero()
         {
             int iAct, iFrom;
