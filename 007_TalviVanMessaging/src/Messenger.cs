@@ -60,6 +60,10 @@ namespace XRayOffice.Messaging
 		{
 			// An empty lock list means no dispatch is running, so the subscription can be added
 			// straight away. Otherwise it waits in the register list.
+			// The lock list is shared with dispatches on other threads (the simulator's listener,
+			// asynchronous sends), so it is read and changed under its own lock.
+			lock ( _arrLockList )
+			{
 			if ( _arrLockList.Count == 0 )
 			{
 				_arrAbos.Add(new MsgAbo(objSender, abo, strKey));
@@ -67,6 +71,7 @@ namespace XRayOffice.Messaging
 			else
 			{
 				_arrRegisterList.Add(new MsgAbo(objSender, abo, strKey));
+			}
 			}
 		}
 
@@ -161,7 +166,8 @@ namespace XRayOffice.Messaging
 			MsgAbo lockAbo = new MsgAbo(null, null, null);
 			// Each dispatch adds its own marker, so the count is the number of dispatches running,
 			// including nested sends made from inside a handler.
-			_arrLockList.Add(lockAbo);
+			lock ( _arrLockList )
+				_arrLockList.Add(lockAbo);
 			// The marker goes in any case: a handler that throws (or a listener thread aborted
 			// while it dispatches) would leave it, and later registrations would wait for ever.
 			try
@@ -195,6 +201,9 @@ namespace XRayOffice.Messaging
 					}
 				}
 			}
+			// No other dispatch starts while the queued changes are applied.
+			lock ( _arrLockList )
+			{
 			// Only the outermost dispatch, where the count is still 1, applies the queued
 			// removals. Nested dispatches leave them queued so the list being enumerated is not
 			// changed.
@@ -229,9 +238,11 @@ namespace XRayOffice.Messaging
 				}
 			}
 			}
+			}
 			finally
 			{
-				_arrLockList.Remove(lockAbo);
+				lock ( _arrLockList )
+					_arrLockList.Remove(lockAbo);
 			}
 		}
 
