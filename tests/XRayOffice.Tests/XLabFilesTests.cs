@@ -392,5 +392,32 @@ namespace XRayOffice.Tests
                 Assert.Equal(folder, SettingsController.getInstance().getValue("XLabGUI/GUISettings", "EPDLPath", ""));
             });
         }
+
+        [Fact]
+        public void LoadTakesTheOlderCustomSourceNameAndWarnsOfAnUnknownSourceType()
+        {
+            RunFiles(() =>
+            {
+                string folder = TempFolder();
+                string strOld = Path.Combine(folder, "old.xml"), strUnknown = Path.Combine(folder, "unknown.xml");
+                File.WriteAllText(strOld, "<PROJECT BaseDir=\"\" BaseName=\"old\"><Source><CustomerSource File=\"spectrum.txt\"/></Source></PROJECT>");
+                File.WriteAllText(strUnknown, "<PROJECT BaseDir=\"\" BaseName=\"unknown\"><Source><LaserSource/></Source></PROJECT>");
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
+                AnswerFile(strOld);
+                Click("m_tmiOpen");
+                Assert.Equal("spectrum.txt", Assert.IsType<CustomSource>(Source.GetInstance()).FileName);
+
+                string strMessage = null;
+                Answer<Form>(box =>
+                {
+                    strMessage = Get<string>(box, "msgbox_text");
+                    box.Close();
+                }, "MessageBoxForm");
+                AnswerFile(strUnknown);
+                Click("m_tmiOpen");
+                Assert.Equal("Source type not found.", strMessage);
+                Assert.IsType<ComputedSourceClass>(Source.GetInstance());
+            });
+        }
     }
 }
