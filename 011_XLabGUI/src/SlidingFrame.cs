@@ -76,13 +76,18 @@ public class SlidingFrame : System.Windows.Forms.Form
 	    // uses them.
 	    SetLocation();
 	    CalculateOffset();
-	    // The grow runs on a background thread because base.ShowDialog blocks this thread until
-	    // the form closes. The boxed true selects the grow branch in StartMove.
-	    new System.Threading.Thread(
-                new System.Threading.ParameterizedThreadStart(
-                    this.StartMove)) { IsBackground = true }.Start(true);
+	    // base.ShowDialog blocks this thread until the form closes, so the grow starts from the
+	    // Shown event, on the UI thread: a form must not be sized from a worker thread (Mono's
+	    // WinForms hangs). The boxed true selects the grow branch in StartMove.
+	    this.Shown += new System.EventHandler(this.SlidingFrame_Shown);
 	    base.ShowDialog(owner);
         }
+	/// <summary>	Grows the frame once it is shown. </summary> 
+	private void SlidingFrame_Shown(object sender, System.EventArgs e)
+        {
+	    this.Shown -= new System.EventHandler(this.SlidingFrame_Shown);
+	    this.StartMove(true);
+	}
 	/// <summary>	Calculate offset. </summary> 
 	private void CalculateOffset()
         {

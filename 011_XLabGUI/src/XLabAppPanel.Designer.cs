@@ -239,6 +239,7 @@ namespace XLabGUI
             this.m_networkMPIButton.Name = "m_networkMPIButton";
             this.m_networkMPIButton.Size = new System.Drawing.Size(23, 29);
             this.m_networkMPIButton.Text = "m_networkMPIButton";
+            this.m_networkMPIButton.Click += new System.EventHandler(this.m_networkMPIButton_Click);
             // 
             // XLabAppPanel
             // 
@@ -480,6 +481,14 @@ namespace XLabGUI
 
         private void m_stopProjectionButton_Click(object sender, EventArgs e)
         {
+        }
+
+        private void m_networkMPIButton_Click(object sender, EventArgs e)
+        {
+            using (NetworkDlg dlg = new NetworkDlg())
+            {
+                dlg.ShowDialog(this);
+            }
         }
         #endregion
 

@@ -299,7 +299,7 @@ namespace XLabGUI.FacilityOverview
             XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(this.FacillityManagerLoaded), "FACILLITY_IS_LOADED");
             XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(this.GetPopertyPanel), "PROPERTYPANEL_CREATED");
             XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(this.SlidingFormCreated), "SLIDINGFRM_IS_LOADED");
-            XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(this.HelixFormCreated), "HELIXFORM_CRATED");
+            XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(this.HelixFormCreated), "HELIXFORM_CREATED");
             XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(this.ProjectLoaded), "XLab_ProjectLoaded");
             XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(ProjectChanged), "PROJECT_CHANGED");
             XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(this.SetListenButton), "Start_Listen");
@@ -471,7 +471,7 @@ namespace XLabGUI.FacilityOverview
                     m_frmHelix = (XLabGUI.FacilityOverview.Helix.HelixForm)sender;
                     // The subscription is dropped only once a HelixForm has arrived; other senders
                     // leave it active.
-                    XRayOffice.Messaging.Messenger.getInstance().Unregister(this, "HELIXFORM_CRATED");
+                    XRayOffice.Messaging.Messenger.getInstance().Unregister(this, "HELIXFORM_CREATED");
                 }
             }
             catch (Exception exc)
