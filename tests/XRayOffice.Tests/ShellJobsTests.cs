@@ -78,7 +78,7 @@ namespace XRayOffice.Tests
                 shell.Shell.Click("mnuLayoutEdit/Standard");
                 Assert.Contains("button Sample Sample frmXRayOfficeSamplePanel open Fill", shell.Shell.Hosted());
                 XmlNode second = shell.Settings().SelectSingleNode("XRayOffice/Layout[@Name='Second']");
-                Assert.Equal(c_strSample, second.SelectSingleNode("DocumentContainer/Group/Control/@Guid").Value);
+                Assert.Contains(c_strSample, second.SelectNodes("DocumentContainer/Group/Control/@Guid").Cast<XmlNode>().Select(n => n.Value));
 
                 shell.Shell.DockTool("Sample tool", ToolDockStyle.Top);
                 shell.Shell.Click("mnuLayoutEdit/Save");
@@ -92,6 +92,8 @@ namespace XRayOffice.Tests
 
                 shell.Restart();
                 Assert.Equal(new[] { "Renamed*", "Default" }, shell.Shell.Items("mnuSelectLayout"));
+                // Standard opened every application; the sample's tool shows with the sample
+                shell.Shell.Click("mnuApplications/Sample");
                 Assert.Contains("mnuTools Sample tool Sample tool EmptyToolPanel open Top", shell.Shell.Hosted());
 
                 // No is the default answer of Delete

@@ -159,6 +159,7 @@ namespace XLabDriver
 
         /// <summary>
         /// Shows projection iCurrent of iEnd; a current value past the end is shown as the end.
+        /// Without a total (iEnd 0, as a message that is no "act/from" gives) nothing changes.
         /// </summary>
         public void SetProgress(int iCurrent, int iEnd)
         {
@@ -167,7 +168,8 @@ namespace XLabDriver
                 this.Invoke((ThreadStart)delegate() { SetProgress(iCurrent, iEnd); });
                 return;
             }
-            iEnd = Math.Max(0, iEnd);
+            if (iEnd <= 0)
+                return;
             iCurrent = Math.Min(iEnd, Math.Max(0, iCurrent));
             m_progressBar.Maximum = iEnd;
             m_progressBar.Value = iCurrent;

@@ -2026,15 +2026,24 @@ namespace XLabGUI.FacilityOverview.Facility
 				
 				switch (m_movingObject)
 				{
+					// The getters hand out copies, so the moved axes are set on a copy that goes
+					// back through the setter.
 					case eFacilityObjectType.SOURCE:
+						Vector3F source = this.SourcePosition;
 						if (this.m_bSouTransX)
-							this.SourcePosition.X = m_newPosition.X;
+							source.X = m_newPosition.X;
 						if (this.m_bSouTransY)
-							this.SourcePosition.Y = m_newPosition.Y;
+							source.Y = m_newPosition.Y;
 						if (this.m_bSouTransZ)
-							this.SourcePosition.Z = m_newPosition.Z;
+							source.Z = m_newPosition.Z;
+						this.SourcePosition = source;
 						break;
 						
+					// The object goes through the setter, where it is clamped to its limits.
+					case eFacilityObjectType.OBJECT:
+						ObjectPosition = m_newPosition;
+						break;
+
 					// When the trajectory position comes from the trajectory device, dragging it
 					// keeps its own Z and turns the Z drag into an opposite move of source and
 					// detector. X and Y go to the trajectory itself.
@@ -2044,13 +2053,10 @@ namespace XLabGUI.FacilityOverview.Facility
 							// Change Trajectory Position without producing infinite loop because changed trajectory is not comming from the device
 							Vector3F newSourcePos = new Vector3F();
 							
-							TrajectoryPosition = new Vector3F(m_newPosition.X, m_newPosition.Y, this.TrajectoryPosition.Z);
-							if(m_newPosition.Y > (float)DetectorClass.GetInstance().Height * 2)
-								TrajectoryPosition.Y = (float)DetectorClass.GetInstance().Height * 2;
-							else if(m_newPosition.Y < -(float)DetectorClass.GetInstance().Height * 2)
-								TrajectoryPosition.Y = -(float)DetectorClass.GetInstance().Height * 2;
-							else
-								TrajectoryPosition.Y = m_newPosition.Y;
+							// Y stays within twice the detector height either way; the getter hands out a
+							// copy, so the kept Y goes in with the setter.
+							float fMaxY = (float)DetectorClass.GetInstance().Height * 2;
+							TrajectoryPosition = new Vector3F(m_newPosition.X, Math.Max(-fMaxY, Math.Min(fMaxY, m_newPosition.Y)), this.TrajectoryPosition.Z);
 							
 							// Calculate new Z-Position for source, depending on what the user select with the trajectory
 							newSourcePos.Z = m_oldPositionSource.Z - (m_newPosition.Z - m_oldPosition.Z);
@@ -2092,12 +2098,14 @@ namespace XLabGUI.FacilityOverview.Facility
 						break;
 						
 					case eFacilityObjectType.DETECTOR:
+						Vector3F detector = this.DetectorPosition;
 						if (this.m_bDetTransX)
-							this.DetectorPosition.X = this.m_newPosition.X;
+							detector.X = this.m_newPosition.X;
 						if (this.m_bDetTransY)
-							this.DetectorPosition.Y = this.m_newPosition.Y;
-						if (this.m_bSouTransZ)
-							this.DetectorPosition.Z = this.m_newPosition.Z;
+							detector.Y = this.m_newPosition.Y;
+						if (this.m_bDetTransZ)
+							detector.Z = this.m_newPosition.Z;
+						this.DetectorPosition = detector;
 						break;
 				}
 			}

@@ -1,0 +1,372 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using XLabDriver;
+using XLabGUI;
+using XLabGUI.FacilityOverview;
+using XLabGUI.FacilityOverview.CTParamForms;
+using XLabGUI.FacilityOverview.Facility;
+using XLabGUI.FacilityOverview.Helix;
+using XLabGUI.PropertyClasses;
+using XRayOffice.Messaging;
+using Xunit;
+using static XRayOffice.Tests.XLabFixture;
+
+namespace XRayOffice.Tests
+{
+    /// <summary>
+    /// The facility overview's jobs: NewFacilityOverview with its tool panels FacillityCtrlForm,
+    /// SlidingTabPanel, HelixForm and CTSlidingForm, built and loaded in the order the shell uses
+    /// (application panel, then its tools, then the tools' Load), beside XLab's object control.
+    /// Each test builds them anew and takes them off the messenger and the preview slot at its end.
+    /// </summary>
+    [Collection("Core")]
+    public partial class FacilityTests
+    {
+        private readonly CoreFixture _core;
+
+        public FacilityTests(CoreFixture core)
+        {
+            _core = core;
+        }
+
+        private class Panels
+        {
+            public NewFacilityOverview Overview;
+            public FacillityCtrlForm Ctrl;
+            public SlidingTabPanel Sliding;
+            public HelixForm Helix;
+            public CTSlidingForm CT;
+
+            public FacilityManager Manager { get { return Ctrl.FacillityManager; } }
+        }
+
+        private static void Call(object obj, string strMethod, params object[] args)
+        {
+            obj.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(obj, args);
+        }
+
+        /// <summary>Runs the steps with the panels open, as the shell opens them.</summary>
+        private void WithOverview(Action<Panels> action)
+        {
+            Run(_core, () =>
+            {
+                // the settings let the source and the detector move on every axis
+                ProgramSettings settings = ProgramSettings.GetInstance();
+                settings.SourceTransX = settings.SourceTransY = settings.SourceTransZ = true;
+                settings.DetectorTransX = settings.DetectorTransY = settings.DetectorTransZ = true;
+                Panels p = new Panels();
+                p.Overview = new NewFacilityOverview();
+                p.Ctrl = new FacillityCtrlForm();
+                p.Sliding = new SlidingTabPanel();
+                p.Helix = new HelixForm();
+                p.CT = new CTSlidingForm();
+                try
+                {
+                    foreach (Form tool in new Form[] { p.Ctrl, p.Sliding, p.Helix, p.CT })
+                        Raise(tool, "OnLoad", EventArgs.Empty);
+                    // XLabProperties announced its object control before the overview was made
+                    Call(p.Overview, "GetPopertyPanel", XLabFixture.Properties, null);
+                    action(p);
+                }
+                finally
+                {
+                    foreach (object o in new object[] { p.Overview, p.Ctrl, p.Sliding, p.Helix, p.CT,
+                        Get<object>(p.Helix, "m_ctrlHelix"), p.Sliding.Object, p.Sliding.Manipulator })
+                        Messenger.getInstance().Unregister(o);
+                    foreach (string strForm in new[] { "m_XRayForm", "m_DetectorForm", "m_ParameterForm" })
+                        Messenger.getInstance().Unregister(Get<object>(p.CT, strForm));
+                    XLabGUI.MultiMultiView.MultiMultiView.GetInstance().MultiviewerList[4] = null;
+                    TrajectoryClass.TrajectoryType = eTrajectories.StandardCT;
+                }
+            });
+        }
+
+        /// <summary>A drag with the mouse in a 2D view of the facility, from a part's centre.</summary>
+        private static void Drag(Facility view, string strBounds, int dx, int dy)
+        {
+            using (Bitmap bmp = new Bitmap(view.Width, view.Height))
+            using (Graphics g = Graphics.FromImage(bmp))
+                Raise(view, "OnPaint", new PaintEventArgs(g, view.ClientRectangle));
+            RectangleF r = Get<Box3F>(view, strBounds)[view.View == Facility.ViewType.SIDE_LTR ? Box3F.RectangleType.Z_Y : Box3F.RectangleType.Z_X];
+            int x = (int)(r.X + r.Width / 2), y = (int)(r.Y + r.Height / 2);
+            Call(view, "m_OnMouseDown", view, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Call(view, "m_OnMouseUp", view, new MouseEventArgs(MouseButtons.Left, 1, x + dx, y + dy, 0));
+        }
+
+        private static float Units { get { return ProgramSettings.GetInstance().AxisFactor; } }
+
+        [Fact]
+        public void OverviewShowsTheModelsSourceDetectorAndTrajectoryInBothViews()
+        {
+            WithOverview(p =>
+            {
+                Assert.False(p.Manager.InitMode);
+                Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units, p.Manager.SourcePosition.Z, 3);
+                Assert.Equal((float)DetectorClass.GetInstance().TranslZ * 10 / Units, p.Manager.DetectorPosition.Z, 3);
+                foreach (string strView in new[] { "LTR", "TOP" })
+                    Assert.Equal(p.Manager.DetectorPosition, p.Manager[strView].DetectorPosition);
+                // the sliding tab hosts the trajectory form first, the helix form is known
+                Assert.Equal("Trajectory", p.Sliding.Item(0).Form.Text);
+                Assert.Same(p.Helix, Get<object>(p.Overview, "m_frmHelix"));
+                Assert.Equal(Math.Abs(Source.GetInstance().TranslZDir), p.Sliding.Manipulator.ZAxis.CurrentPosition, 2);
+            });
+        }
+
+        [Fact]
+        public void DraggingDetectorTrajectoryAndObjectIn2DViewsMovesTheModel()
+        {
+            WithOverview(p =>
+            {
+                double detectorZ = DetectorClass.GetInstance().TranslZ;
+                Drag(p.Manager["LTR"], "m_detectorBounds", -40, 0);
+                Assert.NotEqual(detectorZ, DetectorClass.GetInstance().TranslZ);
+                Assert.Equal((float)DetectorClass.GetInstance().TranslZ * 10 / Units, p.Manager["TOP"].DetectorPosition.Z, 1);
+
+                // the source is locked in the views; the trajectory's Z moves source and detector
+                // together, their distance kept
+                double sourceZ = Source.GetInstance().TranslZDir, distance = sourceZ - DetectorClass.GetInstance().TranslZ;
+                Drag(p.Manager["LTR"], "m_trajectoryBounds", 30, 0);
+                Assert.NotEqual(sourceZ, Source.GetInstance().TranslZDir);
+                Assert.Equal(distance, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
+                Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units, p.Manager["TOP"].SourcePosition.Z, 1);
+
+                // the object moves by the drag's difference, not to the view's position
+                double phantomY = PhantomClass.GetInstance().TranslY;
+                Drag(p.Manager["LTR"], "m_objectBounds", 0, -20);
+                Assert.NotEqual(phantomY, PhantomClass.GetInstance().TranslY);
+                Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
+            });
+        }
+
+        [Fact]
+        public void GridEditsOfTheDetectorAndSourceMoveThemInTheViews()
+        {
+            WithOverview(p =>
+            {
+                Select("project", "detector");
+                Edit("TranslZ", DetectorClass.GetInstance().TranslZ + 25);
+                Assert.Equal((float)DetectorClass.GetInstance().TranslZ * 10 / Units, p.Manager["LTR"].DetectorPosition.Z, 2);
+                Select("project", "source");
+                Edit("TranslZDir", Source.GetInstance().TranslZDir + 5);
+                Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units, p.Manager["TOP"].SourcePosition.Z, 2);
+            });
+        }
+
+        [Fact]
+        public void PositionerRotatorAndDialSetTrajectoryAndObject()
+        {
+            WithOverview(p =>
+            {
+                TrajectoryForm traj = p.Sliding.Manipulator;
+                NumericUpDown x = Get<NumericUpDown>(traj.XAxis, "m_positionNumericUpDown");
+                x.Value = 3.5m;
+                Assert.Equal(3.5, TrajectoryClass.GetInstance().RotationAxisPosX);
+                Assert.Equal(3.5, PhantomClass.GetInstance().TranslX);
+                Assert.Equal(3.5f * 10 / Units, p.Manager.TrajectoryPosition.X, 2);
+
+                // the turntable's dial turns the object about Y
+                Get<XLabGUI.FacilityOverview.Controls.Dial>(traj.Rotator, "m_xRotationDial").CurrentValue = 90;
+                Assert.Equal(90, PhantomClass.GetInstance().RotY);
+                Assert.Equal(90m, Get<NumericUpDown>(traj.Rotator, "m_xRotationNumericUpDown").Value);
+
+                // the object's rotator: X by its dial, Z by its number field
+                Get<XLabGUI.FacilityOverview.Controls.Dial>(p.Sliding.Object.Rotator, "m_xRotationDial").CurrentAngle = 45;
+                Get<NumericUpDown>(p.Sliding.Object.Rotator, "m_zRotationNumericUpDown").Value = 30;
+                Assert.Equal(45, PhantomClass.GetInstance().RotX);
+                Assert.Equal(30, PhantomClass.GetInstance().RotZ);
+            });
+        }
+
+        [Fact]
+        public void HelixFormEditsTheHelixTrajectoryWhileItIsChosen()
+        {
+            WithOverview(p =>
+            {
+                HelixCtrl ctrl = Get<HelixCtrl>(p.Helix, "m_ctrlHelix");
+                Assert.False(ctrl.Enabled);
+                TrajectoryClass.TrajectoryType = eTrajectories.HelixCT;
+                Messenger.getInstance().SendMessage(this, "TRAJECTORY_CHANGED", null);
+                Assert.True(ctrl.Enabled);
+                TrajectoryHelix helix = (TrajectoryHelix)TrajectoryClass.GetInstance();
+                Get<NumericUpDown>(ctrl, "m_nudPitch").Value = 0.002m;
+                Get<NumericUpDown>(ctrl, "m_nudProjPerRotation").Value = 360;
+                Assert.Equal(0.002, helix.Pitch);
+                Assert.Equal(360, helix.ProjectionNumberPerRotation);
+                Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
+                // a value set elsewhere shows when a project is loaded
+                helix.ReconstructionEndPosition = 4.5;
+                Messenger.getInstance().SendMessage(this, "XLab_ProjectLoaded", true);
+                Assert.Equal(4.5m, Get<NumericUpDown>(ctrl, "m_nudRecEnd").Value);
+            });
+        }
+
+        [Fact]
+        public void DetectorPreviewLooksFromTheSourceAtTheDetector()
+        {
+            WithOverview(p =>
+            {
+                MultiViewerRenderFrame.XLabMultiViewerRenderFrame preview = Get<MultiViewerRenderFrame.XLabMultiViewerRenderFrame>(p.Overview, "m_detectorPreviewMultiViewer");
+                Assert.Same(XLabGUI.MultiMultiView.MultiMultiView.GetInstance().MultiviewerList[4], preview);
+                p.Overview.Size = new Size(400, 360);
+                p.Overview.PerformLayout();
+                uint x = (uint)preview.ClientSize.Width / 2, y = (uint)preview.ClientSize.Height / 2;
+                MultiViewerNETControl.MeshRef detector = Get<MultiViewerNETControl.MeshRef>(p.Overview, "m_objectDetector");
+                // the detector fills the middle of the view from the source
+                Assert.True(preview.HitTest(x, y).attribute.Equals(detector.attribute));
+                // moved aside by a grid edit, it leaves the middle
+                Select("project", "detector");
+                Edit("TranslX", DetectorClass.GetInstance().Width * 3);
+                Assert.False(preview.HitTest(x, y).IsValid());
+            });
+        }
+
+        [Fact]
+        public void CTFormsShowTheModelAndTheProjectionProgress()
+        {
+            WithOverview(p =>
+            {
+                Assert.Equal(4, p.CT.ItemCount);
+                Assert.Same(Source.GetInstance(), ((XRayForm)p.CT.Item(0).Form).SelectedObject);
+                Assert.Same(DetectorClass.GetInstance(), ((DetectorForm)p.CT.Item(1).Form).SelectedObject);
+                Assert.True(p.CT.Item(1).Active && p.CT.Item(1).Selected && !p.CT.Item(0).Active);
+                MeasurementForm measurement = (MeasurementForm)p.CT.Item(3).Form;
+                Messenger.getInstance().SendMessage(this, "Progress_Message", "12/345\n");
+                Assert.Equal(12, measurement.Current);
+                Assert.Equal(345, measurement.End);
+                // a malformed message leaves the progress as it was
+                Messenger.getInstance().SendMessage(this, "Progress_Message", "half done");
+                Assert.Equal("Projection 12 of 345", measurement.ProgressText);
+            });
+        }
+
+        [Fact]
+        public void LoadSaveStartAndStopDoWhatXLabsDo()
+        {
+            WithOverview(p =>
+            {
+                // XLab's Load asks for the project file and its Save (of a new project) for a place; so do the overview's
+                foreach (string strButton in new[] { "m_tsbLoadProject", "m_tsbSaveProject" })
+                {
+                    string strText = null;
+                    AnswerBox(box => strText = box.Text);
+                    Get<ToolStripButton>(p.Overview, strButton).PerformClick();
+                    string strXLab = null;
+                    AnswerBox(box => strXLab = box.Text);
+                    Button(strButton == "m_tsbLoadProject" ? "m_TsbLoad" : "m_TsbSave").PerformClick();
+                    Assert.NotNull(strText);
+                    Assert.Equal(strXLab, strText);
+                }
+                // Start_Listen (sent once the simulator runs) and the end of the run switch the buttons
+                ToolStripButton start = Get<ToolStripButton>(p.Overview, "m_tsbStartProjection");
+                ToolStripButton stop = Get<ToolStripButton>(p.Overview, "m_tsbStopMakProjection");
+                Messenger.getInstance().SendMessage(this, "Start_Listen", "raw");
+                Assert.True(stop.Enabled && !start.Enabled);
+                bool finished = false;
+                Messenger.getInstance().Register(this, new MessageAbo((s, a) => finished = true), "Projektion_Finished");
+                try
+                {
+                    stop.PerformClick();
+                }
+                finally
+                {
+                    Messenger.getInstance().Unregister(this);
+                }
+                Assert.True(finished);
+                Assert.True(start.Enabled && !stop.Enabled);
+            });
+        }
+
+        /// <summary>Reads and cancels the next dialog once its modal loop runs.</summary>
+        private static void AnswerBox(Action<Form> read)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.GetType().Name != "SplashScreen");
+                if (box != null)
+                {
+                    timer.Stop();
+                    read(box);
+                    box.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void NetworkButtonOpensTheMpiLauncher()
+        {
+            Run(_core, () =>
+            {
+                XLabAppPanel panel = new XLabAppPanel();
+                panel.UseMPINetwork = "true";
+                ToolStripItem button = panel.ToolStrip.Items["m_networkMPIButton"];
+                Assert.True(button.Available);
+                NetworkDlg opened = null;
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    opened = System.Windows.Forms.Application.OpenForms.OfType<NetworkDlg>().FirstOrDefault();
+                    if (opened != null)
+                    {
+                        timer.Stop();
+                        opened.Close();
+                    }
+                };
+                timer.Start();
+                button.PerformClick();
+                Assert.NotNull(opened);
+                Assert.Equal(Environment.MachineName, Get<TextBox>(opened, "m_txtMaster").Text);
+            });
+        }
+
+        [Fact]
+        public void PositionsAreKeptWithinTheirLimits()
+        {
+            Run(_core, () =>
+            {
+                FacilityManager manager = new FacillityCtrlForm().FacillityManager;
+                // the detector may travel -2000..2000 in X and Y, -3000..3000 in Z
+                manager.DetectorPosition = new Vector3F(2500, -100, -4000);
+                Assert.Equal(new Vector3F(2000, -100, -3000), manager.DetectorPosition);
+
+                AxisPositioner axis = new AxisPositioner();
+                axis.SetLimits(10, -5);
+                axis.CurrentPosition = 12;
+                Assert.Equal(10, axis.CurrentPosition);
+                // an empty range holds the axis at its one value
+                axis.SetLimits(0, 0);
+                Assert.Equal(0, axis.CurrentPosition);
+
+                XLabGUI.FacilityOverview.Controls.Dial dial = new XLabGUI.FacilityOverview.Controls.Dial { MinValue = 0, MaxValue = 180 };
+                dial.CurrentAngle = -90;
+                Assert.Equal(135, dial.CurrentValue, 6);
+                dial.CurrentValue = 500;
+                Assert.Equal(180, dial.CurrentValue);
+            });
+        }
+
+        [Fact]
+        public void SlidingFrameGrowsToItsEndSizeOnTheUIThread()
+        {
+            Run(_core, () =>
+            {
+                Button owner = new Button();
+                SlidingFrame frame = new SlidingFrame(owner) { EndSize = new Size(120, 80) };
+                Size shown = Size.Empty;
+                int thread = 0;
+                frame.Resize += (s, e) => thread = System.Threading.Thread.CurrentThread.ManagedThreadId;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) => { timer.Stop(); shown = frame.Size; frame.Close(); };
+                timer.Start();
+                frame.ShowDialog(null);
+                Assert.True(shown.Width >= 120 && shown.Height >= 80, shown.ToString());
+                Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, thread);
+            });
+        }
+    }
+}
