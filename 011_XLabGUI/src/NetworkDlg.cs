@@ -245,7 +245,8 @@ namespace XLabGUI
 
         private void Close_Click(object sender, EventArgs e)
         {
-             
+            // The button field is named Close and hides the form's method.
+            base.Close();
         }
 
         private void m_cmbDirectory_CheckedChanged(object sender, EventArgs e)

@@ -165,6 +165,7 @@ namespace XRayOffice.Tests
                 NumericUpDown x = Get<NumericUpDown>(traj.XAxis, "m_positionNumericUpDown");
                 x.Value = 3.5m;
                 Assert.Equal(3.5, TrajectoryClass.GetInstance().RotationAxisPosX);
+                Assert.Equal(3.5, Get<XLabGUI.FacilityOverview.Controls.Slider>(traj.XAxis, "m_positionSlider").CurrentValue);
                 Assert.Equal(3.5, PhantomClass.GetInstance().TranslX);
                 Assert.Equal(3.5f * 10 / Units, p.Manager.TrajectoryPosition.X, 2);
 
@@ -307,19 +308,30 @@ namespace XRayOffice.Tests
                 ToolStripItem button = panel.ToolStrip.Items["m_networkMPIButton"];
                 Assert.True(button.Available);
                 NetworkDlg opened = null;
+                bool cancelled = true;
                 Timer timer = new Timer { Interval = 100 };
                 timer.Tick += (s, e) =>
                 {
-                    opened = System.Windows.Forms.Application.OpenForms.OfType<NetworkDlg>().FirstOrDefault();
-                    if (opened != null)
+                    NetworkDlg dlg = System.Windows.Forms.Application.OpenForms.OfType<NetworkDlg>().FirstOrDefault();
+                    if (dlg != null && opened == null)
                     {
-                        timer.Stop();
-                        opened.Close();
+                        // its Cancel closes it
+                        opened = dlg;
+                        Get<Button>(dlg, "Close").PerformClick();
                     }
+                    else if (dlg != null)
+                    {
+                        cancelled = false;
+                        dlg.Close();
+                    }
+                    else if (opened != null)
+                        timer.Stop();
                 };
                 timer.Start();
                 button.PerformClick();
+                timer.Stop();
                 Assert.NotNull(opened);
+                Assert.True(cancelled);
                 Assert.Equal(Environment.MachineName, Get<TextBox>(opened, "m_txtMaster").Text);
             });
         }
