@@ -161,6 +161,9 @@ namespace XRayOffice.Tests
             OnUi(() =>
             {
                 XLabXmlIOController.GetInstance().LoadFile(strFile);
+                // unchanged as loaded, so that Make Projections does not ask to save it (after the
+                // facility tests the load left it marked changed)
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
                 return 0;
             });
             return Path.Combine(folder, "Example");

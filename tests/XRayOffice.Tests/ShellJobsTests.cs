@@ -94,6 +94,8 @@ namespace XRayOffice.Tests
                 // Standard put the projection preview last, so it is the active application
                 shell.Shell.Click("mnuApplications/Sample");
                 Assert.Equal(new[] { "Renamed*", "Default" }, shell.Shell.Items("mnuSelectLayout"));
+                // Standard opened every application; the sample's tool shows with the sample
+                shell.Shell.Click("mnuApplications/Sample");
                 Assert.Contains("mnuTools Sample tool Sample tool EmptyToolPanel open Top", shell.Shell.Hosted());
 
                 // No is the default answer of Delete
