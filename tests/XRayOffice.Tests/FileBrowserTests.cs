@@ -96,14 +96,14 @@ namespace XRayOffice.Tests
             entry.PerformClick();
         }
 
-        /// <summary>Lets answer handle the next dialog that opens over the form (on its thread: the
-        /// other tests' panels stay open on theirs).</summary>
+        /// <summary>Lets answer handle the next modal dialog that opens over the form on its thread
+        /// (the other tests' panels stay open).</summary>
         private void AnswerDialog(Action<Form> answer)
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != _form && f.Visible && !f.InvokeRequired);
+                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != _form && f.Modal && f.Visible && !f.InvokeRequired);
                 if (dialog == null)
                     return;
                 timer.Dispose();
