@@ -104,12 +104,6 @@ namespace XRayOffice.Tests
             }
         }
 
-        private static void Invoke(object obj, string strMethod)
-        {
-            obj.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(obj, new object[] { obj, EventArgs.Empty });
-        }
-
         /// <summary>Runs the action on the first visible open form of type T not answered before.</summary>
         private static void Answer<T>(Action<T> action, string strType = null) where T : Form
         {

@@ -95,12 +95,6 @@ namespace XRayOffice.Tests
             item.PerformClick();
         }
 
-        private static void Invoke(object obj, string strMethod)
-        {
-            obj.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(obj, new object[] { obj, EventArgs.Empty });
-        }
-
         private static string TempFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "xlab-files-" + Guid.NewGuid().ToString("N"));

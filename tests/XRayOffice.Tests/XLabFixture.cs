@@ -143,6 +143,13 @@ namespace XRayOffice.Tests
             node.ContextMenuStrip.Close();
         }
 
+        /// <summary>Calls a form's event handler strMethod as its control's event does.</summary>
+        public static void Invoke(object obj, string strMethod)
+        {
+            obj.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(obj, new object[] { obj, EventArgs.Empty });
+        }
+
         public static void Raise(Control control, string strMethod, EventArgs args)
         {
             control.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() }, null)

@@ -46,12 +46,6 @@ namespace XRayOffice.Tests
             timer.Start();
         }
 
-        private static void Invoke(object obj, string strMethod)
-        {
-            obj.GetType().GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(obj, new object[] { obj, EventArgs.Empty });
-        }
-
         private static TreeNode AddComposition()
         {
             Select("project", "phantom");
