@@ -143,6 +143,33 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
+        public void OlderOverviewMovesSourceAndDetectorWhenItsTrajectoryIsDragged()
+        {
+            Run(_core, () =>
+            {
+                XLabGUI.FacilityOverview.FacilityOverview overview = new XLabGUI.FacilityOverview.FacilityOverview();
+                try
+                {
+                    Raise(overview, "OnLoad", EventArgs.Empty);
+                    Call(overview, "GetPopertyPanel", XLabFixture.Properties, null);
+                    // its designer locks source and detector; the trajectory's Z moves them together
+                    double sourceZ = Source.GetInstance().TranslZDir, distance = sourceZ - DetectorClass.GetInstance().TranslZ;
+                    Drag(Get<Facility>(overview, "m_facilityControl1"), "m_trajectoryBounds", 30, 0);
+                    Assert.NotEqual(sourceZ, Source.GetInstance().TranslZDir);
+                    Assert.Equal(distance, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
+                    Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units,
+                        Get<Facility>(overview, "m_facilityControl2").SourcePosition.Z, 1);
+                    Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
+                }
+                finally
+                {
+                    Messenger.getInstance().Unregister(overview);
+                    XLabGUI.MultiMultiView.MultiMultiView.GetInstance().MultiviewerList[4] = null;
+                }
+            });
+        }
+
+        [Fact]
         public void GridEditsOfTheDetectorAndSourceMoveThemInTheViews()
         {
             WithOverview(p =>
