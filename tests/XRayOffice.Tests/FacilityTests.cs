@@ -99,6 +99,19 @@ namespace XRayOffice.Tests
 
         private static float Units { get { return ProgramSettings.GetInstance().AxisFactor; } }
 
+        /// <summary>
+        /// Drags the trajectory along Z in the side view: source and detector move together in the
+        /// project, their distance kept, and the top view shows the source's new place.
+        /// </summary>
+        private static void DragTrajectoryAlongZ(FacilityManager manager)
+        {
+            double sourceZ = Source.GetInstance().TranslZDir, distance = sourceZ - DetectorClass.GetInstance().TranslZ;
+            Drag(manager["LTR"], "m_trajectoryBounds", 30, 0);
+            Assert.NotEqual(sourceZ, Source.GetInstance().TranslZDir);
+            Assert.Equal(distance, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
+            Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units, manager["TOP"].SourcePosition.Z, 1);
+        }
+
         [Fact]
         public void OverviewShowsTheModelsSourceDetectorAndTrajectoryInBothViews()
         {
@@ -126,13 +139,8 @@ namespace XRayOffice.Tests
                 Assert.NotEqual(detectorZ, DetectorClass.GetInstance().TranslZ);
                 Assert.Equal((float)DetectorClass.GetInstance().TranslZ * 10 / Units, p.Manager["TOP"].DetectorPosition.Z, 1);
 
-                // the source is locked in the views; the trajectory's Z moves source and detector
-                // together, their distance kept
-                double sourceZ = Source.GetInstance().TranslZDir, distance = sourceZ - DetectorClass.GetInstance().TranslZ;
-                Drag(p.Manager["LTR"], "m_trajectoryBounds", 30, 0);
-                Assert.NotEqual(sourceZ, Source.GetInstance().TranslZDir);
-                Assert.Equal(distance, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
-                Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units, p.Manager["TOP"].SourcePosition.Z, 1);
+                // the source is locked in the views
+                DragTrajectoryAlongZ(p.Manager);
 
                 // the object moves by the drag's difference, not to the view's position
                 double phantomY = PhantomClass.GetInstance().TranslY;
@@ -152,13 +160,8 @@ namespace XRayOffice.Tests
                 {
                     Raise(overview, "OnLoad", EventArgs.Empty);
                     Call(overview, "GetPopertyPanel", XLabFixture.Properties, null);
-                    // its designer locks source and detector; the trajectory's Z moves them together
-                    double sourceZ = Source.GetInstance().TranslZDir, distance = sourceZ - DetectorClass.GetInstance().TranslZ;
-                    Drag(Get<Facility>(overview, "m_facilityControl1"), "m_trajectoryBounds", 30, 0);
-                    Assert.NotEqual(sourceZ, Source.GetInstance().TranslZDir);
-                    Assert.Equal(distance, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
-                    Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units,
-                        Get<Facility>(overview, "m_facilityControl2").SourcePosition.Z, 1);
+                    // its designer locks source and detector
+                    DragTrajectoryAlongZ(Get<FacilityManager>(overview, "m_facilityManager"));
                     Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
                 }
                 finally
