@@ -28,8 +28,9 @@ namespace XRayOffice.Tests
     }
 
     /// <summary>
-    /// Loads TestData/CoreSettings.xml the way the shell does: LoadOfficeXML, the splash shown on
-    /// its own thread, then ParseOfficeXML. Settings and logs go to a temporary folder.
+    /// Loads TestData/CoreSettings.xml the way the shell does: LoadOfficeXML, the splash shown,
+    /// then ParseOfficeXML. The splash runs on a thread of its own, the tests' one UI thread, as
+    /// xunit's threads pump no messages. Settings and logs go to a temporary folder.
     /// </summary>
     public class CoreFixture : IDisposable
     {

@@ -477,22 +477,11 @@ namespace XRayOffice
                     InitLanguageManager();
                     _resMng.SelectLanguage(_resMng.ConfigFile.AppSection.SelectedLanguageCode);
 
-                    // The splash screen runs its own message loop on a second thread, so it keeps
-                    // painting while this thread loads. A new thread does not take over the
-                    // caller's UI culture, so it is copied to show the splash in the language just
-                    // selected.
-                    System.Threading.Thread startupThread = new System.Threading.Thread(delegate()
-                    {
-                        ((System.Windows.Forms.Form)_resMng.SplashScreen).ShowDialog();
-                    })
-                    {
-                        CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture
-                    };
-                    startupThread.Start();
-                    // Spins until the splash window handle exists; the Invoke that closes the
-                    // splash below needs it.
-                    while (!((System.Windows.Forms.Form)_resMng.SplashScreen).IsHandleCreated)
-                        ; //Warten bis der SplashScreen geladen wurde
+                    // The splash screen is shown on this thread and paints whenever it handles
+                    // messages while loading. Mono's X11 driver hands the expose events of every
+                    // window to the UI thread that reads them, so a second UI thread painting the
+                    // splash while this one creates the panels broke it now and then.
+                    ((System.Windows.Forms.Form)_resMng.SplashScreen).Show();
 
                     // Hooked before ParseOfficeXML so that every tool and application created
                     // while parsing gets its dock window and menu entries.
