@@ -1268,6 +1268,9 @@ namespace XRayOfficeCore
 
                 if (obj is Form)
                 {
+                    // Mono's Close ignores a disabled form, and the rights server disables the
+                    // panels that the user logged on may not use.
+                    ((Form)obj).Enabled = true;
                     ((Form)obj).Close();
                     // Close disposes a form that never got a handle, such as a document whose tab
                     // was never shown; its Visible flag stays set, but it is closed.
@@ -2046,9 +2049,17 @@ namespace XRayOfficeCore
         /// </summary>
         ~RessourceManager()
         {
-            // Versuche den Messagingserver freizugeben
+            // Versuche den Messagingserver freizugeben; at the process' end Mono may have disposed
+            // the channel's listener already.
             if (_messagingChannel != null)
-                ChannelServices.UnregisterChannel(_messagingChannel);
+            {
+                try
+                {
+                    ChannelServices.UnregisterChannel(_messagingChannel);
+                }
+                catch (ObjectDisposedException)
+                { }
+            }
         }
 
 

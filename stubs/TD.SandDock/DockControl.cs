@@ -24,7 +24,9 @@ namespace TD.SandDock
 			_lastDocked = defaultLocation;
 			PersistState = true;
 			AllowClose = AllowCollapse = AllowFloat = true;
-			AllowDockLeft = AllowDockRight = AllowDockTop = AllowDockBottom = AllowDockCenter = true;
+			AllowDockLeft = AllowDockRight = AllowDockTop = AllowDockBottom = true;
+			// a docked window joins the documents only where its caller allows it
+			AllowDockCenter = defaultLocation == ContainerDockLocation.Center;
 			FloatingSize = new Size(250, 400);
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -416,6 +417,18 @@ namespace XRayOffice.Tests
                             TreeView tree = Get<TreeView>(f, "tvwUserRoles");
                             TreeNode users = Get<TreeNode>(f, "_userRoot");
                             Assert.Equal(new[] { "admin" }, users.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                            // the tool bar's Save and Delete all show their images on the bar's background
+                            ToolStrip bar = Get<ToolStrip>(f, "tsMain");
+                            using (Bitmap shot = new Bitmap(bar.Width, bar.Height))
+                            {
+                                bar.DrawToBitmap(shot, new Rectangle(Point.Empty, bar.Size));
+                                foreach (string strButton in new[] { "tsbtnSave", "tsbtnDelete" })
+                                {
+                                    Rectangle bounds = Get<ToolStripItem>(f, strButton).Bounds;
+                                    int y = bounds.Top + bounds.Height / 2;
+                                    Assert.NotEqual(shot.GetPixel(bounds.Left + 1, y), shot.GetPixel(bounds.Left + bounds.Width / 2, y));
+                                }
+                            }
                             tree.SelectedNode = users;
                             // a name that is taken, then a new user; a role
                             Get<ToolStripItem>(f, "mnu_addUser").PerformClick();

@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
 using XRayOfficeCore;
 using XRayOfficeCore.Messaging;
 using Xunit;
@@ -41,7 +40,7 @@ namespace XRayOffice.Tests
 
         private void Connect()
         {
-            _host = Start("XRayOfficeMessagingHost.exe");
+            _host = Start("XRayOfficeMessagingHost.exe", Url);
             Assert.StartsWith("MessagingServer published", _host.StandardOutput.ReadLine());
 
             CoreSettings["MessagingServerUrl"] = Url;
@@ -51,15 +50,15 @@ namespace XRayOffice.Tests
             Server.CreateEvent(MessagingServer.EventType.Sync, AppKey, "Question");
             Server.CreateEvent(MessagingServer.EventType.Sync, AppKey, "Answer");
 
-            _client = Start("MessagingClient.exe");
+            _client = Start("MessagingClient.exe", Url);
             _client.OutputDataReceived += (sender, e) => { if (e.Data != null) _clientLines.Add(e.Data); };
             _client.BeginOutputReadLine();
             Assert.Equal("subscribed", NextClientLine());
         }
 
-        private Process Start(string strProgram)
+        public Process Start(string strProgram, string strUrl)
         {
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Path.GetDirectoryName(typeof(MessagingFixture).Assembly.Location), strProgram) + "\" " + Url);
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Path.GetDirectoryName(typeof(MessagingFixture).Assembly.Location), strProgram) + "\" " + strUrl);
             info.UseShellExecute = false;
             info.RedirectStandardInput = true;
             info.RedirectStandardOutput = true;
@@ -89,12 +88,6 @@ namespace XRayOffice.Tests
                     // already ended
                 }
             }
-            // The core unregisters its channel in RessourceManager's finalizer, which Mono runs at the
-            // unload of the test domain after the channel's listener is finalized: unregister it here.
-            foreach (IChannel channel in ChannelServices.RegisteredChannels)
-                if (channel.ChannelName == "ipc")
-                    ChannelServices.UnregisterChannel(channel);
-            GC.SuppressFinalize(RessourceManager.getInstance());
         }
     }
 
@@ -171,6 +164,32 @@ namespace XRayOffice.Tests
             finally
             {
                 MessagingFixture.CoreSettings["NameOfCreateEvent"] = strCreateEvent;
+            }
+        }
+
+        [Fact]
+        public void AClientEndsCleanlyWhenItsWorkIsDone()
+        {
+            // a host of its own, which holds none of the events the client subscribes to
+            string strUrl = _messaging.Url.Replace("MessagingTest-", "MessagingTestOwn-");
+            Process host = _messaging.Start("XRayOfficeMessagingHost.exe", strUrl);
+            try
+            {
+                Assert.StartsWith("MessagingServer published", host.StandardOutput.ReadLine());
+                // the core's finalizer unregisters the client's channel at the process' end, which
+                // Mono may have disposed before
+                for (int i = 0; i < 4; i++)
+                {
+                    Process client = _messaging.Start("MessagingClient.exe", strUrl);
+                    Assert.Equal("subscribed", client.StandardOutput.ReadLine());
+                    client.StandardInput.Close();
+                    Assert.True(client.WaitForExit(30000));
+                    Assert.Equal(0, client.ExitCode);
+                }
+            }
+            finally
+            {
+                host.Kill();
             }
         }
 

@@ -27,6 +27,7 @@ namespace XRayOffice.Tests
         public ShellRunner Shell;
         /// <summary>The dialogs that the last start showed.</summary>
         public string[] StartDialogs;
+        private readonly string[] _astrStartAnswers;
 
         public ShellFixture()
             : this(null)
@@ -34,10 +35,11 @@ namespace XRayOffice.Tests
         }
 
         /// <summary>
-        /// The example settings, changed by edit first.
+        /// The example settings, changed by edit first; each start's dialogs get the answers.
         /// </summary>
-        internal ShellFixture(Action<XmlDocument> edit)
+        internal ShellFixture(Action<XmlDocument> edit, params string[] astrStartAnswers)
         {
+            _astrStartAnswers = astrStartAnswers;
             Directory.CreateDirectory(Folder);
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(Path.GetDirectoryName(typeof(ShellFixture).Assembly.Location), "TestData", "ExampleSettings.xml"));
@@ -76,7 +78,7 @@ namespace XRayOffice.Tests
             AppDomain domain = AppDomain.CreateDomain("Shell", null, new AppDomainSetup { ApplicationBase = Path.GetDirectoryName(typeof(ShellFixture).Assembly.Location) });
             Shell = (ShellRunner)domain.CreateInstanceAndUnwrap(typeof(ShellRunner).Assembly.FullName, typeof(ShellRunner).FullName);
             // a path relative to the directory of the start, as in README's start command
-            StartDialogs = Shell.Open(Path.GetTempPath(), Path.Combine(Path.GetFileName(Folder), "settings.xml"));
+            StartDialogs = Shell.Open(Path.GetTempPath(), Path.Combine(Path.GetFileName(Folder), "settings.xml"), _astrStartAnswers);
         }
 
         /// <summary>
@@ -120,10 +122,10 @@ namespace XRayOffice.Tests
         private Thread _thread;
 
         /// <summary>
-        /// Starts the main form as StartUp does; returns the dialogs that the start showed (each
-        /// closed with its last button).
+        /// Starts the main form as StartUp does; returns the dialogs that the start showed, answered
+        /// as Answering does.
         /// </summary>
-        public string[] Open(string strDirectory, string strFile)
+        public string[] Open(string strDirectory, string strFile, string[] astrAnswers)
         {
             string strCurrentDirectory = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(strDirectory);
@@ -131,7 +133,7 @@ namespace XRayOffice.Tests
             string[] astrDialogs = null;
             _thread = new Thread(() =>
             {
-                astrDialogs = Answering(new string[0], () => _form = new global::XRayOffice.XRayOffice(strFile));
+                astrDialogs = Answering(astrAnswers, () => _form = new global::XRayOffice.XRayOffice(strFile));
                 // set once Run pumps the form's messages
                 _form.BeginInvoke(new MethodInvoker(() => shown.Set()));
                 System.Windows.Forms.Application.Run(_form);
@@ -183,6 +185,14 @@ namespace XRayOffice.Tests
                             lines.Add(strMenu + " " + item.Text + " " + Describe(((MenuStripPanelItem)item).DockControl));
                 return lines.ToArray();
             });
+        }
+
+        /// <summary>
+        /// The open windows of the main form's docking.
+        /// </summary>
+        public string[] OpenWindows()
+        {
+            return OnForm(() => ((SandDockManager)Field("dockManager")).GetDockControls().Where(c => c.IsOpen).Select(Describe).ToArray());
         }
 
         /// <summary>
@@ -370,6 +380,27 @@ namespace XRayOffice.Tests
         public string Title()
         {
             return OnForm(() => _form.Text);
+        }
+
+        public int StatusBarHeight()
+        {
+            return OnForm(() => ((StatusStrip)Field("statusBar1")).Height);
+        }
+
+        /// <summary>
+        /// The entries of the caption menu of the window titled strText, a disabled one with "-".
+        /// </summary>
+        public string[] CaptionMenu(string strText)
+        {
+            return OnForm(() =>
+            {
+                DockControl window = ((SandDockManager)Field("dockManager")).GetDockControls().First(c => c.Text == strText);
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                window.Parent.GetType().GetMethod("ShowMenu", flags).Invoke(window.Parent, new object[] { window, System.Drawing.Point.Empty });
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(DockContainer).GetField("_menu", flags).GetValue(window.Parent);
+                menu.Close();
+                return menu.Items.Cast<ToolStripItem>().Select(item => item.Text + (item.Enabled ? "" : "-")).ToArray();
+            });
         }
 
         /// <summary>

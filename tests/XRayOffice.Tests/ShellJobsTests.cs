@@ -17,6 +17,7 @@ namespace XRayOffice.Tests
     public class ShellJobsTests
     {
         private const string c_strSample = "6f1c2b9e-3a51-4c0e-9a77-1d2e3f405a11";
+        private const string c_strXLab = "ce995f96-feed-4449-9318-82a61f27813d";
         private readonly ShellFixture _shell;
 
         public ShellJobsTests(ShellFixture shell)
@@ -74,6 +75,8 @@ namespace XRayOffice.Tests
                 shell.Shell.Click("mnuLayoutEdit/New", "Second>OK");
                 Assert.Equal(new[] { "Second*", "Default" }, shell.Shell.Items("mnuSelectLayout"));
                 Assert.Contains("button Sample Sample frmXRayOfficeSamplePanel closed None", shell.Shell.Hosted());
+                // the applications close with their tools
+                Assert.Equal(new string[0], shell.Shell.OpenWindows());
                 // an empty layout offers Standard, which puts the applications back and saves
                 shell.Shell.Click("mnuLayoutEdit/Standard");
                 Assert.Contains("button Sample Sample frmXRayOfficeSamplePanel open Fill", shell.Shell.Hosted());
@@ -133,6 +136,43 @@ namespace XRayOffice.Tests
                 // the first layout stands in for the missing one and becomes the start layout
                 shell.Restart();
                 Assert.Equal("Default", shell.Settings().SelectSingleNode("XRayOffice/App/@SelectedLayout").Value);
+            }
+        }
+
+        [Fact]
+        public void StartWithXLabInFrontTakesTheTitleBarsTextAndTheStatusBarKeepsItsHeight()
+        {
+            using (ShellFixture shell = new ShellFixture(doc => ((XmlElement)doc.SelectSingleNode("XRayOffice/Layout/DocumentContainer/Group")).SetAttribute("Selected", c_strXLab)))
+            {
+                Assert.Equal("XRayOffice workbench", shell.Shell.Title());
+                Assert.Equal(new[] { "XRayOffice", "File", "XLab-Objects", "Settings", "Help" }, shell.Shell.Items("menuBar1"));
+                Assert.Equal(22, shell.Shell.StatusBarHeight());
+                shell.Shell.Click("applicationBar/Sample");
+                shell.Shell.Click("applicationBar/XLab");
+                Assert.Equal(22, shell.Shell.StatusBarHeight());
+            }
+        }
+
+        [Fact]
+        public void QuitEndsTheProgramAndSavesTheSettingsWhenNobodyIsLoggedOn()
+        {
+            string strStore = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".zrt");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(ShellJobsTests).Assembly.Location), "Access.zrt"), strStore);
+            try
+            {
+                using (ShellFixture shell = new ShellFixture(doc => doc.SelectSingleNode("XRayOffice/Ressources").InnerXml =
+                    "<NetObject name=\"RightsServer\" PersistatorPath=\"" + strStore + "\"><Handle>XRayOfficeUserManagement.dll:XRayOfficeCore.AccessManagement.RightsServer</Handle></NetObject>", "Cancel"))
+                {
+                    // the log-on cancelled: the rights server disables the panels
+                    Assert.StartsWith("Log on: ", Assert.Single(shell.StartDialogs));
+                    shell.Shell.Quit();
+                    Assert.True(shell.Shell.Ended());
+                    Assert.Equal("False", shell.Settings().SelectSingleNode("XRayOffice/Panels/DeskPanel/@fullsize").Value);
+                }
+            }
+            finally
+            {
+                File.Delete(strStore);
             }
         }
 
@@ -287,13 +327,16 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
-        public void ToolDocksToEachSideAndFloats()
+        public void ToolDocksToEachSideAndFloatsButNotAmongTheDocuments()
         {
             Assert.Equal(new[]
             {
                 "Sample tool EmptyToolPanel open Left", "Sample tool EmptyToolPanel open Top", "Sample tool EmptyToolPanel open Bottom",
                 "Sample tool EmptyToolPanel open None", "Sample tool EmptyToolPanel open Right",
             }, _shell.Shell.DockTool("Sample tool", ToolDockStyle.Left, ToolDockStyle.Top, ToolDockStyle.Bottom, ToolDockStyle.Floating, ToolDockStyle.Right));
+            // the shell takes each document for an application
+            foreach (string strTool in new[] { "Sample tool", "Status" })
+                Assert.Contains("Dock as Document-", _shell.Shell.CaptionMenu(strTool));
         }
 
         [Fact]

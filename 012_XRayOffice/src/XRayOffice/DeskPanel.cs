@@ -334,6 +334,8 @@ namespace XRayOffice
 						Form appPanel = app.AppPanel as Form;
 						if (appPanel != null)
 						{
+							// Mono's Close ignores a disabled form (a panel that the user may not use)
+							appPanel.Enabled = true;
 							appPanel.Close();
 						}
 					}
@@ -344,6 +346,7 @@ namespace XRayOffice
 							Form toolPanel = tool.ToolPanel as Form;
 							if (toolPanel != null)
 							{
+								toolPanel.Enabled = true;
 								toolPanel.Close();
 							}
 						}

@@ -466,15 +466,18 @@ namespace XRayOffice
                     strXmlFilePath = System.IO.Path.GetFullPath(strXmlFilePath);
                     System.IO.Directory.SetCurrentDirectory(new System.IO.FileInfo(strXmlFilePath).Directory.ToString());
 
-                    // Hooked before LoadOfficeXML so that language changes and static menu items
-                    // raised while loading already reach this form.
-                    _resMng.CurrentLanguageChanging += new XRayOfficeCore.ChangedLanguageDelegate(RessourceManager_LanguageChanged);
+                    // Hooked before LoadOfficeXML so that static menu items raised while loading
+                    // already reach this form.
                     _resMng.StaticMenuItemAdded += new EventHandler<XRayOfficeCore.ToolStripMenuItemEventArgs>(RessourceManager_StaticMenuItemAdded);
                     _resMng.LoadOfficeXML(strXmlFilePath);
 
                     // Must run before SelectLanguage, because it stores the UI culture in effect
                     // now as m_defaultCulture, which PerformClose restores.
                     InitLanguageManager();
+                    // The form follows the language from here on, with the title that ApplyLanguage
+                    // takes from TitleBar; the language that LoadOfficeXML selected is applied below.
+                    TitleBar = _resMng.ConfigFile.AppSection.TitleBar;
+                    _resMng.CurrentLanguageChanging += new XRayOfficeCore.ChangedLanguageDelegate(RessourceManager_LanguageChanged);
                     _resMng.SelectLanguage(_resMng.ConfigFile.AppSection.SelectedLanguageCode);
 
                     // The splash screen is shown on this thread and paints whenever it handles
@@ -1334,10 +1337,12 @@ namespace XRayOffice
 		/// </summary>
 		private void ApplyEmptyLayout()
 		{
-			// Closes the panel of every application and of every tool GetTools() returns.
+			// Closes the panel of every application with its tools and of every tool GetTools() returns.
 			foreach(XRayOfficeCore.Application app in _resMng.GetApplications().Values)
 			{
 				((XRayOfficeCore.GUI.IPanel)app.AppPanel).ClosePanel();
+				foreach(XRayOfficeCore.Tool tool in app.Tools.Values)
+					((XRayOfficeCore.GUI.IPanel)tool.ToolPanel).ClosePanel();
 			}
 
 			foreach(XRayOfficeCore.Tool item in _resMng.GetTools().Values)
