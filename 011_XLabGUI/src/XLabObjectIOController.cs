@@ -315,9 +315,7 @@ namespace XLabGUI
                     doc.AppendChild(procProject);
                     DetectorClass.GetXmlNode(doc);
                     doc.Save(sFileName);
-                    // Saving under a name that is already listed writes the file, then Add throws
-                    // and the error box appears even though the file was saved.
-                    m_dicDetectorFiles.Add(strName, sFileName);
+                    m_dicDetectorFiles[strName] = sFileName;
                 }
                 catch (System.Exception ex)
                 {
@@ -353,7 +351,7 @@ namespace XLabGUI
                     doc.AppendChild(procProject);
                     Source.GetXmlNode(doc);
                     doc.Save(strFile);
-                    m_dicXRayFiles.Add(strName, strFile);
+                    m_dicXRayFiles[strName] = strFile;
                 }
                 catch (System.Exception ex)
                 {
@@ -382,7 +380,7 @@ namespace XLabGUI
                     doc.AppendChild(procProject);
                     PhantomClass.GetInstance().GetPhantomNode(doc);
                     doc.Save(sFileName);
-                    m_dicPhantomFiles.Add(strName, sFileName);
+                    m_dicPhantomFiles[strName] = sFileName;
                 }
                 catch (System.Exception ex)
                 {

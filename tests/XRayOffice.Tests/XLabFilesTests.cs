@@ -53,8 +53,11 @@ namespace XRayOffice.Tests
             });
         }
 
-        /// <summary>Runs the action on the first open form of type T (named strType, if given).</summary>
-        private static void Answer<T>(Action<T> action, string strType = null) where T : Form
+        /// <summary>
+        /// Runs the action on the first open form of type T (named strType, if given); the timer
+        /// returned waits for it until stopped.
+        /// </summary>
+        private static Timer Answer<T>(Action<T> action, string strType = null) where T : Form
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -68,6 +71,21 @@ namespace XRayOffice.Tests
                 }
             };
             timer.Start();
+            return timer;
+        }
+
+        /// <summary>The text of the message box that the steps show (closed at once), or null.</summary>
+        private static string MessageOf(Action steps)
+        {
+            string strMessage = null;
+            Timer timer = Answer<Form>(box =>
+            {
+                strMessage = Get<string>(box, "msgbox_text");
+                box.Close();
+            }, "MessageBoxForm");
+            steps();
+            timer.Stop();
+            return strMessage;
         }
 
         private static readonly System.Collections.Generic.HashSet<Form> s_answered = new System.Collections.Generic.HashSet<Form>();
@@ -344,6 +362,23 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
+        public void ObjectsSavedAgainUnderTheirNameAreSavedWithoutAnError()
+        {
+            RunFiles(() =>
+            {
+                NewProjectFile(Path.Combine(TempFolder(), "again.xml"));
+                foreach (string strItem in new[] { "m_mniSaveDetector", "m_mniSaveSource", "m_mniSavePhantom" })
+                {
+                    for (int i = 0; i < 2; i++)
+                    {
+                        AnswerName("twice");
+                        Assert.Null(MessageOf(() => Click(strItem)));
+                    }
+                }
+            });
+        }
+
+        [Fact]
         public void PathSettingsRefuseAWrongPathAndSaveRightOnes()
         {
             RunFiles(() =>
@@ -364,12 +399,7 @@ namespace XRayOffice.Tests
                         Get<TextBox>(control, strBox).Text = folder;
 
                     // the wrong path: asked whether to keep it, No keeps the dialog open
-                    Answer<Form>(box =>
-                    {
-                        strMessage = Get<string>(box, "msgbox_text");
-                        box.Close();
-                    }, "MessageBoxForm");
-                    Invoke(dlg, "m_btnIsOk_Click");
+                    strMessage = MessageOf(() => Invoke(dlg, "m_btnIsOk_Click"));
                     Assert.Contains("can't find the Scorpius XLab exe", strMessage);
                     Assert.DoesNotContain("logger", strMessage);
                     Assert.True(Get<Label>(control, "m_lblXLabOK").Visible);
@@ -401,15 +431,11 @@ namespace XRayOffice.Tests
                 Click("m_tmiOpen");
                 Assert.Equal("spectrum.txt", Assert.IsType<CustomSource>(Source.GetInstance()).FileName);
 
-                string strMessage = null;
-                Answer<Form>(box =>
+                Assert.Equal("Source type not found.", MessageOf(() =>
                 {
-                    strMessage = Get<string>(box, "msgbox_text");
-                    box.Close();
-                }, "MessageBoxForm");
-                AnswerFile(strUnknown);
-                Click("m_tmiOpen");
-                Assert.Equal("Source type not found.", strMessage);
+                    AnswerFile(strUnknown);
+                    Click("m_tmiOpen");
+                }));
                 Assert.IsType<ComputedSourceClass>(Source.GetInstance());
             });
         }
