@@ -213,7 +213,7 @@ namespace XLabGUI
                     }
                     else
                     {
-                        strProjectName = strProjectName.Substring(0, strProjectName.IndexOf(".xml"));
+                        strProjectName = strProjectName.Substring(0, strProjectName.ToLower().IndexOf(".xml"));
                     }
                     ProjectClass.GetInstance().BaseName = strProjectName;
                     ProjectClass.GetInstance().BaseDir = strProjectDir;

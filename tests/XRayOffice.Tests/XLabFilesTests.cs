@@ -267,10 +267,13 @@ namespace XRayOffice.Tests
                 }
 
 
-                // Save As: the project takes the new file's name and folder
-                string strCopy = Path.Combine(folder, "copy.xml");
-                AnswerFile(strCopy);
-                Click("m_tmiSaveAs");
+                // Save As: the project takes the new file's name and folder, whatever the case of ".xml"
+                string strCopy = Path.Combine(folder, "copy.XML");
+                Assert.Null(MessageOf(() =>
+                {
+                    AnswerFile(strCopy);
+                    Click("m_tmiSaveAs");
+                }));
                 Assert.Equal(strCopy, XLabXmlIOController.GetInstance().XMLPath);
                 Assert.Equal("copy", ProjectClass.GetInstance().BaseName);
                 Assert.Equal(folder, ProjectClass.GetInstance().BaseDir);
