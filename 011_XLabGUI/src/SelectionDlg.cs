@@ -47,6 +47,9 @@ namespace XLabGUI
 						DetectorClass.SetXmlNode(doc, doc.SelectSingleNode("PROJECT/Detector"));
 						break;
 					case ".xra":
+						// as File → Load: the saved source replaces the current one with its filters
+						Source.SetDefaultValue();
+						Source.GetTreeNode().Nodes.Clear();
 						Source.SetXmlNode(doc.SelectSingleNode("PROJECT/Source"));
 						Messenger.getInstance().SendMessage(this, "SET_SOURCE_TYPE", null);
 						break;

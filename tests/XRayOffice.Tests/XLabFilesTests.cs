@@ -365,6 +365,23 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
+        public void LoadedSourceHasTheSavedFiltersOnly()
+        {
+            RunFiles(() =>
+            {
+                NewProjectFile(Path.Combine(TempFolder(), "bare.xml"));
+                AnswerName("bare");
+                Click("m_mniSaveSource");
+                Add(Node("project", "source"), "TSB_Filter");
+
+                AnswerSelection("bare");
+                Click("m_mniLoadSource");
+                Assert.Empty(Node("project", "source").Nodes);
+                Assert.Equal(0, Source.FilterListCount());
+            });
+        }
+
+        [Fact]
         public void ObjectsSavedAgainUnderTheirNameAreSavedWithoutAnError()
         {
             RunFiles(() =>
