@@ -1097,6 +1097,8 @@ namespace XLabGUI
                     CreateSTLObject();
                     break;
             }
+            // The grid took the shape when its node was selected, before some sizes were set.
+            m_PropertyGrid.Refresh();
             if (PropertyValueChanged != null)
                 PropertyValueChanged(this, new PropertyValueChangedEventArgs(null, null));
         }

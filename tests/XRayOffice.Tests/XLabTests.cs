@@ -168,6 +168,27 @@ namespace XRayOffice.Tests
             });
         }
 
+        /// <summary>The text of the grid's selected row in its editor (a text box of Mono's PropertyGridView).</summary>
+        private static string GridText()
+        {
+            object view = typeof(System.Windows.Forms.PropertyGrid).GetField("property_grid_view", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Grid);
+            return Get<Control>(Get<Control>(view, "grid_textbox"), "textbox").Text;
+        }
+
+        [Fact]
+        public void AddedShapeShowsItsSizesInTheGrid()
+        {
+            Run(_core, () =>
+            {
+                TreeNode composition = AddComposition();
+                foreach (string strButton in new[] { "TSB_Cuboid", "TSB_Ellipsoid", "TSB_EllCylinder" })
+                {
+                    AddShape(composition, strButton);
+                    Assert.Equal(Grid.SelectedGridItem.Value.ToString(), GridText());
+                }
+            });
+        }
+
         [Fact]
         public void GridEditsOfSizeAndPositionMoveTheShapeInTheViews()
         {
