@@ -273,7 +273,7 @@ namespace MELTEFEN.MultiViewer
             }
             else
             {
-                x = (2 * v.x - (view->right + view->left)) / (view->right - view->left);
+                x = (2 * v.x - (view->right + view->left)) / (view->right - view->left) * height / width;
                 y = (2 * v.y - (view->top + view->bottom)) / (view->top - view->bottom);
             }
             screen = new PointF((float) ((x + 1) * width / 2), (float) ((1 - y) * height / 2));

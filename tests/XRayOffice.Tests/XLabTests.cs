@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Declaration;
 using MultiViewerNETControl;
+using MultiViewerRenderFrame;
 using XLabGUI;
 using Xunit;
 using static XRayOffice.Tests.XLabFixture;
@@ -13,7 +14,8 @@ namespace XRayOffice.Tests
     /// <summary>
     /// The object editor's jobs, driven through XLab's toolbar, the tree's context menus, the
     /// property grid's change event and the views' mouse, as XLab and XLabProperties join them.
-    /// The views are laid out at 1000 × 800; the 2D views span -10 to 10.
+    /// The views are laid out at 1000 × 800; the 2D views span -10 to 10 from bottom to top and as
+    /// much across as their panels are wider.
     /// </summary>
     [Collection("Core")]
     public class XLabTests
@@ -258,8 +260,8 @@ namespace XRayOffice.Tests
                 TreeNode sphere = AddShape(composition, "TSB_Sphere");
                 Edit("TranslX", 6.0);
 
-                // top view: x to the right, the sphere at 6 of ±10 from the middle
-                int x = View(eViews.XZ).Width * 8 / 10, y = View(eViews.XZ).Height / 2;
+                // top view: x to the right, the sphere at 6 of the 10 above the middle
+                int x = View(eViews.XZ).Width / 2 + View(eViews.XZ).Height * 3 / 10, y = View(eViews.XZ).Height / 2;
                 Assert.True(Hits(eViews.XZ, (GeometricObject)sphere.Tag, x, y));
                 Tree.SelectedNode = composition;
                 Raise(View(eViews.XZ), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
@@ -280,6 +282,22 @@ namespace XRayOffice.Tests
                 Button("TSB_DeleteSel").PerformClick();
                 Assert.Empty(Names(Node("project", "phantom", "absorber")));
                 Assert.False(View(eViews.XZ).HitTest((uint)View(eViews.XZ).Width / 2, (uint)y).IsValid());
+            });
+        }
+
+        [Fact]
+        public void SphereIsAsWideAsHighInThe2DViews()
+        {
+            Run(_core, () =>
+            {
+                AddShape(AddComposition(), "TSB_Sphere");
+                foreach (eViews view in new[] { eViews.XY, eViews.XZ, eViews.YZ })
+                {
+                    XLabMultiViewerRenderFrame frame = View(view);
+                    int iWide = Enumerable.Range(0, frame.Width).Count(x => frame.HitTest((uint)x, (uint)frame.Height / 2).IsValid());
+                    int iHigh = Enumerable.Range(0, frame.Height).Count(y => frame.HitTest((uint)frame.Width / 2, (uint)y).IsValid());
+                    Assert.InRange(iWide - iHigh, -1, 1);
+                }
             });
         }
 
@@ -306,10 +324,10 @@ namespace XRayOffice.Tests
                 TreeNode composition = AddComposition();
                 AddShape(composition, "TSB_Cuboid");
                 Edit("TranslX", 9.5);
-                int x = View(eViews.XZ).Width * 39 / 40, y = View(eViews.XZ).Height / 2;
+                int x = View(eViews.XZ).Width / 2 + View(eViews.XZ).Height * 19 / 40, y = View(eViews.XZ).Height / 2;
                 Assert.True(View(eViews.XZ).HitTest((uint)x, (uint)y).IsValid());
 
-                // zooming out shows more than ±10: the cuboid moves in from the edge
+                // zooming out shows more than ±10: the cuboid moves in towards the middle
                 Button("TSB_ZoomOut").PerformClick();
                 Assert.False(View(eViews.XZ).HitTest((uint)x, (uint)y).IsValid());
                 Button("TSB_ViewPoint").PerformClick();
