@@ -426,9 +426,16 @@ namespace XRayOffice.Tests
             Assert.True(File.Exists(strVolume));
             OnUi(() =>
             {
-                using (RecPreViewFrm frm = new RecPreViewFrm())
+                // Projection list → Load file: the volume is picked, shown and its window closed
+                RecPreViewFrm shown = null;
+                AnswerFile(strVolume);
+                Answer<RecPreViewFrm>(f => { shown = f; f.Close(); });
+                Invoke(s_slider, "button1_Click");
+                // the modal loops have enabled the windows again
+                MethodInfo isEnabled = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.Static | BindingFlags.NonPublic);
+                Assert.All(System.Windows.Forms.Application.OpenForms.Cast<Form>(), f => Assert.True((bool)isEnabled.Invoke(null, new object[] { f.Handle }), f.Name));
+                using (RecPreViewFrm frm = shown)
                 {
-                    frm.LoadRecFile(strVolume);
                     Assert.Equal(new Size(40, 40), frm.SliceImage.Size);
                     Assert.Equal(20, frm.Slice);
                     frm.Slice = 0;

@@ -51,28 +51,25 @@ namespace XLabGUI.PreView
 		}
 
 		/// <summary>
-		/// LoadRecFile blocks the UI thread, so the progress dialog runs on its own thread until
-		/// loading ends or fails.
+		/// LoadRecFile blocks the UI thread, so the progress dialog is painted before loading and
+		/// closed when loading ends or fails.
 		/// </summary>
 		private void button1_Click(object sender, System.EventArgs e)
 		{
-			System.Threading.Thread th = null;
+			STLLoadProgressDlg dlg = null;
 			System.Windows.Forms.FileDialog fd = new System.Windows.Forms.OpenFileDialog();
 			fd.Filter = "rek file *.rek |*.rek";
 			if (fd.ShowDialog() == DialogResult.OK)
 			{
 				try
 				{
-					th = new System.Threading.Thread(new System.Threading.ThreadStart(ShowProgress));
-					th.Priority = System.Threading.ThreadPriority.AboveNormal;
-					th.Start();
-					System.Windows.Forms.Application.DoEvents();
+					dlg = ShowProgress();
 
 					RecPreViewFrm frm = new RecPreViewFrm();
 					frm.LoadRecFile(fd.FileName);
-					// Ends the progress thread before the preview opens modally; the finally block
-					// aborts it again if loading threw.
-					th.Abort();
+					// Closes the progress dialog before the preview opens modally; the finally block
+					// closes it if loading threw.
+					dlg.Dispose();
 					frm.ShowDialog();
 				}
 				catch(Exception ex)
@@ -82,9 +79,9 @@ namespace XLabGUI.PreView
 				}
 				finally
 				{
-					if(th!=null)
+					if(dlg!=null)
 					{
-						th.Abort();
+						dlg.Dispose();
 					}
 				}
 			}
@@ -92,22 +89,15 @@ namespace XLabGUI.PreView
 		}
 
 		/// <summary>
-		/// Runs on the worker thread. ShowDialog gives that thread its own message loop, so the
-		/// dialog keeps painting while the UI thread is busy.
+		/// Modeless on the UI thread, so that no second UI thread pumps events beside it.
 		/// </summary>
-		private void ShowProgress()
+		private STLLoadProgressDlg ShowProgress()
 		{
 			STLLoadProgressDlg dlg = new STLLoadProgressDlg();
 			dlg.Text = "Loading *.rek file.";			
-			try
-			{
-				dlg.ShowDialog();
-			}
-			finally
-			{
-				// Abort ends the dialog's loop; on Mono its window stayed on the screen until disposed
-				dlg.Dispose();
-			}
+			dlg.Show();
+			dlg.Refresh();
+			return dlg;
 		}
 
 
