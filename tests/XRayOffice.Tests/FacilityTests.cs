@@ -193,8 +193,10 @@ namespace XRayOffice.Tests
             {
                 TrajectoryForm traj = p.Sliding.Manipulator;
                 NumericUpDown x = Get<NumericUpDown>(traj.XAxis, "m_positionNumericUpDown");
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
                 x.Value = 3.5m;
                 Assert.Equal(3.5, TrajectoryClass.GetInstance().RotationAxisPosX);
+                Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
                 Assert.Equal(3.5, Get<XLabGUI.FacilityOverview.Controls.Slider>(traj.XAxis, "m_positionSlider").CurrentValue);
                 Assert.Equal(3.5, PhantomClass.GetInstance().TranslX);
                 Assert.Equal(3.5f * 10 / Units, p.Manager.TrajectoryPosition.X, 2);

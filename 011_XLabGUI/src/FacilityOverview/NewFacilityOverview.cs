@@ -955,6 +955,7 @@ namespace XLabGUI.FacilityOverview
                     }
                 }
 
+            XLabXmlIOController.GetInstance().SetProjectChanged(true);
             // ResetPoints already ends with a preview recalculation.
             ResetPoints();
             RecalcDetectorPreview();
