@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -211,6 +212,12 @@ namespace XRayOffice.Tests
                 Get<NumericUpDown>(p.Sliding.Object.Rotator, "m_zRotationNumericUpDown").Value = 30;
                 Assert.Equal(45, PhantomClass.GetInstance().RotX);
                 Assert.Equal(30, PhantomClass.GetInstance().RotZ);
+
+                // File → Load empties the project and reads another: the views and rotation fields show it
+                NewProject();
+                XLabXmlIOController.GetInstance().LoadFile(Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml"));
+                Assert.Equal(0, p.Manager.TrajectoryPosition.X);
+                Assert.Equal(0, p.Sliding.Object.RotationX);
             });
         }
 

@@ -1078,6 +1078,7 @@ namespace XLabGUI.FacilityOverview
                 m_tsbSaveProject.Enabled = !loaded;
                 m_tsbStartProjection.Enabled = loaded;
                 m_tsbStopMakProjection.Enabled = !loaded;
+                ResetPoints();
                 RecalcDetectorPreview();
             }
             catch (Exception exc)
