@@ -1806,8 +1806,8 @@ namespace XLabGUI
                         m_PropertyGrid.Refresh();
                         Messenger.getInstance().SendMessage(this, "TRAJECTORY_CHANGED", null);
                     }
-                    else if (e.ChangedItem.PropertyDescriptor.Name == "TranslX" || e.ChangedItem.PropertyDescriptor.Name == "TranslY" ||
-                        e.ChangedItem.PropertyDescriptor.Name == "TranslZ")
+                    else if (e.ChangedItem.PropertyDescriptor.Name == "RotationAxisPosX" || e.ChangedItem.PropertyDescriptor.Name == "RotationAxisPosY" ||
+                        e.ChangedItem.PropertyDescriptor.Name == "RotationAxisPosZ")
                     {
                         Messenger.getInstance().SendMessage(this, "OBJECT_CTRL_VALUES_CHANGED", null);
                     }

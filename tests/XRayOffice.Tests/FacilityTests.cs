@@ -184,6 +184,9 @@ namespace XRayOffice.Tests
                 Select("project", "source");
                 Edit("TranslZDir", Source.GetInstance().TranslZDir + 5);
                 Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units, p.Manager["TOP"].SourcePosition.Z, 2);
+                Select("project", "trajectory");
+                Edit("RotationAxisPosX", 2.5);
+                Assert.Equal(2.5f * 10 / Units, p.Manager["TOP"].TrajectoryPosition.X, 2);
             });
         }
 
