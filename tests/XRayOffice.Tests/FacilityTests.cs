@@ -100,6 +100,8 @@ namespace XRayOffice.Tests
 
         private static float Units { get { return ProgramSettings.GetInstance().AxisFactor; } }
 
+        private static string Example { get { return Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml"); } }
+
         /// <summary>
         /// Drags the trajectory along Z in the side view: source and detector move together in the
         /// project, their distance kept, and the top view shows the source's new place.
@@ -152,18 +154,32 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
-        public void OlderOverviewMovesSourceAndDetectorWhenItsTrajectoryIsDragged()
+        public void OlderOverviewMovesSourceAndDetectorByItsTrajectoryAndOffersStartForALoadedProject()
         {
             Run(_core, () =>
             {
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
                 XLabGUI.FacilityOverview.FacilityOverview overview = new XLabGUI.FacilityOverview.FacilityOverview();
                 try
                 {
                     Raise(overview, "OnLoad", EventArgs.Empty);
                     Call(overview, "GetPopertyPanel", XLabFixture.Properties, null);
+                    // showing the project changes nothing in it; a loaded project offers Start
+                    Assert.False(XLabXmlIOController.GetInstance().ProjectChanged);
+                    XLabXmlIOController.GetInstance().LoadFile(Example);
+                    Assert.True(Get<ToolStripButton>(overview, "m_tsbStartProjection").Enabled);
                     // its designer locks source and detector
                     DragTrajectoryAlongZ(Get<FacilityManager>(overview, "m_facilityManager"));
                     Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
+                    // the trajectory's sliders: X moves the rotation axis with the object, Z the source with the detector
+                    Positioner positioner = Get<Positioner>(overview, "m_trajectoryPositioner");
+                    double distance = Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ;
+                    Get<NumericUpDown>(positioner, "m_xPositionNumericUpDown").Value = 3.5m;
+                    Get<NumericUpDown>(positioner, "m_zPositionNumericUpDown").Value = 60;
+                    Assert.Equal(3.5, TrajectoryClass.GetInstance().RotationAxisPosX);
+                    Assert.Equal(3.5, PhantomClass.GetInstance().TranslX);
+                    Assert.Equal(60, Source.GetInstance().TranslZDir);
+                    Assert.Equal(distance, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
                 }
                 finally
                 {
@@ -218,7 +234,7 @@ namespace XRayOffice.Tests
 
                 // File → Load empties the project and reads another: the views and rotation fields show it
                 NewProject();
-                XLabXmlIOController.GetInstance().LoadFile(Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml"));
+                XLabXmlIOController.GetInstance().LoadFile(Example);
                 Assert.Equal(0, p.Manager.TrajectoryPosition.X);
                 Assert.Equal(0, p.Sliding.Object.RotationX);
             });

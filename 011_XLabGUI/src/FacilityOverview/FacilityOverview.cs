@@ -636,8 +636,9 @@ namespace XLabGUI.FacilityOverview
             RecalcDetectorPreview();
 
             Messenger.getInstance().Register(this, new MessageAbo(ProjectLoaded), "XLab_ProjectLoaded");
+            // File → Load sends DISABLE_MENU; ProjectChanged comes last, so Save follows the project
+            Messenger.getInstance().Register(this, new MessageAbo(DisableAllButtons), "DISABLE_MENU");
             Messenger.getInstance().Register(this, new MessageAbo(ProjectChanged), "DISABLE_MENU");
-            Messenger.getInstance().Register(this, new MessageAbo(DisableAllButtons), "DISABLE_ALL_BUTTON");
             Messenger.getInstance().Register(this, new MessageAbo(SetSaveButton), "PROJECT_CHANGED");
             Messenger.getInstance().Register(this, new MessageAbo(GetPopertyPanel), "PROPERTYPANEL_CREATED");
             
@@ -735,6 +736,8 @@ namespace XLabGUI.FacilityOverview
                 // Source minus detector Z, times 10, in axis units. Example: source Z 500,
                 // detector Z -100 and m_fAxisUnits 1 give 6000.
                 Utils.FocusDetectorDistance = sc.TranslZDir * 10 / m_fAxisUnits - da.TranslZ * 10 / m_fAxisUnits;
+                // The positioner reports each value set here; InitMode keeps that from the project.
+                m_facilityManager.InitMode = true;
                 m_trajectoryPositioner.Limits = new Limits3F(
                     -(float)da.Width, (float)da.Width, -(float)da.Height, (float)da.Height, 0, (float)Utils.FocusDetectorDistance / 10 * m_fAxisUnits);
                 // X and Y start from the phantom translation, Z from the absolute source Z, all
@@ -743,6 +746,7 @@ namespace XLabGUI.FacilityOverview
                     (float)System.Math.Round(PhantomClass.GetInstance().TranslX, 2),
                     (float)System.Math.Round(PhantomClass.GetInstance().TranslY, 2),
                     (float)System.Math.Round(System.Math.Abs(Source.GetInstance().TranslZDir),2)));
+                m_facilityManager.InitMode = false;
             }
             catch (Exception exc)
             {
@@ -1015,7 +1019,15 @@ namespace XLabGUI.FacilityOverview
 
         private void m_trajectoryPositioner_PositionChanged(object sender, PositionChangedEventArgs e)
         {
-            m_facilityManager.TrajectoryPosition = e.NewPosition;
+            if (m_facilityManager.InitMode)
+                return;
+            // As SetLimits shows them: X/Y the rotation axis with the object, Z the source (the detector keeps its distance).
+            TrajectoryClass.GetInstance().RotationAxisPosX = PhantomClass.GetInstance().TranslX = System.Math.Round(e.NewPosition.X, POSITION_PRECISION);
+            TrajectoryClass.GetInstance().RotationAxisPosY = PhantomClass.GetInstance().TranslY = System.Math.Round(e.NewPosition.Y, POSITION_PRECISION);
+            DetectorClass.GetInstance().TranslZ = System.Math.Round(e.NewPosition.Z - Utils.FocusDetectorDistance / 10 * m_fAxisUnits, POSITION_PRECISION);
+            Source.GetInstance().TranslZDir = System.Math.Round(e.NewPosition.Z, POSITION_PRECISION);
+            XLabXmlIOController.GetInstance().SetProjectChanged(true);
+            ResetPoints();
         }
 
         private void m_objectRotator_RotationChanged(object sender, RotationChangedEventArgs e)
