@@ -185,6 +185,7 @@ namespace XLabGUI
             this.m_newButton.Size = new System.Drawing.Size(29, 29);
             this.m_newButton.Text = "New Project...";
             this.m_newButton.ToolTipText = "New Project...";
+            this.m_newButton.Click += new System.EventHandler(this.m_newButton_Click);
             // 
             // m_loadButton
             // 
@@ -196,6 +197,7 @@ namespace XLabGUI
             this.m_loadButton.Size = new System.Drawing.Size(29, 29);
             this.m_loadButton.Text = "Load Project...";
             this.m_loadButton.ToolTipText = "Load Project...";
+            this.m_loadButton.Click += new System.EventHandler(this.m_loadButton_Click);
             // 
             // m_saveButton
             // 
@@ -207,6 +209,7 @@ namespace XLabGUI
             this.m_saveButton.Size = new System.Drawing.Size(29, 29);
             this.m_saveButton.Text = "Save Project";
             this.m_saveButton.ToolTipText = "Save Project";
+            this.m_saveButton.Click += new System.EventHandler(this.m_saveButton_Click);
             // 
             // m_startProjectionButton
             //                                    
@@ -218,6 +221,7 @@ namespace XLabGUI
             this.m_startProjectionButton.Size = new System.Drawing.Size(29, 29);
             this.m_startProjectionButton.Text = "Create XLab Projection";
             this.m_startProjectionButton.ToolTipText = "Make projections";
+            this.m_startProjectionButton.Click += new System.EventHandler(this.m_startProjectionButton_Click);
             // 
             // m_stopProjectionButton
             // 
@@ -471,16 +475,38 @@ namespace XLabGUI
 
         #region menu & button handler
 
+        private void m_newButton_Click(object sender, EventArgs e)
+        {
+            XLabXmlIOController.GetInstance().NewFile();
+        }
+
+        private void m_loadButton_Click(object sender, EventArgs e)
+        {
+            XLabXmlIOController.GetInstance().LoadFile();
+        }
+
+        private void m_saveButton_Click(object sender, EventArgs e)
+        {
+            XLabXmlIOController.GetInstance().SaveFile();
+        }
+
         private void m_defaultsProgramSettingsToolStripMenuItem_Click(object sender, EventArgs e)
         {      
+            new SettingsDlg().ShowDialog();
         }
 
         #endregion
 
         #region projection button handler
 
+        private void m_startProjectionButton_Click(object sender, EventArgs e)
+        {
+            XLabProcessContol.GetInstance().StartMakeProjecton();
+        }
+
         private void m_stopProjectionButton_Click(object sender, EventArgs e)
         {
+            XLabProcessContol.GetInstance().StopProjection();
         }
 
         private void m_networkMPIButton_Click(object sender, EventArgs e)

@@ -310,38 +310,46 @@ namespace XRayOffice.Tests
                 // XLab's Load asks for the project file and its Save (of a new project) for a place; so do the overview's
                 foreach (string strButton in new[] { "m_tsbLoadProject", "m_tsbSaveProject" })
                 {
-                    string strText = null;
-                    AnswerBox(box => strText = box.Text);
-                    Get<ToolStripButton>(p.Overview, strButton).PerformClick();
-                    string strXLab = null;
-                    AnswerBox(box => strXLab = box.Text);
-                    Button(strButton == "m_tsbLoadProject" ? "m_TsbLoad" : "m_TsbSave").PerformClick();
+                    string strText = Asked(Get<ToolStripButton>(p.Overview, strButton).PerformClick);
                     Assert.NotNull(strText);
-                    Assert.Equal(strXLab, strText);
+                    Assert.Equal(Asked(Button(strButton == "m_tsbLoadProject" ? "m_TsbLoad" : "m_TsbSave").PerformClick), strText);
                 }
                 // Start_Listen (sent once the simulator runs) and the end of the run switch the buttons
                 ToolStripButton start = Get<ToolStripButton>(p.Overview, "m_tsbStartProjection");
                 ToolStripButton stop = Get<ToolStripButton>(p.Overview, "m_tsbStopMakProjection");
                 Messenger.getInstance().SendMessage(this, "Start_Listen", "raw");
                 Assert.True(stop.Enabled && !start.Enabled);
-                bool finished = false;
-                Messenger.getInstance().Register(this, new MessageAbo((s, a) => finished = true), "Projektion_Finished");
-                try
-                {
-                    stop.PerformClick();
-                }
-                finally
-                {
-                    Messenger.getInstance().Unregister(this);
-                }
-                Assert.True(finished);
+                Assert.True(Finishes(stop.PerformClick));
                 Assert.True(start.Enabled && !stop.Enabled);
             });
         }
 
-        /// <summary>Reads and cancels the next dialog once its modal loop runs.</summary>
-        private static void AnswerBox(Action<Form> read)
+        [Fact]
+        public void NetworkPanelsButtonsDoWhatXLabsDo()
         {
+            Run(_core, () =>
+            {
+                XLabAppPanel panel = new XLabAppPanel();
+                // a project never saved and unchanged; the panel's own switches turn on Save, Make projections and Stop
+                XLabXmlIOController.GetInstance().XMLPath = string.Empty;
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
+                Call(panel, "SetButtonEnabled", eXLabTypes.PROJECT);
+                foreach (string[] pair in new[] { new[] { "m_newButton", "m_TsbNew" }, new[] { "m_loadButton", "m_TsbLoad" }, new[] { "m_saveButton", "m_TsbSave" },
+                    new[] { "m_startProjectionButton", "m_TsbMakeProjektions" }, new[] { "m_defaultsProgramSettingsToolStripMenuItem", "m_tsiProgrammSettings" } })
+                {
+                    string strText = Asked(Get<ToolStripItem>(panel, pair[0]).PerformClick);
+                    Assert.NotNull(strText);
+                    Assert.Equal(Asked(() => Invoke(Lab, pair[1] + "_Click")), strText);
+                }
+                Call(panel, "SetToolBarButtonEnable", false);
+                Assert.True(Finishes(Get<ToolStripItem>(panel, "m_stopProjectionButton").PerformClick));
+            });
+        }
+
+        /// <summary>The caption of the first dialog that the click opens, cancelled once its modal loop runs.</summary>
+        private static string Asked(Action click)
+        {
+            string strText = null;
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -349,11 +357,29 @@ namespace XRayOffice.Tests
                 if (box != null)
                 {
                     timer.Stop();
-                    read(box);
+                    strText = box.Text;
                     box.DialogResult = DialogResult.Cancel;
                 }
             };
             timer.Start();
+            click();
+            return strText;
+        }
+
+        /// <summary>Whether the click ends the run, which is announced as Projektion_Finished.</summary>
+        private bool Finishes(Action click)
+        {
+            bool finished = false;
+            Messenger.getInstance().Register(this, new MessageAbo((s, a) => finished = true), "Projektion_Finished");
+            try
+            {
+                click();
+            }
+            finally
+            {
+                Messenger.getInstance().Unregister(this);
+            }
+            return finished;
         }
 
         [Fact]
