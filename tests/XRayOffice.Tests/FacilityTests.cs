@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -99,6 +100,8 @@ namespace XRayOffice.Tests
 
         private static float Units { get { return ProgramSettings.GetInstance().AxisFactor; } }
 
+        private static string Example { get { return Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml"); } }
+
         /// <summary>
         /// Drags the trajectory along Z in the side view: source and detector move together in the
         /// project, their distance kept, and the top view shows the source's new place.
@@ -151,18 +154,32 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
-        public void OlderOverviewMovesSourceAndDetectorWhenItsTrajectoryIsDragged()
+        public void OlderOverviewMovesSourceAndDetectorByItsTrajectoryAndOffersStartForALoadedProject()
         {
             Run(_core, () =>
             {
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
                 XLabGUI.FacilityOverview.FacilityOverview overview = new XLabGUI.FacilityOverview.FacilityOverview();
                 try
                 {
                     Raise(overview, "OnLoad", EventArgs.Empty);
                     Call(overview, "GetPopertyPanel", XLabFixture.Properties, null);
+                    // showing the project changes nothing in it; a loaded project offers Start
+                    Assert.False(XLabXmlIOController.GetInstance().ProjectChanged);
+                    XLabXmlIOController.GetInstance().LoadFile(Example);
+                    Assert.True(Get<ToolStripButton>(overview, "m_tsbStartProjection").Enabled);
                     // its designer locks source and detector
                     DragTrajectoryAlongZ(Get<FacilityManager>(overview, "m_facilityManager"));
                     Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
+                    // the trajectory's sliders: X moves the rotation axis with the object, Z the source with the detector
+                    Positioner positioner = Get<Positioner>(overview, "m_trajectoryPositioner");
+                    double distance = Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ;
+                    Get<NumericUpDown>(positioner, "m_xPositionNumericUpDown").Value = 3.5m;
+                    Get<NumericUpDown>(positioner, "m_zPositionNumericUpDown").Value = 60;
+                    Assert.Equal(3.5, TrajectoryClass.GetInstance().RotationAxisPosX);
+                    Assert.Equal(3.5, PhantomClass.GetInstance().TranslX);
+                    Assert.Equal(60, Source.GetInstance().TranslZDir);
+                    Assert.Equal(distance, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
                 }
                 finally
                 {
@@ -183,6 +200,9 @@ namespace XRayOffice.Tests
                 Select("project", "source");
                 Edit("TranslZDir", Source.GetInstance().TranslZDir + 5);
                 Assert.Equal((float)Source.GetInstance().TranslZDir * 10 / Units, p.Manager["TOP"].SourcePosition.Z, 2);
+                Select("project", "trajectory");
+                Edit("RotationAxisPosX", 2.5);
+                Assert.Equal(2.5f * 10 / Units, p.Manager["TOP"].TrajectoryPosition.X, 2);
             });
         }
 
@@ -193,8 +213,10 @@ namespace XRayOffice.Tests
             {
                 TrajectoryForm traj = p.Sliding.Manipulator;
                 NumericUpDown x = Get<NumericUpDown>(traj.XAxis, "m_positionNumericUpDown");
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
                 x.Value = 3.5m;
                 Assert.Equal(3.5, TrajectoryClass.GetInstance().RotationAxisPosX);
+                Assert.True(XLabXmlIOController.GetInstance().ProjectChanged);
                 Assert.Equal(3.5, Get<XLabGUI.FacilityOverview.Controls.Slider>(traj.XAxis, "m_positionSlider").CurrentValue);
                 Assert.Equal(3.5, PhantomClass.GetInstance().TranslX);
                 Assert.Equal(3.5f * 10 / Units, p.Manager.TrajectoryPosition.X, 2);
@@ -209,6 +231,12 @@ namespace XRayOffice.Tests
                 Get<NumericUpDown>(p.Sliding.Object.Rotator, "m_zRotationNumericUpDown").Value = 30;
                 Assert.Equal(45, PhantomClass.GetInstance().RotX);
                 Assert.Equal(30, PhantomClass.GetInstance().RotZ);
+
+                // File → Load empties the project and reads another: the views and rotation fields show it
+                NewProject();
+                XLabXmlIOController.GetInstance().LoadFile(Example);
+                Assert.Equal(0, p.Manager.TrajectoryPosition.X);
+                Assert.Equal(0, p.Sliding.Object.RotationX);
             });
         }
 
@@ -282,38 +310,46 @@ namespace XRayOffice.Tests
                 // XLab's Load asks for the project file and its Save (of a new project) for a place; so do the overview's
                 foreach (string strButton in new[] { "m_tsbLoadProject", "m_tsbSaveProject" })
                 {
-                    string strText = null;
-                    AnswerBox(box => strText = box.Text);
-                    Get<ToolStripButton>(p.Overview, strButton).PerformClick();
-                    string strXLab = null;
-                    AnswerBox(box => strXLab = box.Text);
-                    Button(strButton == "m_tsbLoadProject" ? "m_TsbLoad" : "m_TsbSave").PerformClick();
+                    string strText = Asked(Get<ToolStripButton>(p.Overview, strButton).PerformClick);
                     Assert.NotNull(strText);
-                    Assert.Equal(strXLab, strText);
+                    Assert.Equal(Asked(Button(strButton == "m_tsbLoadProject" ? "m_TsbLoad" : "m_TsbSave").PerformClick), strText);
                 }
                 // Start_Listen (sent once the simulator runs) and the end of the run switch the buttons
                 ToolStripButton start = Get<ToolStripButton>(p.Overview, "m_tsbStartProjection");
                 ToolStripButton stop = Get<ToolStripButton>(p.Overview, "m_tsbStopMakProjection");
                 Messenger.getInstance().SendMessage(this, "Start_Listen", "raw");
                 Assert.True(stop.Enabled && !start.Enabled);
-                bool finished = false;
-                Messenger.getInstance().Register(this, new MessageAbo((s, a) => finished = true), "Projektion_Finished");
-                try
-                {
-                    stop.PerformClick();
-                }
-                finally
-                {
-                    Messenger.getInstance().Unregister(this);
-                }
-                Assert.True(finished);
+                Assert.True(Finishes(stop.PerformClick));
                 Assert.True(start.Enabled && !stop.Enabled);
             });
         }
 
-        /// <summary>Reads and cancels the next dialog once its modal loop runs.</summary>
-        private static void AnswerBox(Action<Form> read)
+        [Fact]
+        public void NetworkPanelsButtonsDoWhatXLabsDo()
         {
+            Run(_core, () =>
+            {
+                XLabAppPanel panel = new XLabAppPanel();
+                // a project never saved and unchanged; the panel's own switches turn on Save, Make projections and Stop
+                XLabXmlIOController.GetInstance().XMLPath = string.Empty;
+                XLabXmlIOController.GetInstance().SetProjectChanged(false);
+                Call(panel, "SetButtonEnabled", eXLabTypes.PROJECT);
+                foreach (string[] pair in new[] { new[] { "m_newButton", "m_TsbNew" }, new[] { "m_loadButton", "m_TsbLoad" }, new[] { "m_saveButton", "m_TsbSave" },
+                    new[] { "m_startProjectionButton", "m_TsbMakeProjektions" }, new[] { "m_defaultsProgramSettingsToolStripMenuItem", "m_tsiProgrammSettings" } })
+                {
+                    string strText = Asked(Get<ToolStripItem>(panel, pair[0]).PerformClick);
+                    Assert.NotNull(strText);
+                    Assert.Equal(Asked(() => Invoke(Lab, pair[1] + "_Click")), strText);
+                }
+                Call(panel, "SetToolBarButtonEnable", false);
+                Assert.True(Finishes(Get<ToolStripItem>(panel, "m_stopProjectionButton").PerformClick));
+            });
+        }
+
+        /// <summary>The caption of the first dialog that the click opens, cancelled once its modal loop runs.</summary>
+        private static string Asked(Action click)
+        {
+            string strText = null;
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -321,11 +357,29 @@ namespace XRayOffice.Tests
                 if (box != null)
                 {
                     timer.Stop();
-                    read(box);
+                    strText = box.Text;
                     box.DialogResult = DialogResult.Cancel;
                 }
             };
             timer.Start();
+            click();
+            return strText;
+        }
+
+        /// <summary>Whether the click ends the run, which is announced as Projektion_Finished.</summary>
+        private bool Finishes(Action click)
+        {
+            bool finished = false;
+            Messenger.getInstance().Register(this, new MessageAbo((s, a) => finished = true), "Projektion_Finished");
+            try
+            {
+                click();
+            }
+            finally
+            {
+                Messenger.getInstance().Unregister(this);
+            }
+            return finished;
         }
 
         [Fact]

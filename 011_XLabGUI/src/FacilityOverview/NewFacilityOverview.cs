@@ -955,6 +955,7 @@ namespace XLabGUI.FacilityOverview
                     }
                 }
 
+            XLabXmlIOController.GetInstance().SetProjectChanged(true);
             // ResetPoints already ends with a preview recalculation.
             ResetPoints();
             RecalcDetectorPreview();
@@ -1077,6 +1078,7 @@ namespace XLabGUI.FacilityOverview
                 m_tsbSaveProject.Enabled = !loaded;
                 m_tsbStartProjection.Enabled = loaded;
                 m_tsbStopMakProjection.Enabled = !loaded;
+                ResetPoints();
                 RecalcDetectorPreview();
             }
             catch (Exception exc)
