@@ -58,7 +58,7 @@ namespace XLabGUI
       m_ctrMutiviewerPre.SetViewPosition(0, 0, 0, 0, 0);
       m_ctrMutiviewerPre.ShowCoordinateAxes = true;
       m_ctrMutiviewerPre.BackColor = Color.LightSteelBlue;
-      // The designer gives all four viewers OpenGL and VIEW_2D_PRE. Here the three 2D views switch
+      // The designer gives all four viewers OpenGL and the view YZ. Here the three 2D views switch
       // to GDI and each gets its own View. Only the 3D view keeps OpenGL.
       m_ctrMutiviewerPre.ViewType = eViewType.VIEWTYPE_GDI;
 			m_ctrMutiviewerPre.View = eViews.YZ;
@@ -979,7 +979,7 @@ namespace XLabGUI
         else
         {
           m_ObjectCtl.m_objSelectedMesh = null;
-          // A miss is reported with VIEW_3D, while a hit reports the view that was clicked.
+          // A miss is reported with TPerspective (the 3D view), while a hit reports the view that was clicked.
           m_ObjectCtl.SetSelectedObject(null, eViews.TPerspective);
 
         }

@@ -441,8 +441,7 @@ namespace XRayOfficeCore.AccessManagement
                 frmlog.TopMost = true;
                 frmlog.ShowDialog();
                 lresResult = frmlog.LogOnResult;
-                // Mono disables the other forms while the dialog is open, so that the rights set at
-                // the log-on could not disable their controls; they are set again now.
+                // Set again once the dialog has closed, as Mono's modal loop re-enables the other forms at its end.
                 foreach (IRightsCommand command in this._listRightCommands)
                 {
                     SetPermissionToCommand(command);

@@ -1,5 +1,5 @@
 // Stand-in for the native COM class VellaTro.WordImageIoClass: reads and writes WordAOI images in
-// the .raw layout of RawFormat.cs. Header and SetHeaderVector are not called by the program.
+// the .raw layout of RawFormat.cs. Header is not called by the program.
 using System;
 using IMAGECOMLib;
 

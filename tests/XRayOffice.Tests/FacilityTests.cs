@@ -293,12 +293,12 @@ namespace XRayOffice.Tests
                 Assert.Same(DetectorClass.GetInstance(), ((DetectorForm)p.CT.Item(1).Form).SelectedObject);
                 Assert.True(p.CT.Item(1).Active && p.CT.Item(1).Selected && !p.CT.Item(0).Active);
                 MeasurementForm measurement = (MeasurementForm)p.CT.Item(3).Form;
+                ProgressBar progress = Get<ProgressBar>(measurement, "m_progressBar");
                 Messenger.getInstance().SendMessage(this, "Progress_Message", "12/345\n");
-                Assert.Equal(12, measurement.Current);
-                Assert.Equal(345, measurement.End);
+                Assert.Equal(new[] { 12, 345 }, new[] { progress.Value, progress.Maximum });
                 // a malformed message leaves the progress as it was
                 Messenger.getInstance().SendMessage(this, "Progress_Message", "half done");
-                Assert.Equal("Projection 12 of 345", measurement.ProgressText);
+                Assert.Equal("Projection 12 of 345", Get<Label>(measurement, "m_lblProgress").Text);
             });
         }
 

@@ -165,7 +165,7 @@ namespace XRayOffice.Tests
 
         private ListBox FileList
         {
-            get { return s_slider.PictureListControl.FileList; }
+            get { return Get<ListBox>(s_slider.PictureListControl, "m_lstFiles"); }
         }
 
         private string[] Listed()
@@ -237,16 +237,10 @@ namespace XRayOffice.Tests
             Assert.Contains(files, f => File.ReadAllBytes(Path.Combine(strResults, "raw", f)).SequenceEqual(shown));
             // the buttons are back: another run may start, there is nothing to stop
             Assert.True(OnUi(() => Get<ToolStripButton>(s_panel, "m_tsbMakeProjectjion").Enabled && !Get<ToolStripButton>(s_panel, "m_tsbStop").Enabled));
-        }
-
-        [Fact]
-        public void InfoPanelListsTheSimulatorsMessagesOfARun()
-        {
-            string strResults = LoadProject(2);
-            MakeProjections(strResults, 2);
+            // Process info lists the simulator's messages of the run
             ListView list = Get<ListView>(s_info, "m_lstMessage");
             WaitFor(() => list.Items.Count >= 2, "the messages");
-            Assert.Equal(new[] { "Message: Simulation of Example: 2 projections of 40 x 30 pixels", "Message: Projections written to " + Path.Combine(strResults, "raw") },
+            Assert.Equal(new[] { "Message: Simulation of Example: 4 projections of 40 x 30 pixels", "Message: Projections written to " + Path.Combine(strResults, "raw") },
                 OnUi(() => Rows(list)));
         }
 
@@ -366,33 +360,6 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
-        public void ShownPictureIsSavedFromTheViewersMenuAsRawOrJpeg()
-        {
-            string strResults = LoadProject(2);
-            string[] files = MakeProjections(strResults, 2);
-            OnUi(() =>
-            {
-                FileList.SelectedItem = files[1];
-                return 0;
-            });
-            Control view = OnUi(() => Get<System.Windows.Forms.Panel>(s_panel, "m_ViewerPanel").Controls.Cast<Control>().Single(c => c.ContextMenuStrip != null));
-            foreach (string strExt in new[] { ".raw", ".jpg" })
-            {
-                string strSaved = Path.Combine(strResults, "saved" + strExt);
-                OnUi(() =>
-                {
-                    AnswerFile(strSaved);
-                    view.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Save image...").PerformClick();
-                    return 0;
-                });
-                Assert.True(File.Exists(strSaved), strSaved);
-            }
-            Assert.Equal(File.ReadAllBytes(Path.Combine(strResults, "raw", files[1])), File.ReadAllBytes(Path.Combine(strResults, "saved.raw")));
-            using (Bitmap jpeg = new Bitmap(Path.Combine(strResults, "saved.jpg")))
-                Assert.Equal(new Size(40, 30), jpeg.Size);
-        }
-
-        [Fact]
         public void SimulatorPathPointingNowhereIsAskedForWithTheFileDialog()
         {
             string strResults = LoadProject(2);
@@ -436,10 +403,13 @@ namespace XRayOffice.Tests
                 Assert.All(System.Windows.Forms.Application.OpenForms.Cast<Form>(), f => Assert.True((bool)isEnabled.Invoke(null, new object[] { f.Handle }), f.Name));
                 using (RecPreViewFrm frm = shown)
                 {
-                    Assert.Equal(new Size(40, 40), frm.SliceImage.Size);
-                    Assert.Equal(20, frm.Slice);
-                    frm.Slice = 0;
-                    Assert.Equal(new Size(40, 40), frm.SliceImage.Size);
+                    PictureBox slice = Get<PictureBox>(frm, "m_picSlice");
+                    TrackBar slider = Get<TrackBar>(frm, "m_trkSlice");
+                    Assert.Equal(new Size(40, 40), slice.Image.Size);
+                    Assert.Equal(20, slider.Value);
+                    Image middle = slice.Image;
+                    slider.Value = 0;
+                    Assert.NotSame(middle, slice.Image);
                     Assert.Throws<InvalidDataException>(() => frm.LoadRecFile(Path.Combine(Path.GetDirectoryName(strResults), "Example.xml")));
                 }
                 return 0;

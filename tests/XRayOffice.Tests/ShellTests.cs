@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Xml;
@@ -52,14 +54,26 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
-        public void StartUpWithAnEmptyKillServicesListAsksForNoServices()
+        public void StartUpEndsTheProcessesThatKillServicesNamesAndAsksForNoServiceWhenNoneIsNamed()
         {
-            // StartUp writes <KillServices> with empty entries on the first start; the next start
-            // reads it back.
-            XmlDocument settings = new XmlDocument();
-            settings.LoadXml("<XRayOffice><App /><KillServices><process /><service /></KillServices></XRayOffice>");
-            object startUp = FormatterServices.GetUninitializedObject(typeof(global::XRayOffice.StartUp));
-            typeof(global::XRayOffice.StartUp).GetMethod("StopServices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(startUp, new object[] { settings });
+            // a program of a name of its own; the empty entries are those that StartUp writes on the first start
+            string strName = "xrok" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string strProgram = Path.Combine(Path.GetTempPath(), strName);
+            File.Copy("/bin/sleep", strProgram);
+            try
+            {
+                Process.Start("chmod", "+x " + strProgram).WaitForExit();
+                Process process = Process.Start(strProgram, "60");
+                XmlDocument settings = new XmlDocument();
+                settings.LoadXml("<XRayOffice><App /><KillServices><process /><process>" + strName.ToUpper() + "</process><service /></KillServices></XRayOffice>");
+                object startUp = FormatterServices.GetUninitializedObject(typeof(global::XRayOffice.StartUp));
+                typeof(global::XRayOffice.StartUp).GetMethod("StopServices", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(startUp, new object[] { settings });
+                Assert.True(process.WaitForExit(10000));
+            }
+            finally
+            {
+                File.Delete(strProgram);
+            }
         }
     }
 }

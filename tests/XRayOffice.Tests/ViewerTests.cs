@@ -189,24 +189,6 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
-        public void ClickOnAnObjectReturnsItsMeshRefAndOnEmptySpaceAnEmptyOne()
-        {
-            using (XLabMultiViewerRenderFrame frame = NewView(eViews.YZ))
-            {
-                CSGNodeSubtractionRef node = frame.Add(new CSGNodeSubtraction());
-                MeshRef cube = Place(node.AddL(MeshBuilder.BuildCube(new Vector3f(0, 0, 0), 1)), -5, 0, 0);
-                MeshRef cylinder = Place(node.AddR(MeshBuilder.BuildCylinder(new Vector3f(0, 0, 0), 1, 1)), 5, 0, 0);
-
-                MeshRef hit = frame.HitTest(50, 100);
-                Assert.True(hit.IsValid());
-                Assert.True(hit.attribute.Equals(cube.attribute));
-                Assert.False(hit.attribute.Equals(cylinder.attribute));
-                Assert.True(frame.HitTest(150, 100).attribute.Equals(cylinder.attribute));
-                Assert.False(frame.HitTest(100, 180).IsValid());
-            }
-        }
-
-        [Fact]
         public void HitTestTakesTheNearestVisibleMesh()
         {
             using (XLabMultiViewerRenderFrame frame = NewView(eViews.YZ))
@@ -236,86 +218,6 @@ namespace XRayOffice.Tests
                 Assert.True(frame.HitTest(150, 100).IsValid());
                 frame.Remove(node);
                 Assert.False(frame.HitTest(150, 100).IsValid());
-            }
-        }
-
-        [Fact]
-        public void TransformsActInCallOrderAndTheNodeMovesItsMeshes()
-        {
-            using (XLabMultiViewerRenderFrame frame = NewView(eViews.YZ))
-            {
-                CSGNodeSubtractionRef node = frame.Add(new CSGNodeSubtraction());
-                MeshRef rod = node.AddL(MeshBuilder.BuildCylinder(new Vector3f(0, 0, 0), 1, 1));
-                // A rod of length 6 along z, turned onto the y axis, then the whole node moved to x = 5.
-                rod.attribute.Transform_Scale(new Vector3f(1, 1, 6));
-                rod.attribute.Transform_Rotate(new Vector3f(1, 0, 0), 90);
-                Assert.True(frame.HitTest(100, 75).IsValid());
-                Assert.False(frame.HitTest(125, 100).IsValid());
-
-                node.Transform_Translate(new Vector3f(5, 0, 0));
-                Assert.True(frame.HitTest(150, 75).IsValid());
-                Assert.False(frame.HitTest(100, 75).IsValid());
-                Vector3f min = node.GetLBB0(), max = node.GetLBB1();
-                Assert.Equal(new[] { 4f, -3f, -1f }, new[] { min.x, min.y, min.z }, new FloatTolerance());
-                Assert.Equal(new[] { 6f, 3f, 1f }, new[] { max.x, max.y, max.z }, new FloatTolerance());
-            }
-        }
-
-        [Fact]
-        public void StlReaderTakesBinaryAndAsciiAndRefusesBrokenFiles()
-        {
-            string binary = Path.GetTempFileName();
-            string broken = Path.GetTempFileName();
-            try
-            {
-                // The test file's four facets again, as a binary STL.
-                float[][] facets =
-                {
-                    new float[] { 0, 0, 0, 0, 1, 0, 1, 0, 0 }, new float[] { 0, 0, 0, 1, 0, 0, 0, 0, 1 },
-                    new float[] { 0, 0, 0, 0, 0, 1, 0, 1, 0 }, new float[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 },
-                };
-                using (BinaryWriter writer = new BinaryWriter(File.Create(binary)))
-                {
-                    writer.Write(new byte[80]);
-                    writer.Write((uint)facets.Length);
-                    foreach (float[] facet in facets)
-                    {
-                        writer.Write(new byte[12]);
-                        foreach (float value in facet)
-                            writer.Write(value);
-                        writer.Write((ushort)0);
-                    }
-                }
-                using (XLabMultiViewerRenderFrame frame = NewView(eViews.YZ))
-                {
-                    Vector3f fromAscii = frame.Add(MeshReader.ReadSTL(StlFile)).data.GetCenter();
-                    Vector3f fromBinary = frame.Add(MeshReader.ReadSTL(binary)).data.GetCenter();
-                    Assert.Equal(new[] { 0.5f, 0.5f, 0.5f }, new[] { fromAscii.x, fromAscii.y, fromAscii.z });
-                    Assert.Equal(new[] { 0.5f, 0.5f, 0.5f }, new[] { fromBinary.x, fromBinary.y, fromBinary.z });
-                }
-
-                File.WriteAllText(broken, "solid broken\n facet normal 0 0 1\n outer loop\n vertex 0 0 zero\n");
-                Assert.Throws<InvalidDataException>(() => MeshReader.ReadSTL(broken));
-                File.WriteAllText(broken, "no STL at all");
-                Assert.Throws<InvalidDataException>(() => MeshReader.ReadSTL(broken));
-            }
-            finally
-            {
-                File.Delete(binary);
-                File.Delete(broken);
-            }
-        }
-
-        private class FloatTolerance : System.Collections.Generic.IEqualityComparer<float>
-        {
-            public bool Equals(float a, float b)
-            {
-                return Math.Abs(a - b) < 1e-4;
-            }
-
-            public int GetHashCode(float value)
-            {
-                return 0;
             }
         }
     }

@@ -105,17 +105,6 @@ namespace XLabGUI.PreView
 			ShowSlice(m_iDepth / 2);
 		}
 
-		internal int Slice
-		{
-			get { return m_trkSlice.Value; }
-			set { m_trkSlice.Value = value; }
-		}
-
-		internal Image SliceImage
-		{
-			get { return m_picSlice.Image; }
-		}
-
 		private void m_trkSlice_ValueChanged(object sender, EventArgs e)
 		{
 			if (m_aVoxels != null)

@@ -480,10 +480,7 @@ namespace XRayOffice
                     _resMng.CurrentLanguageChanging += new XRayOfficeCore.ChangedLanguageDelegate(RessourceManager_LanguageChanged);
                     _resMng.SelectLanguage(_resMng.ConfigFile.AppSection.SelectedLanguageCode);
 
-                    // The splash screen is shown on this thread and paints whenever it handles
-                    // messages while loading. Mono's X11 driver hands the expose events of every
-                    // window to the UI thread that reads them, so a second UI thread painting the
-                    // splash while this one creates the panels broke it now and then.
+                    // On this thread: Mono's X11 driver hands every window's events to whichever UI thread reads them.
                     ((System.Windows.Forms.Form)_resMng.SplashScreen).Show();
 
                     // Hooked before ParseOfficeXML so that every tool and application created

@@ -44,8 +44,7 @@ namespace XRayOfficeCore.GUI
 					// Required for Windows Form Designer support
 					//
 					InitializeComponent();
-					// Created here, not in Load: rows can arrive while the window is still being
-					// shown on its thread.
+					// Created here, not in Load: rows can arrive before the window is shown.
 					_arrSplashInfos = new BindingSource();
 
 					#region Init Application Loading

@@ -142,21 +142,6 @@ namespace XLabDriver
             this.ResumeLayout(false);
         }
 
-        public int Current
-        {
-            get { return m_progressBar.Value; }
-        }
-
-        public int End
-        {
-            get { return m_progressBar.Maximum; }
-        }
-
-        public string ProgressText
-        {
-            get { return m_lblProgress.Text; }
-        }
-
         /// <summary>
         /// Shows projection iCurrent of iEnd; a current value past the end is shown as the end.
         /// Without a total (iEnd 0, as a message that is no "act/from" gives) nothing changes.
