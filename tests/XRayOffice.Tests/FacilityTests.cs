@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -100,8 +99,6 @@ namespace XRayOffice.Tests
 
         private static float Units { get { return ProgramSettings.GetInstance().AxisFactor; } }
 
-        private static string Example { get { return Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml"); } }
-
         /// <summary>
         /// Drags the trajectory along Z in the side view: source and detector move together in the
         /// project, their distance kept, and the top view shows the source's new place.
@@ -166,7 +163,7 @@ namespace XRayOffice.Tests
                     Call(overview, "GetPopertyPanel", XLabFixture.Properties, null);
                     // showing the project changes nothing in it; a loaded project offers Start
                     Assert.False(XLabXmlIOController.GetInstance().ProjectChanged);
-                    XLabXmlIOController.GetInstance().LoadFile(Example);
+                    XLabXmlIOController.GetInstance().LoadFile(ExampleFile);
                     Assert.True(Get<ToolStripButton>(overview, "m_tsbStartProjection").Enabled);
                     // its designer locks source and detector
                     DragTrajectoryAlongZ(Get<FacilityManager>(overview, "m_facilityManager"));
@@ -234,7 +231,7 @@ namespace XRayOffice.Tests
 
                 // File → Load empties the project and reads another: the views and rotation fields show it
                 NewProject();
-                XLabXmlIOController.GetInstance().LoadFile(Example);
+                XLabXmlIOController.GetInstance().LoadFile(ExampleFile);
                 Assert.Equal(0, p.Manager.TrajectoryPosition.X);
                 Assert.Equal(0, p.Sliding.Object.RotationX);
             });

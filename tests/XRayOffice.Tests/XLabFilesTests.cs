@@ -280,13 +280,12 @@ namespace XRayOffice.Tests
                 Assert.True(File.Exists(strCopy));
 
                 // the example project, with a computed source after the isotope source
-                string strExample = Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml");
-                AnswerFile(Path.GetFullPath(strExample));
+                AnswerFile(ExampleFile);
                 Click("m_tmiOpen");
                 Assert.Equal("ComputedSource", Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem);
                 Assert.Equal(new[] { "cuboid", "cylinder" }, Node("project", "phantom", "absorber", "composition").Nodes.Cast<TreeNode>().Select(n => n.Name));
                 Assert.Equal("Cu", ((SimpleFilter)Node("project", "source", "filter").Tag).MaterialName);
-                Assert.Equal(Path.GetDirectoryName(Path.GetFullPath(strExample)), ProjectClass.GetInstance().BaseDir);
+                Assert.Equal(Path.GetDirectoryName(ExampleFile), ProjectClass.GetInstance().BaseDir);
             });
         }
 

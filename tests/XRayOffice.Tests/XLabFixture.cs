@@ -29,6 +29,9 @@ namespace XRayOffice.Tests
         public static readonly string StlFile = Path.Combine(
             Path.GetDirectoryName(new Uri(typeof(XLabFixture).Assembly.CodeBase).LocalPath), "ViewerData", "tetrahedron.stl");
 
+        /// <summary>The example project beside the tests (bin/XLabExample).</summary>
+        public static readonly string ExampleFile = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(StlFile), "..", "XLabExample", "Example.xml"));
+
         /// <summary>Runs a test's steps on the UI thread, starting from an empty project.</summary>
         public static void Run(CoreFixture core, Action action)
         {
