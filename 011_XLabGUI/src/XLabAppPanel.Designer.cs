@@ -288,6 +288,8 @@ namespace XLabGUI
 
             m_appPanels.Add(this);            
             XRayOfficeRessourceManager.GlobalApplication.ToolCreated += new XRayOfficeCore.ToolAction_Handler(GlobalApplication_ToolCreated);
+            // the message carries whether a run is going on; the toolbar's Make projections is usable when none is
+            XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(delegate(object sender, object running) { SetToolBarButtonEnable(!(bool)running); }), "SET_TOOL_BAR_BUTTON_ENABLE");
 
             ApplyOnAll(delegate(XLabAppPanel a)
             {
@@ -335,7 +337,8 @@ namespace XLabGUI
 
         private void GlobalApplication_ToolCreated(XRayOfficeCore.Tool _Sender, EventArgs _Args)
         {
-            
+            if (_Sender.ToolPanel is XLabProperties)
+                ((XLabProperties)_Sender.ToolPanel).GetObjectControl().EventObjectChanged += new ObjectControlChanged(ObjControl_ObjChangedHandler);
         }
 
         void ObjControl_ObjChangedHandler(object sender, MyEventArgs e)

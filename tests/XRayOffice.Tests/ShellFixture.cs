@@ -486,6 +486,32 @@ namespace XRayOffice.Tests
             });
         }
 
+        /// <summary>
+        /// The toolbar of the application titled strApp (a disabled item with "-"): as it is, after
+        /// the node strNode of the Properties tool's tree is picked, and after each announcement of
+        /// a run as the projection's makes it.
+        /// </summary>
+        public string[] AppToolBar(string strApp, string strNode, params bool[] abRunning)
+        {
+            return OnForm(() =>
+            {
+                XRayOfficeCore.RessourceManager manager = XRayOfficeCore.RessourceManager.getInstance();
+                ToolStrip bar = ((XRayOfficeCore.GUI.IAppPanel)manager.Applications.Values.First(app => ((Form)app.AppPanel).Text == strApp).AppPanel).ToolStrip;
+                Func<string> state = () => string.Join(" ", bar.Items.Cast<ToolStripItem>().Where(item => !(item is ToolStripSeparator)).Select(item => item.Name + (item.Enabled ? "" : "-")));
+                List<string> lines = new List<string> { state() };
+                Control control = ((Form)manager.GetTools().Values.First(t => t.ToolPanel is XLabGUI.XLabProperties).ToolPanel).Controls[0];
+                TreeView tree = (TreeView)control.GetType().GetField("m_TreeView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+                tree.SelectedNode = tree.Nodes.Find(strNode, true).First();
+                lines.Add(state());
+                foreach (bool bRunning in abRunning)
+                {
+                    global::XRayOffice.Messaging.Messenger.getInstance().SendMessage(this, "SET_TOOL_BAR_BUTTON_ENABLE", bRunning);
+                    lines.Add(state());
+                }
+                return lines.ToArray();
+            });
+        }
+
         public string LogPath()
         {
             return OnForm(() => XRayOfficeCore.Logger.getInstance().LogPath);

@@ -35,6 +35,7 @@ namespace XRayOffice.Tests
             "mnuApplications Sample Sample frmXRayOfficeSamplePanel open Fill",
             "mnuApplications XLab XLab XLab open Fill",
             "mnuApplications XLab network XLab network XLabAppPanel closed None",
+            "mnuTools Properties Properties XLabProperties open Left",
             "mnuTools Settings Settings frmSettingsGrid open Left",
             "mnuTools Status Status frmStatusInfo open Bottom",
             "mnuTools Sample tool Sample tool EmptyToolPanel open Right",
@@ -44,6 +45,20 @@ namespace XRayOffice.Tests
         public void MainFormFromTheExampleSettingsHostsTheApplicationAndTheTools()
         {
             Assert.Equal(ExampleHosted, _shell.Shell.Hosted());
+        }
+
+        [Fact]
+        public void NetworkPanelsSaveAndProjectionButtonsFollowThePropertiesTreeAndTheRun()
+        {
+            Assert.Equal(new[]
+            {
+                "m_newButton m_loadButton m_saveButton- m_startProjectionButton- m_stopProjectionButton- m_networkMPIButton",
+                // a node picked in the global tool Properties
+                "m_newButton m_loadButton m_saveButton m_startProjectionButton m_stopProjectionButton- m_networkMPIButton",
+                // a run going on, then over
+                "m_newButton m_loadButton m_saveButton m_startProjectionButton- m_stopProjectionButton m_networkMPIButton",
+                "m_newButton m_loadButton m_saveButton m_startProjectionButton m_stopProjectionButton- m_networkMPIButton",
+            }, _shell.Shell.AppToolBar("XLab network", "detector", true, false));
         }
 
         [Fact]
