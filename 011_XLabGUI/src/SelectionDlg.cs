@@ -44,6 +44,9 @@ namespace XLabGUI
 				switch (m_strExtension)
 				{
 					case ".det":
+						// the saved detector replaces the current one with its filters, as the source does
+						DetectorClass.SetDefaultValue();
+						DetectorClass.GetTreeNode().Nodes.Clear();
 						DetectorClass.SetXmlNode(doc, doc.SelectSingleNode("PROJECT/Detector"));
 						break;
 					case ".xra":
@@ -54,6 +57,8 @@ namespace XLabGUI
 						Messenger.getInstance().SendMessage(this, "SET_SOURCE_TYPE", null);
 						break;
 					case ".abs":
+						// takes the current absorbers out of the tree and the views
+						PhantomClass.GetInstance().SetDefaultValue();
 						PhantomClass.GetInstance().SetPhantomNode(doc, doc.SelectSingleNode("PROJECT/Phantom"));
 						break;
 				}

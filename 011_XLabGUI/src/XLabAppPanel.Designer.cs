@@ -119,6 +119,7 @@ namespace XLabGUI
             this.m_fileNewToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(( System.Windows.Forms.Keys.N  | System.Windows.Forms.Keys.Control)));
             this.m_fileNewToolStripMenuItem.Size = new System.Drawing.Size(241, 22);
             this.m_fileNewToolStripMenuItem.Text = "New Project...";
+            this.m_fileNewToolStripMenuItem.Click += new System.EventHandler(this.m_newButton_Click);
             // 
             // m_fileOpenToolStripMenuItem
             // 
@@ -126,6 +127,7 @@ namespace XLabGUI
             this.m_fileOpenToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(( System.Windows.Forms.Keys.L  | System.Windows.Forms.Keys.Control)));
             this.m_fileOpenToolStripMenuItem.Size = new System.Drawing.Size(241, 22);
             this.m_fileOpenToolStripMenuItem.Text = "Load Project...";
+            this.m_fileOpenToolStripMenuItem.Click += new System.EventHandler(this.m_loadButton_Click);
             // 
             // m_fileSaveToolStripMenuItem
             // 
@@ -133,6 +135,7 @@ namespace XLabGUI
             this.m_fileSaveToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(( System.Windows.Forms.Keys.S  | System.Windows.Forms.Keys.Control)));
             this.m_fileSaveToolStripMenuItem.Size = new System.Drawing.Size(241, 22);
             this.m_fileSaveToolStripMenuItem.Text = "Save Project";
+            this.m_fileSaveToolStripMenuItem.Click += new System.EventHandler(this.m_saveButton_Click);
             // 
             // m_fileSaveAsToolStripMenuItem
             // 
@@ -141,6 +144,7 @@ namespace XLabGUI
                         | System.Windows.Forms.Keys.Control)));
             this.m_fileSaveAsToolStripMenuItem.Size = new System.Drawing.Size(241, 22);
             this.m_fileSaveAsToolStripMenuItem.Text = "Save Project As...";
+            this.m_fileSaveAsToolStripMenuItem.Click += new System.EventHandler(this.m_fileSaveAsToolStripMenuItem_Click);
             // 
             // m_defaultsToolStripMenuItem
             // 
@@ -290,6 +294,8 @@ namespace XLabGUI
             XRayOfficeRessourceManager.GlobalApplication.ToolCreated += new XRayOfficeCore.ToolAction_Handler(GlobalApplication_ToolCreated);
             // the message carries whether a run is going on; the toolbar's Make projections is usable when none is
             XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(delegate(object sender, object running) { SetToolBarButtonEnable(!(bool)running); }), "SET_TOOL_BAR_BUTTON_ENABLE");
+            // a project new or loaded can be saved, as in XLab's File menu
+            XRayOffice.Messaging.Messenger.getInstance().Register(this, new XRayOffice.Messaging.MessageAbo(delegate { DisableMenu(false); }), "XLab_ProjectLoaded");
 
             ApplyOnAll(delegate(XLabAppPanel a)
             {
@@ -491,6 +497,11 @@ namespace XLabGUI
         private void m_saveButton_Click(object sender, EventArgs e)
         {
             XLabXmlIOController.GetInstance().SaveFile();
+        }
+
+        private void m_fileSaveAsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            XLabXmlIOController.GetInstance().SaveFileAs();
         }
 
         private void m_defaultsProgramSettingsToolStripMenuItem_Click(object sender, EventArgs e)

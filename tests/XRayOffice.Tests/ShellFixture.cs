@@ -512,6 +512,23 @@ namespace XRayOffice.Tests
             });
         }
 
+        /// <summary>
+        /// Clicks the item of the application's menu that has the text, answering the dialogs that
+        /// open; returns its menu's items (as Items) before, the dialogs, and the items after.
+        /// </summary>
+        public string[] AppMenu(string strApp, string strItem, params string[] astrAnswers)
+        {
+            return OnForm(() =>
+            {
+                MenuStrip menu = ((XRayOfficeCore.GUI.IAppPanel)XRayOfficeCore.RessourceManager.getInstance().Applications.Values.First(app => ((Form)app.AppPanel).Text == strApp).AppPanel).MenuStrip;
+                ToolStripItem item = menu.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).First(i => i.Text == strItem);
+                Func<string> state = () => string.Join(", ", item.Owner.Items.Cast<ToolStripItem>().Select(i => i.Text + (i.Enabled ? "" : "-")));
+                string strBefore = state();
+                string[] astrDialogs = Answering(astrAnswers, item.PerformClick);
+                return new[] { strBefore }.Concat(astrDialogs).Concat(new[] { state() }).ToArray();
+            });
+        }
+
         public string LogPath()
         {
             return OnForm(() => XRayOfficeCore.Logger.getInstance().LogPath);

@@ -62,6 +62,32 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
+        public void NetworkPanelsFileMenuLoadsSavesAsAndStartsANewProject()
+        {
+            // a start of its own, as the project loaded turns on the other test's buttons
+            using (ShellFixture shell = new ShellFixture())
+            {
+                string strProject = Path.Combine(shell.Folder, "Example.xml");
+                File.Copy(XLabFixture.ExampleFile, strProject);
+
+                string[] astrLoad = shell.Shell.AppMenu("XLab network", "Load Project...", strProject + ">Open");
+                Assert.Equal("New Project..., Load Project..., Save Project-, Save Project As...-", astrLoad[0]);
+                Assert.Equal(3, astrLoad.Length);
+                Assert.Equal("New Project..., Load Project..., Save Project, Save Project As...", astrLoad[2]);
+
+                string strAgain = Path.Combine(shell.Folder, "again.xml");
+                Assert.Equal(3, shell.Shell.AppMenu("XLab network", "Save Project As...", strAgain + ">Save").Length);
+                XmlDocument again = new XmlDocument();
+                again.Load(strAgain);
+                Assert.Equal("again", again.DocumentElement.GetAttribute("BaseName"));
+                Assert.Equal("Al", again.SelectSingleNode("PROJECT/Phantom/AbsorberImpl/Material/@Name").Value);
+
+                Assert.Equal(3, shell.Shell.AppMenu("XLab network", "New Project...", Path.Combine(shell.Folder, "fresh") + ">Save").Length);
+                Assert.True(Directory.Exists(Path.Combine(shell.Folder, "fresh")));
+            }
+        }
+
+        [Fact]
         public void ClosedToolReopensFromItsToolsMenuEntryWhereItWasDocked()
         {
             Assert.Equal(new[] { "Sample tool EmptyToolPanel closed None", "Sample tool EmptyToolPanel open Right" },

@@ -364,19 +364,33 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
-        public void LoadedSourceHasTheSavedFiltersOnly()
+        public void LoadedObjectsReplaceTheCurrentOnes()
         {
             RunFiles(() =>
             {
                 NewProjectFile(Path.Combine(TempFolder(), "bare.xml"));
-                AnswerName("bare");
-                Click("m_mniSaveSource");
+                Add(Add(Add(Node("project", "phantom"), "TSB_Absorber"), "TSB_Compo"), "TSB_Cube");
+                foreach (string strItem in new[] { "m_mniSaveDetector", "m_mniSaveSource", "m_mniSavePhantom" })
+                {
+                    AnswerName("bare");
+                    Click(strItem);
+                }
+                Add(Node("project", "detector"), "TSB_Filter");
                 Add(Node("project", "source"), "TSB_Filter");
+                Add(Node("project", "phantom", "absorber", "composition"), "TSB_Sphere");
 
-                AnswerSelection("bare");
-                Click("m_mniLoadSource");
+                foreach (string strItem in new[] { "m_mniLoadDetector", "m_mniLoadSource", "m_mniLoadPhantom" })
+                {
+                    AnswerSelection("bare");
+                    Click(strItem);
+                }
+                Assert.Null(Node("project", "detector", "filter"));
+                Assert.Equal(0, DetectorClass.FilterListCount());
                 Assert.Empty(Node("project", "source").Nodes);
                 Assert.Equal(0, Source.FilterListCount());
+                Assert.Equal("absorber", string.Join(" ", Node("project", "phantom").Nodes.Cast<TreeNode>().Select(n => n.Name)));
+                Assert.Equal("cube", string.Join(" ", Node("project", "phantom", "absorber", "composition").Nodes.Cast<TreeNode>().Select(n => n.Name)));
+                Assert.Single(PhantomClass.GetInstance().AbsorberList);
             });
         }
 
