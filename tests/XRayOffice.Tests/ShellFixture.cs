@@ -430,6 +430,12 @@ namespace XRayOffice.Tests
             });
         }
 
+        /// <summary>The application whose panel is titled strText.</summary>
+        private static XRayOfficeCore.Application Application(string strText)
+        {
+            return XRayOfficeCore.RessourceManager.getInstance().Applications.Values.First(app => ((Form)app.AppPanel).Text == strText);
+        }
+
         /// <summary>
         /// Docks the application titled strText through its Application, to each style in turn.
         /// </summary>
@@ -437,7 +443,7 @@ namespace XRayOffice.Tests
         {
             return OnForm(() =>
             {
-                XRayOfficeCore.Application application = XRayOfficeCore.RessourceManager.getInstance().Applications.Values.First(app => ((Form)app.AppPanel).Text == strText);
+                XRayOfficeCore.Application application = Application(strText);
                 return styles.Select(style => { application.Dock(style); return Describe((DockControl)((Form)application.AppPanel).Parent) + (((DockControl)((Form)application.AppPanel).Parent).IsFloating ? " floating" : ""); }).ToArray();
             });
         }
@@ -496,7 +502,7 @@ namespace XRayOffice.Tests
             return OnForm(() =>
             {
                 XRayOfficeCore.RessourceManager manager = XRayOfficeCore.RessourceManager.getInstance();
-                ToolStrip bar = ((XRayOfficeCore.GUI.IAppPanel)manager.Applications.Values.First(app => ((Form)app.AppPanel).Text == strApp).AppPanel).ToolStrip;
+                ToolStrip bar = ((XRayOfficeCore.GUI.IAppPanel)Application(strApp).AppPanel).ToolStrip;
                 Func<string> state = () => string.Join(" ", bar.Items.Cast<ToolStripItem>().Where(item => !(item is ToolStripSeparator)).Select(item => item.Name + (item.Enabled ? "" : "-")));
                 List<string> lines = new List<string> { state() };
                 Control control = ((Form)manager.GetTools().Values.First(t => t.ToolPanel is XLabGUI.XLabProperties).ToolPanel).Controls[0];
@@ -520,7 +526,7 @@ namespace XRayOffice.Tests
         {
             return OnForm(() =>
             {
-                MenuStrip menu = ((XRayOfficeCore.GUI.IAppPanel)XRayOfficeCore.RessourceManager.getInstance().Applications.Values.First(app => ((Form)app.AppPanel).Text == strApp).AppPanel).MenuStrip;
+                MenuStrip menu = ((XRayOfficeCore.GUI.IAppPanel)Application(strApp).AppPanel).MenuStrip;
                 ToolStripItem item = menu.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).First(i => i.Text == strItem);
                 Func<string> state = () => string.Join(", ", item.Owner.Items.Cast<ToolStripItem>().Select(i => i.Text + (i.Enabled ? "" : "-")));
                 string strBefore = state();
