@@ -89,8 +89,11 @@ namespace MultiViewerNETControl
 			Rectangle b = new System.Drawing.Rectangle(0, 0, 0, 0);
 			// OnPaint is called directly and synchronously with an empty clip rectangle rather
 			// than through Invalidate, so Paint handlers also run on each redraw.
-			a = new System.Windows.Forms.PaintEventArgs(this.CreateGraphics(), b);
-			OnPaint(a);
+			using (Graphics g = this.CreateGraphics())
+			{
+				a = new System.Windows.Forms.PaintEventArgs(g, b);
+				OnPaint(a);
+			}
 		}
 
 		/// <summary>
@@ -839,6 +842,8 @@ namespace MultiViewerNETControl
 				n = m_OldMouseX;
 				v.DrawLine(v1, n, 0, n, this.Height);
 				v.DrawLine(v1, 0, m_OldMouseY, this.Width, m_OldMouseY);
+				v1.Dispose();
+				v.Dispose();
 			}
 			// The buttons are compared for an exact match, so Left+Middle pans and any other
 			// combination falls through to nothing.
