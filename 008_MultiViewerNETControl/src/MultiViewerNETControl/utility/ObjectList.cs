@@ -215,9 +215,9 @@ namespace MultiViewerNETControl.utility
                 last = first = current = new ObjectNode((ObjectContainer)value);
             }
             this.count++;
-            // Add raises ListChanged with no check for subscribers, so at least one handler must
-            // be attached first.
-            handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemAdded, count - 1));
+            // Add raises ListChanged only when at least one handler is attached.
+            if (handler != null)
+                handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemAdded, count - 1));
             // This returns the new count, not the index of the new item, e.g. 1 after the first
             // add.
             return count;
@@ -236,7 +236,8 @@ namespace MultiViewerNETControl.utility
             current = last = first;
 
             count = 0;
-            handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.Reset,0,0));
+            if (handler != null)
+                handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.Reset,0,0));
         }
 
         public virtual int IndexOf(object value)
@@ -256,9 +257,9 @@ namespace MultiViewerNETControl.utility
                 } while (node != null);
             }
 
-            // If the value is not found, IndexOf throws instead of returning -1.
+            // If the value is not found, IndexOf returns -1.
             if (node == null)
-                throw new System.IndexOutOfRangeException();
+                return -1;
 
             return i;
         }
@@ -289,15 +290,30 @@ namespace MultiViewerNETControl.utility
             }
 
             ObjectNode newNode = new ObjectNode((ObjectContainer)value);
-            // The new node is linked after the node at index, so it ends up at position index + 1,
-            // and last is never moved.
-            ObjectNode nodePrev = node.next;
-            node.next = newNode;
-            newNode.next = nodePrev;
+            // The new node is linked before the node at index, so it ends up at position index,
+            // and last moves when it is appended at the end.
+            if (index == 0)
+            {
+                newNode.next = first;
+                first = newNode;
+            }
+            else
+            {
+                ObjectNode nodePrev = first;
+                for (int i = 1; i < index; i++)
+                {
+                    nodePrev = nodePrev.next;
+                }
+                newNode.next = nodePrev.next;
+                nodePrev.next = newNode;
+            }
+            if (newNode.next == null)
+                last = newNode;
 
             count++;
             // The event reports count - 1 as the new index whatever index was passed in.
-            handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemAdded, count - 1));
+            if (handler != null)
+                handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemAdded, count - 1));
         }
 
         public virtual void Remove(object item)
@@ -306,13 +322,13 @@ namespace MultiViewerNETControl.utility
             ObjectNode node = first;
             ObjectNode prev = first;
 
-            // Remove expects a list box selection collection rather than a list item, and removes
-            // only the first selected entry.
-            ListBox.SelectedObjectCollection coll = (ListBox.SelectedObjectCollection)item;
+            // Remove accepts a list item or a list box selection collection; for a collection it
+            // removes only the first selected entry.
+            ListBox.SelectedObjectCollection coll = item as ListBox.SelectedObjectCollection;
 
-            if (coll.Count != 0)
+            if (coll == null || coll.Count != 0)
             {
-                ObjectContainer itemToRemove = (ObjectContainer)coll[0];
+                ObjectContainer itemToRemove = coll != null ? (ObjectContainer)coll[0] : (ObjectContainer)item;
 
                 if (target != null)
                 {
@@ -352,7 +368,8 @@ namespace MultiViewerNETControl.utility
                     }
 
                     count--;
-                    handler(this, new MultiViewerListEventArgs(ListChangedType.ItemDeleted, count, itemToRemove));
+                    if (handler != null)
+                        handler(this, new MultiViewerListEventArgs(ListChangedType.ItemDeleted, count, itemToRemove));
                 }
 
                 // The COM reference of the removed item is released in both branches, after it
@@ -363,12 +380,12 @@ namespace MultiViewerNETControl.utility
 
         public virtual void RemoveAt(int index)
         {
-            // The item read here is passed on as a selection collection, so the cast in Remove
-            // expects that type.
+            // The item read here is passed on to Remove as a list item.
             object item = this[index];
             Remove(item);
             // This raises a second ItemDeleted event after the one Remove already raised.
-            handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemDeleted, count, (ObjectContainer)item));
+            if (handler != null)
+                handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemDeleted, count, (ObjectContainer)item));
         }
         #endregion
 
@@ -431,7 +448,8 @@ namespace MultiViewerNETControl.utility
                 last = first = current = new ObjectNode();
             }
             count++;
-            handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemAdded, count - 1));
+            if (handler != null)
+                handler(this, new MultiViewerListEventArgs(System.ComponentModel.ListChangedType.ItemAdded, count - 1));
             // The new node holds no container, so this always returns null.
             return last.item;
         }
