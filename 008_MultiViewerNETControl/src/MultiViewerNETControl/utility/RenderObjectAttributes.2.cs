@@ -82,6 +82,10 @@ namespace MultiViewerNETControl.utility
             // Vector3f so that property grid edits reach native memory.
             set
             {
+                if (!object.ReferenceEquals(m_vector, null))
+                {
+                    m_vector.VectorChanged -= new VectorChangedHandler(OnGlobalTranslationChanged);
+                }
                 m_vector = value;
                 m_Attribute->globalTranslation.x = m_vector.X;
                 m_Attribute->globalTranslation.y = m_vector.Y;
