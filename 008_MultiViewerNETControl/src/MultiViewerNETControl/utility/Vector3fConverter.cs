@@ -128,12 +128,31 @@ namespace MultiViewerNETControl.utility
 
         public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
         {
-            // Conversion from string or decimal is announced here, but ConvertFrom is not
-            // overridden, so the actual conversion is left to the base class.
+            // Conversion from string or decimal is announced here; ConvertFrom reads the
+            // "X ; Y ; Z" text form and leaves any other value to the base class.
             if (sourceType == typeof(string) || (sourceType == typeof(decimal)))
                 return true;
 
             return base.CanConvertFrom(context, sourceType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+        {
+            string text = value as string;
+            if (text != null)
+            {
+                string[] parts = text.Split(';');
+                if (parts.Length == 3)
+                {
+                    Vector3f vec = new Vector3f();
+                    vec.X = Convert.ToSingle(parts[0].Trim());
+                    vec.Y = Convert.ToSingle(parts[1].Trim());
+                    vec.Z = Convert.ToSingle(parts[2].Trim());
+                    return vec;
+                }
+            }
+
+            return base.ConvertFrom(context, culture, value);
         }
     }
 }
