@@ -63,8 +63,8 @@ namespace MultiViewerRenderFrame
                 // Integer division gives one unit per standard 120 wheel notch (120 / 80 = 1), and
                 // deltas under 80 change nothing. Wheel up widens the orthographic box.
                 double dViewVal = m_dViewDistance + e.Delta / 80;
-                // A step that would go below zero is dropped and the current distance is kept.
-                if (dViewVal < 0) return;
+                // A step that would reach or go below zero is dropped and the current distance is kept.
+                if (dViewVal <= 0) return;
                 m_dViewDistance = dViewVal;
                 SetProjectionOrthogonalRH(-1.0 * this.m_dViewDistance, this.m_dViewDistance, -1.0 * this.m_dViewDistance, this.m_dViewDistance, -1000.0, 1000.0);
                 redraw();
@@ -150,9 +150,9 @@ namespace MultiViewerRenderFrame
                 {
                     m_dViewDistance--;
                     
-                    // Undoes the step so the distance never drops below zero from a non-negative
+                    // Undoes the step so the distance never drops to zero or below from a positive
                     // start.
-                    if (m_dViewDistance < 0.0)
+                    if (m_dViewDistance <= 0.0)
                         m_dViewDistance++;
                 }
                 else if(Value < 0)
