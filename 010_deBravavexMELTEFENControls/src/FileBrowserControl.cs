@@ -1032,7 +1032,7 @@ namespace de.Bravavex.MELTEFEN.Controls
 							if (IsCloaked(D.FullName))
 								continue;
 
-							TreeFileNode NewNode = new TreeFileNode(D.FullName, FileType.Drive);
+							TreeFileNode NewNode = new TreeFileNode(D.FullName, FileType.NormalFolder);
 							NewNode.Text = D.Name;
 
 							// Icon
@@ -1469,6 +1469,7 @@ namespace de.Bravavex.MELTEFEN.Controls
 		public void Uncloak()
 		{
 			m_astrCloakedDirs = new string[0];
+			UpdateTreeView(true);
 		}
 
 		/// <summary>
