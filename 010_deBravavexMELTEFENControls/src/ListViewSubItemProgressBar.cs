@@ -71,10 +71,10 @@ namespace de.Bravavex.MELTEFEN.Controls
             // throws here before anything is drawn.
             double nPr = Convert.ToDouble(e.SubItem.Text);
 
-            // The bitmap reaches the cell's far corner, but drawing happens at its origin, and
-            // only rSrc is copied out, so anything past the cell's width is cropped.
-            Bitmap bmp = new Bitmap(e.SubItem.Bounds.X + e.SubItem.Bounds.Width,
-             e.SubItem.Bounds.Y + e.SubItem.Bounds.Height);
+            // The bitmap is the cell's size, drawing happens at its origin, and only rSrc is
+            // copied out, so anything past the cell's width is cropped.
+            Bitmap bmp = new Bitmap(Math.Max(1, e.SubItem.Bounds.Width),
+             Math.Max(1, e.SubItem.Bounds.Height));
 
             Graphics g = Graphics.FromImage(bmp);
 
@@ -89,6 +89,8 @@ namespace de.Bravavex.MELTEFEN.Controls
             this.DrawWrapper(g, rSrc, nPr);
 
             e.Graphics.DrawImage(bmp, rDst, rSrc, GraphicsUnit.Pixel);
+            g.Dispose();
+            bmp.Dispose();
             if (strText != string.Empty)
             {
                 if (_fontText == null)
@@ -119,8 +121,9 @@ namespace de.Bravavex.MELTEFEN.Controls
             r.Width = r.Width - 3;
             r.Height = r.Height - 3;
 
-            GraphicsPath graphicsPath = this.RoundRect(r, 2, 2, 2, 2);
-            g.DrawPath(new Pen(Color.FromArgb(100, Color.White)), graphicsPath);
+            using (GraphicsPath graphicsPath = this.RoundRect(r, 2, 2, 2, 2))
+            using (Pen pen = new Pen(Color.FromArgb(100, Color.White)))
+                g.DrawPath(pen, graphicsPath);
 
         }
 
@@ -142,6 +145,7 @@ namespace de.Bravavex.MELTEFEN.Controls
             rShdL.X -= 1;
 
             g.FillRectangle(brushShdL, rShdL);
+            brushShdL.Dispose();
 
 
             Rectangle rShdR = new Rectangle(r.Width - 3, 2, 15, r.Height - 3);
@@ -156,6 +160,7 @@ namespace de.Bravavex.MELTEFEN.Controls
             brushShdR.InterpolationColors = blend1;
 
             g.FillRectangle(brushShdR, rShdR);
+            brushShdR.Dispose();
         }
 
         private void DrawBar(Graphics g, Rectangle r, double xValue)
@@ -171,7 +176,8 @@ namespace de.Bravavex.MELTEFEN.Controls
             // Value 40 in a 102-pixel cell gives 40 of the 100 inner pixels.
             r.Width = Convert.ToInt32(xValue * 1.00 / (max - min) * r.Width);
 
-            g.FillRectangle(new SolidBrush(COL_PROG), r);
+            using (SolidBrush brush = new SolidBrush(COL_PROG))
+                g.FillRectangle(brush, r);
         }
 
         private GraphicsPath RoundRect(RectangleF r, float r1, float r2, float r3, float r4)
