@@ -186,9 +186,8 @@ namespace XLabGUI
         {
             XmlNode nodeCyl = docParent.CreateNode(XmlNodeType.Element, "Cylinder", null);
 
-            // Weight is written only when it equals -1.0, so any other weight is left out of the
-            // file.
-            if (this.Weight == -1.0)
+            // Weight is written whenever it differs from the default 1.0.
+            if (this.Weight != 1.0)
             {
                 XmlAttribute attTranslX = nodeCyl.Attributes.Append(docParent.CreateAttribute("Weight"));
                 attTranslX.Value = XmlConvert.ToString(this.Weight);
