@@ -224,7 +224,7 @@ namespace XLabGUI
 			XmlNode xnggeometricObject = docParent.CreateNode(
 				XmlNodeType.Element, "EllipticCylinder", null);
 
-			if (Weight == -1)
+			if (Weight != 1)
 			{
 				XmlAttribute xattrWeight = docParent.CreateAttribute("Weight");
 				xattrWeight.Value = XmlConvert.ToString(Weight);
