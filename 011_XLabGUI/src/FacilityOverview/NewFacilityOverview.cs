@@ -594,11 +594,13 @@ namespace XLabGUI.FacilityOverview
                                                                                         m_frmFacilityCtrlForm.FacillityManager.DetectorDimensions.Z);
             m_frmFacilityCtrlForm.FacillityManager.InitMode = false;
 
-            // This requires m_SlidingTabPanel. While it is null the exception reaches the caller,
-            // after the facility values above have already been written.
-            m_SlidingTabPanel.Object.RotationX = PhantomClass.GetInstance().RotX;
-            m_SlidingTabPanel.Object.RotationY = PhantomClass.GetInstance().RotY;
-            m_SlidingTabPanel.Object.RotationZ = PhantomClass.GetInstance().RotZ;
+            // The rotations are shown only once m_SlidingTabPanel has arrived.
+            if (m_SlidingTabPanel != null)
+            {
+                m_SlidingTabPanel.Object.RotationX = PhantomClass.GetInstance().RotX;
+                m_SlidingTabPanel.Object.RotationY = PhantomClass.GetInstance().RotY;
+                m_SlidingTabPanel.Object.RotationZ = PhantomClass.GetInstance().RotZ;
+            }
 
             // The distance is rounded to 2 decimals and divided by m_fAxisUnits.
             double m_sourceDetectorDistance = Math.Round(Math.Abs(Source.GetInstance().TranslZDir / m_fAxisUnits 
@@ -928,11 +930,11 @@ namespace XLabGUI.FacilityOverview
                 {
                     double sourceWorldZPos_m = Source.GetInstance().TranslZDir;   // sourceWorldZPos hold the position in [m]
                     Source.GetInstance().TranslZDir = Math.Round(e.NewPosition, 4);
-                    // This keeps the source-to-detector gap fixed while the source moves. It
-                    // relies on SetLimits having set FocusDetectorDistance beforehand; dividing by
-                    // 10 and multiplying by m_fAxisUnits returns it to model units. For example, a
-                    // gap of 1000 with factor 1 and a new Z of 60 puts the detector at -40.
-                    DetectorClass.GetInstance().TranslZ = e.NewPosition - Facility.Utils.FocusDetectorDistance / 10 * m_fAxisUnits;
+                    // This keeps the source-to-detector gap fixed while the source moves. The gap
+                    // is taken from the source Z before the move and the current detector Z, in
+                    // model units. For example, a gap of 100 and a new Z of 60 puts the detector
+                    // at -40.
+                    DetectorClass.GetInstance().TranslZ = e.NewPosition - (sourceWorldZPos_m - DetectorClass.GetInstance().TranslZ);
                 }
             }
             else if (e.ObjectType == Facility.eFacilityObjectType.OBJECT)
