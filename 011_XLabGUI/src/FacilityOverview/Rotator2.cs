@@ -62,6 +62,8 @@ namespace XLabGUI.FacilityOverview
                     // from 360 degrees: e.g. -30 becomes 330
                     value = 360.0 + value;
                 }
+                while (value > 360.0)
+                    value -= 360.0;
                 m_dValue = value;
                 // m_dValue is stored and the flag is set before the inputs are updated, so the
                 // up-down handler skips this change.
