@@ -110,7 +110,7 @@ namespace XLabGUI.MultiMultiView
             {
                 if( m_lstCsgMeshRef[a] != null )
                 {
-                    lstMeshRef.Meshes[a] = m_lstCsgMeshRef[a].AddL( MultiViewerNETControl.MeshReader.ReadSTL( strSTLPfad ));
+                    lstMeshRef.Meshes[a] = m_lstCsgMeshRef[a].AddR( MultiViewerNETControl.MeshReader.ReadSTL( strSTLPfad ));
                 }
             }
             return lstMeshRef;
