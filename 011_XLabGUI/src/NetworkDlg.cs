@@ -216,11 +216,11 @@ namespace XLabGUI
             {
 
                 // The comparison is case-sensitive after trimming both sides.
-                if (m_dgvHostList.Rows[0].Cells[0].Value.ToString().Trim() == m_txtMaster.Text.Trim())
+                if (Convert.ToString(m_dgvHostList.Rows[0].Cells[0].Value).Trim() == m_txtMaster.Text.Trim())
                 {
                     try
                     {
-                        int proc = Convert.ToInt32(m_dgvHostList.Rows[0].Cells[0].Value.ToString().Trim());
+                        int proc = Convert.ToInt32(m_dgvHostList.Rows[0].Cells[1].Value.ToString().Trim());
                         // The row count is raised by one, so a value of 3 emits " -np 4".
                         proc = proc +1;
                         s += " -np "+proc.ToString();
@@ -268,8 +268,8 @@ namespace XLabGUI
             p.StartInfo.RedirectStandardInput = false;
             p.StartInfo.RedirectStandardOutput = false;
             
-            p.StartInfo.FileName = "C:\\Programme\\mpich2\\mpiexec";
-            string param = " -np 1 C:\\Client.exe";
+            p.StartInfo.FileName = "cmd.exe";
+            string param = "C:\\Programme\\mpich2\\mpiexec -np 1 C:\\Client.exe";
             
             if (param.IndexOf('"') != -1)
             {
@@ -310,7 +310,7 @@ namespace XLabGUI
             {
                 // For a bare name such as "mpiexec.exe", FileInfo resolves against the current
                 // directory, so the dialog opens there.
-                FileInfo info = new FileInfo(m_txtMpiexecPath.Text.Trim());
+                FileInfo info = new FileInfo(m_txtMpiexecPath.Text.Trim().Trim('"'));
                 fdl.InitialDirectory = info.DirectoryName;
             }
             if (fdl.ShowDialog() == DialogResult.OK)
