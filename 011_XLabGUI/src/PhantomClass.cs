@@ -364,7 +364,8 @@ namespace XLabGUI
 			#region
 			// Only attributes that are present are applied. GetPhantomNode leaves out zero values,
 			// so a reset (Init or SetDefaultValue) must come first for those to read as 0. Each
-			// setter pushes the transformation only to the absorbers already in the list.
+			// setter pushes the transformation only to the absorbers already in the list; those read
+			// below get it once they are all in.
 			foreach (XmlAttribute attr in node.Attributes)
 			{
 				if (attr.Name == "RotX")
@@ -465,6 +466,7 @@ namespace XLabGUI
 				#endregion
 			}
             
+			setParentTransformation();
 			//Streukorper-Aufgabe
 			XmlNode docnode = node.ParentNode;
 			// The scatter material is written as a child of PROJECT, next to Phantom, so it is
