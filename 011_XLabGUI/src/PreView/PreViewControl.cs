@@ -514,6 +514,7 @@ namespace XLabGUI.PreView
 			catch ( Exception )
 			{
 				MessageBox.Show( "The directory could not be created." );
+				return;
 			}
 
 			m_ctlFileSystemWatcher.Path = Convert.ToString( path );
@@ -906,7 +907,7 @@ namespace XLabGUI.PreView
 			// Opens in the parent of the watched folder.
 			oFileDialog.InitialDirectory = Path.Combine(this.m_strPath, @"..\");
 		    oFileDialog.Filter = @"raw-file *.raw|*.raw|JPEG-file *.jpg|*.jpg";
-		    oFileDialog.CheckFileExists = true;
+		    oFileDialog.CheckFileExists = false;
 						
 		    if ( oFileDialog.ShowDialog() == DialogResult.OK )
 		    {
