@@ -72,18 +72,18 @@ namespace XLabGUI
 						break ;
 				}
 				// Flexibility
-				m_bObjectTransX = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "objectX" , "True")) ;
-				m_bObjectTransY = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "objectY" , "False")) ;
-				m_bObjectTransZ = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "objectZ" , "True")) ;
-				m_bSourceTransX = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "sourceX" , "False")) ;
-				m_bSourceTransY = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "sourceY" , "False")) ;
-				m_bSourceTransZ = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "sourceZ" , "False")) ;
-				m_bDetectorTransX = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "detectorX" , "False")) ;
-				m_bDetectorTransY = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "detectorY" , "False")) ;
-				m_bDetectorTransZ = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "detectorZ" , "False")) ;
-				m_bTrajectoryTransX = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "trajectoryX" , "True")) ;
-				m_bTrajectoryTransY = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "trajectoryY" , "True")) ;
-				m_bTrajectoryTransZ = System.Xml.XmlConvert.ToBoolean( WinSet.getValue ( "XLabGUI/GUISettings/Flexibility", "trajectoryZ" , "True")) ;
+				m_bObjectTransX = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "objectX" , true) ;
+				m_bObjectTransY = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "objectY" , false) ;
+				m_bObjectTransZ = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "objectZ" , true) ;
+				m_bSourceTransX = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "sourceX" , false) ;
+				m_bSourceTransY = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "sourceY" , false) ;
+				m_bSourceTransZ = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "sourceZ" , false) ;
+				m_bDetectorTransX = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "detectorX" , false) ;
+				m_bDetectorTransY = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "detectorY" , false) ;
+				m_bDetectorTransZ = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "detectorZ" , false) ;
+				m_bTrajectoryTransX = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "trajectoryX" , true) ;
+				m_bTrajectoryTransY = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "trajectoryY" , true) ;
+				m_bTrajectoryTransZ = WinSet.getBoolValue ( "XLabGUI/GUISettings/Flexibility", "trajectoryZ" , true) ;
 			}
 			catch ( Exception )
 			{
