@@ -3,6 +3,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Xml;
 
 #endregion
@@ -213,9 +214,9 @@ namespace XLabGUI
                 else if (att.Name == "EfficiencyFactor")
                 {
                     double efficiencyFactor = 1;
-                    // TryParse uses the current culture and sets the out value to 0 when it fails.
+                    // TryParse uses the invariant culture and sets the out value to 0 when it fails.
                     // The result then goes through the setter, which clamps negatives to 0.
-                    double.TryParse(att.Value, out efficiencyFactor);
+                    double.TryParse(att.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out efficiencyFactor);
                     EfficiencyFactor = efficiencyFactor;
                 }
             }
