@@ -300,6 +300,7 @@ namespace XLabGUI
 							for(; value < 0; value = value + 360);
 						else if (value > 360)
 							for(; value > 360; value = value - 360);
+						m_xRotation = value;
 
 						if (!Facility.Utils.EqualsD(m_xRotationDial.CurrentValue, value))
 							m_xRotationDial.CurrentValue = value;
@@ -339,6 +340,8 @@ namespace XLabGUI
 					{
 						// Stored before the controls are updated, so the re-entrant call from
 						// their ValueChanged sees the new value and ends at the equality check.
+						for(; value < 0; value = value + 360);
+						for(; value > 360; value = value - 360);
 						m_zRotation = value;
 						
 						if (!Facility.Utils.EqualsD(m_zRotationDial.CurrentValue, value))
