@@ -185,6 +185,7 @@ public class STL : GeometricObject
         m_sFileFormat = eFileFormat.STL_ASCII;
         m_eSTLType = eSTLType.CPU;
         m_dWeight = 1;
+        m_dScaling = 0.1;
 
     }
 
@@ -582,8 +583,8 @@ public class STL : GeometricObject
                             {
                                 // The fallback of 0.1 applies only when the value cannot be
                                 // parsed. A missing Scaling attribute leaves the field at its
-                                // current value, which is 0 for a new object because the
-                                // constructor does not set it.
+                                // current value, which is 0.1 for a new object as set by the
+                                // constructor.
                                 Scaling = 0.1; //If it was already saved as cm our mm
                             }
                             break;
