@@ -50,6 +50,10 @@ namespace XLabGUI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                m_appPanels.Remove(this);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
