@@ -194,10 +194,7 @@ namespace XRayOfficeCore.Configuration
             try
             {
                 #region Subpanels speichern
-                foreach (PanelNodeAdapter subNode in this.Nodes)
-                {
-                    this._settingNode.AppendChild(subNode.SettingNode);
-                }
+                this.AppendSubPanels();
                 #endregion
 
                 RessourceManager.getInstance().ConfigFile.PanelsSection.AppendChild(this.SettingNode);
@@ -210,6 +207,15 @@ namespace XRayOfficeCore.Configuration
         #endregion
 
         #region Private Methods
+
+        private void AppendSubPanels()
+        {
+            foreach (PanelNodeAdapter subNode in this.Nodes)
+            {
+                subNode.AppendSubPanels();
+                this._settingNode.AppendChild(subNode.SettingNode);
+            }
+        }
 
         /// <summary>
         /// Handle text has the form "file.dll:Namespace.Type", with the file resolved relative to
