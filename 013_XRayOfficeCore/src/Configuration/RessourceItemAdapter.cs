@@ -243,6 +243,8 @@ namespace XRayOfficeCore.Configuration
             catch (Exception e)
             {
                 Logger.getInstance().Write(e, LogType.Error);
+                if (_elementType == null)
+                    _pType = RessourceType.None;
             }
         }
 
