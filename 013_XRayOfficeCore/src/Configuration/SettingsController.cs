@@ -401,9 +401,9 @@ namespace XRayOfficeCore.Configuration
                     if (xmlNode == null)
                     {
                         string[] categoryParts = strCategory.Split(@"/".ToCharArray());
-                        // Expects the document's first child to be the settings element, as
+                        // Expects the document's root element to be the settings element, as
                         // loadXML creates it.
-                        XmlElement xmlRoot = (XmlElement)s_mXML.FirstChild;
+                        XmlElement xmlRoot = s_mXML.DocumentElement;
                         // Creates only the missing path segments. For "A/B" where A exists, A is
                         // reused and B is appended to it. The last node created is returned.
                         for (int i = 0; i < categoryParts.Length; i++)
