@@ -739,6 +739,8 @@ namespace XRayOfficeCore.Configuration
             else
             {
                 s_isLocked = true;
+                try
+                {
                 ISettingStructureElement currentStructureElement = null;
                 string[] properties = strPath.Split(new string[] { "/" }, StringSplitOptions.None);
 
@@ -749,19 +751,22 @@ namespace XRayOfficeCore.Configuration
                 //Create the Property for this!
                 retVal = new SettingProperty<T>();
 
-                currentStructureElement.Add(retVal);
+                if (currentStructureElement != null)
+                    currentStructureElement.Add(retVal);
                 //Create the node place holder in xml
                 XmlElement settings = s_mXML.CreateElement("item");
                 //Append the node to its parent node
-                ((ISettingItemInternal)currentStructureElement).Node.AppendChild(settings);
+                if (currentStructureElement != null)
+                    ((ISettingItemInternal)currentStructureElement).Node.AppendChild(settings);
+                else
+                    s_mXML.SelectSingleNode(SettingsManager.c_strROOTNAME).AppendChild(settings);
                 //Set the Node to this item and a few other properties
                 ((ISettingItemInternal)retVal).Node = settings;
                 retVal.Name = properties[properties.Length - 1];
                 retVal.FullPath = strPath;
                 retVal.Value = defaultValue;
-                // This needs a non-null defaultValue, since GetType is called on it. The stored
-                // type name is what ReadNode resolves on the next load.
-                retVal.DataType = defaultValue.GetType().AssemblyQualifiedName;
+                // The stored type name is what ReadNode resolves on the next load.
+                retVal.DataType = typeof(T).AssemblyQualifiedName;
                 //Add it to the list to overcome future request of this particular property!
                 this._hshAllItems.Add(strPath, retVal);
                 if (properties.Length == 1)
@@ -774,6 +779,11 @@ namespace XRayOfficeCore.Configuration
 
                 if (DataAdded != null)
                     DataAdded(this, EventArgs.Empty);
+                }
+                finally
+                {
+                    s_isLocked = false;
+                }
             }
             //remove event handler to prevent override and performance crash
             retVal.DataChanged -= new EventHandler(this.Setting_DataChanged);
