@@ -1236,8 +1236,8 @@ namespace XRayOfficeCore.Configuration
 				IV	= c_strIV;
 			}
 			
-			// no padding, the xml file ends with ">"
-			m_smal.Padding	= PaddingMode.None;
+			// same padding as used for encryption
+			m_smal.Padding	= PaddingMode.ISO10126;
 
 			// open filestream
 			using(FileStream fs = new FileStream(strFilename, FileMode.Open))
