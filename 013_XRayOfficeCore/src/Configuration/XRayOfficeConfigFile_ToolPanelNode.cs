@@ -69,9 +69,15 @@ namespace XRayOfficeCore.Configuration
 				{
 				}
 				
-				// A missing attribute leaves an empty string, which makes the Guid constructor
-				// throw here, outside the try block.
-				return new Guid(strId);
+				// A missing or malformed attribute yields Guid.Empty.
+				try
+				{
+					return new Guid(strId);
+				}
+				catch
+				{
+					return Guid.Empty;
+				}
 			}
 		}
 
