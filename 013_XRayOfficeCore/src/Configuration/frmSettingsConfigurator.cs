@@ -694,7 +694,7 @@ namespace XRayOfficeCore.Configuration
         {
             // Drop rules: an item whose panel type is None is never accepted. Empty space accepts
             // any other type. Only top-level nodes take children. Panel and DeskPanel accept any
-            // type, and ToolPanel accepts only ToolPanel.
+            // type, and ToolPanel accepts any type but ToolPanel, as it hosts only Panel entries.
             try
             {
                 e.Effect = DragDropEffects.None;
@@ -728,7 +728,7 @@ namespace XRayOfficeCore.Configuration
                                     e.Effect = DragDropEffects.All;
                                 }
                                 else if (pna.Paneltype == PanelType.ToolPanel &&
-                                        targetType == PanelType.ToolPanel)
+                                        targetType != PanelType.ToolPanel)
                                 {
                                     e.Effect = DragDropEffects.All;
                                 }
@@ -1160,6 +1160,8 @@ namespace XRayOfficeCore.Configuration
                 // The item is removed before the target's index is read. The dropped item
                 // therefore ends up directly before the target. With [A,B,C], dropping A on C
                 // gives [B,A,C], and dropping C on A gives [C,A,B].
+                if (targetItem == holdData)
+                    return;
                 lvwRessourceSettings.Items.Remove(holdData);
                 if (targetItem != null)
                 {
