@@ -15,6 +15,13 @@ namespace XRayOfficeCore.GUI.Controls
             RessourceManager.getInstance().XRayOfficeLoaded += new EventHandler(SplitContainer_XRayOfficeLoaded);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                RessourceManager.getInstance().XRayOfficeLoaded -= new EventHandler(SplitContainer_XRayOfficeLoaded);
+            base.Dispose(disposing);
+        }
+
         #region IEZRTEnableControl Members
 
         public event EventHandler EnabledSet;
