@@ -134,7 +134,8 @@ namespace XRayOfficeCore.GUI.Controls
 
                     // Strips are removed and re-joined in sorted order, because Join places them
                     // in the order they are added.
-                    panel.Controls.Clear();
+                    foreach (ToolStrip t in tsl)
+                        panel.Controls.Remove(t);
                     if (panel.Orientation == Orientation.Horizontal)
                         unsortedPoints.Sort(new OrderHorizontal());
                     else
