@@ -40,8 +40,13 @@ namespace XRayOfficeCore.Logging
         {
             InitializeComponent();
 
-            // Later instances stop here, so their date format setting and binding source stay
-            // unset.
+            // Falls back to "HH:mm:ss" when the setting has no value yet.
+            _pstrDateFormat = SettingsManager.getInstance().GetProperty<string>("errorlog/eventnotification/timeformat", "HH:mm:ss");
+            _pstrDateFormat.ValueChanged += new EventHandler<SettingPropertyEventArgs<string>>(_pstrDateFormat_ValueChanged);
+
+            _arrSplashInfos = new BindingSource();
+
+            // Later instances stop here, so they do not become the status form.
             if (s_isInstanciated)
                 return;
 
@@ -51,12 +56,6 @@ namespace XRayOfficeCore.Logging
             SettingStructureElement setting = SettingsManager.getInstance().GetSettingStructureElement("errorlog/eventnotification");
             setting.DisplayName = Properties.Resources.logging_stateform;
             setting.Description = Properties.Resources.logging_stateform_desc;
-
-            // Falls back to "HH:mm:ss" when the setting has no value yet.
-            _pstrDateFormat = SettingsManager.getInstance().GetProperty<string>("errorlog/eventnotification/timeformat", "HH:mm:ss");
-            _pstrDateFormat.ValueChanged += new EventHandler<SettingPropertyEventArgs<string>>(_pstrDateFormat_ValueChanged);
-
-            _arrSplashInfos = new BindingSource();
         }
 
         #endregion Constructors
@@ -297,6 +296,10 @@ namespace XRayOfficeCore.Logging
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && _pstrDateFormat != null)
+            {
+                _pstrDateFormat.ValueChanged -= new EventHandler<SettingPropertyEventArgs<string>>(_pstrDateFormat_ValueChanged);
             }
             base.Dispose(disposing);
         }
