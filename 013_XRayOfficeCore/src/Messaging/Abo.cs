@@ -78,8 +78,15 @@ namespace XRayOfficeCore.Messaging
             if (r.IsCompleted)
             {
                 // EndInvoke completes the async call and releases its resources. Any exception
-                // thrown by the subscriber is rethrown here, on the callback thread.
-                this._AboDelegate.EndInvoke(r);
+                // thrown by the subscriber is rethrown here, on the callback thread, and logged.
+                try
+                {
+                    this._AboDelegate.EndInvoke(r);
+                }
+                catch (Exception ex)
+                {
+                    Logger.getInstance().Write(ex, LogType.Error);
+                }
             }
         }
     }
