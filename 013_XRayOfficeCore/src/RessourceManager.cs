@@ -262,6 +262,10 @@ namespace XRayOfficeCore
                         service.Continue();
                     if (service.Status == ServiceControllerStatus.Stopped)
                         service.Start();
+                    // Start and Continue return at once; a service that is not running after the
+                    // wait leads to the connection error below.
+                    try { service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30)); }
+                    catch (System.ServiceProcess.TimeoutException) { }
                 }
 
                 if (boolServiceManager ? service.Status == ServiceControllerStatus.Running : MessagingHostAnswers(msgServer))
