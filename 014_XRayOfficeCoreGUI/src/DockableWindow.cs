@@ -250,9 +250,8 @@ namespace XRayOfficeCore.GUI
             
             _dockable = new TD.SandDock.DockableWindow();
             _dockable.CloseAction = DockControlCloseAction.HideOnly;
-            // Closed is not wired in this constructor, so the Closed event never fires for windows
-            // built this way.
             _dockable.Resize += new EventHandler(_dockable_Resize);
+            _dockable.Closed += new EventHandler(_dockable_Closed);
         }
         /// <summary>
         /// Main constructor
