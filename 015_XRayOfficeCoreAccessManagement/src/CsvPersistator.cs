@@ -181,6 +181,7 @@ namespace XRayOfficeCore.AccessManagement
 			catch (Exception ex)
 			{
 				Logger.getInstance().Write(ex, LogType.Error);
+				throw;
 			}
 		}
 		#endregion
