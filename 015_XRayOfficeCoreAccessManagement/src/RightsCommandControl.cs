@@ -76,9 +76,10 @@ namespace XRayOfficeCore.AccessManagement
             _ctrl.EnabledSet += new EventHandler(Ctrl_EnabledSet);
             _ctrl.VisibleChanged += new EventHandler(Ctrl_VisibleChanged);
 
-            // Visible state is not captured here, so it stays false until the control raises
-            // VisibleChanged.
+            // Visible state is captured here and then follows the control's VisibleChanged
+            // events.
             _bCtrlEnabledState = _ctrl.Enabled;
+            _bCtrlVisibleState = _ctrl.Visible;
 
             // Items in a drop-down get their permissions applied again every time it opens.
             if (_ctrl is ToolStripDropDown)
