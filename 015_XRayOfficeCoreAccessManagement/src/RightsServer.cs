@@ -231,7 +231,7 @@ namespace XRayOfficeCore.AccessManagement
         {
             get
             {
-                return ((IPerson)_currentuser).IsAdmin;
+                return _currentuser != null && ((IPerson)_currentuser).IsAdmin;
             }
         }
         #endregion
@@ -243,7 +243,7 @@ namespace XRayOfficeCore.AccessManagement
         {
             get
             {
-                return ((IPerson)_currentuser).IsSuperUser;
+                return _currentuser != null && ((IPerson)_currentuser).IsSuperUser;
             }
         }
         #endregion
