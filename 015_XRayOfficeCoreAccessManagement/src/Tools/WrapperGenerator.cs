@@ -362,9 +362,7 @@ namespace XRayOfficeCore.AccessManagement.Tools
                     if (pi.CanRead || pi.CanWrite)
                     {
                         strB.Append("\r\n\tpublic ");
-                        // FullName gives nested and generic types a form that differs from source
-                        // syntax, for example "+" for nested types.
-                        strB.Append(pi.PropertyType.FullName);
+                        strB.Append(GetTypeSourceName(pi.PropertyType));
                         strB.Append(" ");
                         strB.Append(pi.Name);
                         strB.Append("\r\n\t{");
@@ -470,6 +468,26 @@ namespace XRayOfficeCore.AccessManagement.Tools
                 strPropertyName.Substring(1);
 
             return strPropertyName;
+        }
+
+        /// <summary>
+        /// Returns the type name as it has to be written in C# source, including generic arguments
+        /// </summary>
+        /// <param name="t">The type to name</param>
+        /// <returns>The source name of the type</returns>
+        private static string GetTypeSourceName(Type t)
+        {
+            if (!t.IsGenericType)
+                return t.FullName.Replace('+', '.');
+
+            string strName = t.GetGenericTypeDefinition().FullName;
+            strName = strName.Substring(0, strName.IndexOf('`')).Replace('+', '.');
+
+            List<string> listArgs = new List<string>();
+            foreach (Type tArg in t.GetGenericArguments())
+                listArgs.Add(GetTypeSourceName(tArg));
+
+            return strName + "<" + string.Join(", ", listArgs.ToArray()) + ">";
         }
         /// <summary>
         /// Builds all needed member variables to store every wrapped object
