@@ -515,6 +515,7 @@ namespace XRayOfficeCore.AccessManagement
             {
                 ((AbstractPersistator)Persistator).ClearPersistator();
                 _dictPermissionNodes.Clear();
+                tvwRights4Role.Rows.Clear();
                 InitUserAndRoles();
                 InitRoleFunctionReferences();
             }
