@@ -175,7 +175,7 @@ namespace XLabGUI
 		}
 
 		/// <summary>
-		/// Attributes equal to their load default are left out: Weight when -1, translations and
+		/// Attributes equal to their load default are left out: Weight when 1, translations and
 		/// rotations when 0. Radius and Height are always written.
 		/// </summary>
 		public void GetConeNode(XmlDocument docParent, XmlNode nodeParent)
@@ -183,7 +183,7 @@ namespace XLabGUI
 			XmlNode node;
 			node = docParent.CreateNode(XmlNodeType.Element, "Cone", null);
 
-			if(Weight != -1)
+			if(Weight != 1)
 			{
 				XmlAttribute attribute = docParent.CreateAttribute("Weight");
 				node.Attributes.Append(attribute);

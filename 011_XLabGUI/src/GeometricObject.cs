@@ -148,12 +148,12 @@ namespace XLabGUI
 
 		/// <summary>
 		/// Creates the element strName with the shared attributes as the shapes write them: Weight
-		/// only when it is -1, translations and rotations only when they are not 0.
+		/// only when it is not 1, translations and rotations only when they are not 0.
 		/// </summary>
 		protected XmlNode CreateNode(XmlDocument docParent, string strName)
 		{
 			XmlNode node = docParent.CreateNode(XmlNodeType.Element, strName, null);
-			if (Weight == -1)
+			if (Weight != 1)
 				AppendAttribute(docParent, node, "Weight", Weight);
 			string[] astrNames = { "TranslX", "TranslY", "TranslZ", "RotX", "RotY", "RotZ" };
 			double[] adValues = { TranslX / m_fAxisFactor, TranslY / m_fAxisFactor, TranslZ / m_fAxisFactor, RotX, RotY, RotZ };
