@@ -267,6 +267,7 @@ namespace XRayOfficeCore.GUI
             this._dockable.PersistState = true;
             this._dockable.AllowFloat = true;
             this._dockable.CloseAction = DockControlCloseAction.HideOnly;
+            this._dockable.Closed += new EventHandler(_dockable_Closed);
         }
 
         /// <summary>
