@@ -94,7 +94,15 @@ namespace XRayOfficeCore.Configuration
                 catch
                 {
                 }
-                return new Guid(strGUID);
+                // A missing or malformed attribute yields Guid.Empty.
+                try
+                {
+                    return new Guid(strGUID);
+                }
+                catch
+                {
+                    return Guid.Empty;
+                }
             }
         }
 
