@@ -878,9 +878,9 @@ namespace XRayOfficeCore.Configuration
             }
             else
             {
-                // A top-level structure is appended to the document's first child, which is the
+                // A top-level structure is appended to the document's root element, the
                 // "settings" root in a file built by LoadXML.
-                XmlElement rootElement = (XmlElement)s_mXML.FirstChild;
+                XmlElement rootElement = s_mXML.DocumentElement;
                 rootElement.AppendChild(settings);
             }
             //Add it to the list to overcome further scenarios
