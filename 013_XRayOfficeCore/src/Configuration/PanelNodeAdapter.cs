@@ -238,6 +238,8 @@ namespace XRayOfficeCore.Configuration
         private XRayOfficePanelAttribute GetPanelAttr()
         {
             XRayOfficePanelAttribute xRayOfficePanelAttribute = null;
+            if (_elementType == null)
+                return null;
             object[] attrs = _elementType.GetCustomAttributes(typeof(XRayOfficePanelAttribute), false);
             if (attrs.Length > 0)
             {
