@@ -19,6 +19,13 @@ namespace XRayOfficeCore.GUI.Controls
             RessourceManager.getInstance().XRayOfficeLoaded += new EventHandler(ToolStrip_XRayOfficeLoaded);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                RessourceManager.getInstance().XRayOfficeLoaded -= new EventHandler(ToolStrip_XRayOfficeLoaded);
+            base.Dispose(disposing);
+        }
+
         public Point StartLocation
         {
             get { return _startLocation; }

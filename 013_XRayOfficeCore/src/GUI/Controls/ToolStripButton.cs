@@ -21,6 +21,13 @@ namespace XRayOfficeCore.GUI.Controls
             RessourceManager.getInstance().XRayOfficeLoaded += new EventHandler(ToolStripButton_XRayOfficeLoaded);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                RessourceManager.getInstance().XRayOfficeLoaded -= new EventHandler(ToolStripButton_XRayOfficeLoaded);
+            base.Dispose(disposing);
+        }
+
         private string SettingsPath
         {
             get
