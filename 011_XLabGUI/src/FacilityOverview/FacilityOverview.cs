@@ -1024,7 +1024,7 @@ namespace XLabGUI.FacilityOverview
             // As SetLimits shows them: X/Y the rotation axis with the object, Z the source (the detector keeps its distance).
             TrajectoryClass.GetInstance().RotationAxisPosX = PhantomClass.GetInstance().TranslX = System.Math.Round(e.NewPosition.X, POSITION_PRECISION);
             TrajectoryClass.GetInstance().RotationAxisPosY = PhantomClass.GetInstance().TranslY = System.Math.Round(e.NewPosition.Y, POSITION_PRECISION);
-            DetectorClass.GetInstance().TranslZ = System.Math.Round(e.NewPosition.Z - Utils.FocusDetectorDistance / 10 * m_fAxisUnits, POSITION_PRECISION);
+            DetectorClass.GetInstance().TranslZ = System.Math.Round(e.NewPosition.Z - (Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ), POSITION_PRECISION);
             Source.GetInstance().TranslZDir = System.Math.Round(e.NewPosition.Z, POSITION_PRECISION);
             XLabXmlIOController.GetInstance().SetProjectChanged(true);
             ResetPoints();
