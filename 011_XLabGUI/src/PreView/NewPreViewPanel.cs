@@ -656,8 +656,6 @@ namespace XLabGUI.PreView
 			
 			try
 			{
-				// If creating the directory fails, the user is told but the method carries on and
-				// still points the watcher at the path.
 				if( !Directory.Exists(Convert.ToString(path)) )
 				{
 					Directory.CreateDirectory( Convert.ToString(path) );
@@ -666,6 +664,7 @@ namespace XLabGUI.PreView
 			catch
 			{
 				MessageBox.Show("The directory could not be created.");
+				return;
 			}
 
 			m_ctlFileSystemWatcher.Path = Convert.ToString(path);
