@@ -255,6 +255,10 @@ namespace XRayOffice.Tests
                 // answered may stay for a tick;
                 foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).Reverse().Take(1).ToList())
                 {
+                    // one that shows the wait cursor is still loading (the configurator pumps
+                    // messages in its Load before it fills its lists)
+                    if (form.Cursor == Cursors.WaitCursor)
+                        continue;
                     // one that stays open for long after its answer is closed, so that no test waits for ever
                     if (form != seen || (form == last && ++nWaited < 50))
                     {
