@@ -92,6 +92,8 @@ namespace XRayOffice.Tests
             CoreFixture.OnUiThread(() =>
             {
                 SettingsManager.getInstance().Reset();
+                // a top-level value, then values in a category: all are saved
+                SettingsManager.getInstance().SetValue("coretesttop", 7);
                 SettingsManager.getInstance().SetValue("coretest/number", 42);
                 SettingsManager.getInstance().SetValue("coretest/color", Color.Teal);
                 SettingsManager.getInstance().SetValue("errorlog/file/usenotifyicon", false);
@@ -99,6 +101,7 @@ namespace XRayOffice.Tests
 
                 SettingsManager.getInstance().Reset();
                 Assert.Equal(42, SettingsManager.getInstance().GetValue("coretest/number", 0));
+                Assert.Equal(7, SettingsManager.getInstance().GetValue("coretesttop", 0));
                 Assert.Equal(Color.Teal.ToArgb(), SettingsManager.getInstance().GetValue("coretest/color", Color.Black).ToArgb());
             });
             Assert.True(File.Exists(Path.Combine(_core.Folder, "settings", "CoreTestXsettings.xml")));

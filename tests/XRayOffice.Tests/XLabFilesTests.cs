@@ -212,9 +212,12 @@ namespace XRayOffice.Tests
                 TreeNode absorber = Add(Node("project", "phantom"), "TSB_Absorber");
                 ((AbsorberClass)absorber.Tag).Material = Material("Al", 2.7, "Al");
                 TreeNode composition = Add(absorber, "TSB_Compo");
+                // each shape keeps a weight that is not the default 1: the cuboid 2, the others -1
                 foreach (string strButton in new[] { "TSB_Cube", "TSB_Cuboid", "TSB_Sphere", "TSB_Ellipsoid", "TSB_Cylinder", "TSB_Cone", "TSB_EllCylinder" })
+                {
                     Add(composition, strButton);
-                Edit("Weight", -1.0);
+                    Edit("Weight", strButton == "TSB_Cuboid" ? 2.0 : -1.0);
+                }
                 Tree.SelectedNode = composition;
                 Answer<STLLoadDlg>(dlg =>
                 {
@@ -236,6 +239,8 @@ namespace XRayOffice.Tests
                 Assert.Equal(new[] { "Detector", "Source", "Phantom", "ObjectScatter", "Trajectory", "Reko" }.OrderBy(s => s),
                     doc.DocumentElement.ChildNodes.Cast<XmlNode>().Select(n => n.Name).OrderBy(s => s));
                 Assert.Equal(8, doc.SelectNodes("PROJECT/Phantom/AbsorberImpl/Composition/*").Count);
+                Assert.Equal(new[] { "-1", "2", "-1", "-1", "-1", "-1", "-1" },
+                    doc.SelectNodes("PROJECT/Phantom/AbsorberImpl/Composition/*[name() != 'STL']").Cast<XmlElement>().Select(e => e.GetAttribute("Weight")));
                 Assert.Equal(1, doc.SelectNodes("PROJECT/Detector/FlatPanelDetector/QuantumEfficiency").Count);
                 AssertLoadsBackTheSame();
 
