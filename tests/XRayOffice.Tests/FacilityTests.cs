@@ -138,6 +138,10 @@ namespace XRayOffice.Tests
                 Drag(p.Manager["LTR"], "m_detectorBounds", -40, 0);
                 Assert.NotEqual(detectorZ, DetectorClass.GetInstance().TranslZ);
                 Assert.Equal((float)DetectorClass.GetInstance().TranslZ * 10 / Units, p.Manager["TOP"].DetectorPosition.Z, 1);
+                // the source's Z field then keeps the gap that the drag left
+                double gap = Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ;
+                Get<NumericUpDown>(p.Sliding.Manipulator.ZAxis, "m_positionNumericUpDown").Value -= 1;
+                Assert.Equal(gap, Source.GetInstance().TranslZDir - DetectorClass.GetInstance().TranslZ, 2);
 
                 // the source is locked in the views
                 DragTrajectoryAlongZ(p.Manager);
