@@ -97,7 +97,7 @@ namespace XLabGUI {
         }
 
         /// <summary>Returns the active source type.</summary>
-        public static eSourceType GetType() {
+        public static eSourceType GetSourceType() {
             return m_eSourceType;
         }
 

@@ -224,9 +224,8 @@ namespace XLabGUI
         m_cmbSourceType.Enabled = true;
       }
 
-      // Type.ToString() gives the namespace-qualified type name. The selection changes only when
-      // that string equals one of the enum-name items.
-      m_cmbSourceType.SelectedItem = Source.GetType().ToString();
+      // The active source type's enum name is one of the combo's items.
+      m_cmbSourceType.SelectedItem = Source.GetSourceType().ToString();
       this.Cursor = Cursors.Default;
     }
 
@@ -418,7 +417,7 @@ namespace XLabGUI
     protected void SetSourceType(object sender, object args)
     {
       // The payload is ignored. The combo is brought in line with the current Source type.
-      SetActiveSource(Source.GetType().ToString());
+      SetActiveSource(Source.GetSourceType().ToString());
     }
 
     private void SetActiveSource(string sourceType)
@@ -430,7 +429,7 @@ namespace XLabGUI
           m_ObjectCtl.SetNewSource(sourceType);
           // Setting SelectedItem raises SelectedIndexChanged again only when the index actually
           // changes. Once the combo matches the active source, the handler chain stops.
-          m_cmbSourceType.SelectedItem = Source.GetType().ToString();
+          m_cmbSourceType.SelectedItem = Source.GetSourceType().ToString();
         }
         else
         {

@@ -331,7 +331,7 @@ namespace XLabGUI
             ObjName objName = new ObjName();
             // The current source type goes to the name dialog, unlike the detector and phantom
             // saves which pass null.
-            eSourceType type = Source.GetType();
+            eSourceType type = Source.GetSourceType();
             string strSavingDir = System.IO.Path.Combine(strSavingPath, "XRaySource");
             NameDlg namedlg = new NameDlg("XRaytube", objName, strSavingDir, type);
             // start the dialog to choose a source name

@@ -265,7 +265,7 @@ namespace XRayOffice.Tests
                     ((TrajectoryHelix)TrajectoryClass.GetInstance()).ProjectionNumberPerRotation = 50;
                     Click("m_tmiSave");
                     AssertLoadsBackTheSame();
-                    Assert.Equal(strSource, Source.GetType().ToString());
+                    Assert.Equal(strSource, Source.GetSourceType().ToString());
                     Assert.Equal(strSource, Get<ToolStripComboBox>(Lab, "m_cmbSourceType").SelectedItem);
                     Assert.Equal(50, ((TrajectoryHelix)TrajectoryClass.GetInstance()).ProjectionNumberPerRotation);
                     Assert.Contains(Node("project", "source").Nodes.Cast<TreeNode>(), n => n.Name == "filter");
