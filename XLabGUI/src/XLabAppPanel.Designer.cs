@@ -326,12 +326,6 @@ namespace XLabGUI
         #endregion
 
         #region properties / functions    
-        public void Dispose()
-        {
-            base.Dispose();
-            m_appPanels.Remove(this);
-        }
-
         public override System.Windows.Forms.MenuStrip MenuStrip
         {
             get { return this.m_xLabMenuStrip; }
