@@ -79,25 +79,15 @@ namespace XRayOfficeCore.Configuration
         }
 
         /// <summary>
-        /// A missing attribute leaves an empty string, which the Guid constructor rejects with an
-        /// exception.
+        /// A missing or malformed attribute yields Guid.Empty.
         /// </summary>
         public Guid refWindow
         {
             get
             {
-                string strGUID = string.Empty;
                 try
                 {
-                    strGUID = this.Attributes["refWindow"].Value;
-                }
-                catch
-                {
-                }
-                // A missing or malformed attribute yields Guid.Empty.
-                try
-                {
-                    return new Guid(strGUID);
+                    return new Guid(this.Attributes["refWindow"].Value);
                 }
                 catch
                 {

@@ -60,19 +60,10 @@ namespace XRayOfficeCore.Configuration
 		{
 			get
 			{
-				string strId=String.Empty;
-				try
-				{
-					strId=Attributes["refWindow"].Value;
-				}
-				catch
-				{
-				}
-				
 				// A missing or malformed attribute yields Guid.Empty.
 				try
 				{
-					return new Guid(strId);
+					return new Guid(Attributes["refWindow"].Value);
 				}
 				catch
 				{
