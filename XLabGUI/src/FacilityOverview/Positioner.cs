@@ -160,9 +160,10 @@ namespace XLabGUI.FacilityOverview
 					// Incoming values are rounded to three places before comparing with the cache,
 					// so an axis that has not changed leaves its controls alone. For example,
 					// 12.34567 becomes 12.346.
-					if (m_dCurrentX != Math.Round((decimal)e.NewPosition.X, 3) && Math.Round((decimal)e.NewPosition.X, 3) >= m_xPositionNumericUpDown.Minimum && Math.Round((decimal)e.NewPosition.X, 3) <= m_xPositionNumericUpDown.Maximum)
+					decimal dX = Math.Round((decimal)e.NewPosition.X, 3);
+					if (m_dCurrentX != dX && dX >= m_xPositionNumericUpDown.Minimum && dX <= m_xPositionNumericUpDown.Maximum)
 					{
-						m_dCurrentX = Math.Round((decimal)e.NewPosition.X, 3);
+						m_dCurrentX = dX;
 						// NumericUpDown throws ArgumentOutOfRangeException outside its Minimum and
 						// Maximum, so such a value is skipped by the condition above and the
 						// other axes still update.
@@ -170,16 +171,18 @@ namespace XLabGUI.FacilityOverview
                         m_xPositionSlider.CurrentValue = (double)m_dCurrentX;
 					}
 
-					if (m_dCurrentY != Math.Round((decimal)e.NewPosition.Y, 3) && Math.Round((decimal)e.NewPosition.Y, 3) >= m_yPositionNumericUpDown.Minimum && Math.Round((decimal)e.NewPosition.Y, 3) <= m_yPositionNumericUpDown.Maximum)
+					decimal dY = Math.Round((decimal)e.NewPosition.Y, 3);
+					if (m_dCurrentY != dY && dY >= m_yPositionNumericUpDown.Minimum && dY <= m_yPositionNumericUpDown.Maximum)
 					{
-						m_dCurrentY = Math.Round((decimal)e.NewPosition.Y, 3);
+						m_dCurrentY = dY;
 						m_yPositionNumericUpDown.Value = m_dCurrentY;
                         m_yPositionSlider.CurrentValue = (double)m_dCurrentY;
 					}
 
-					if (m_dCurrentZ != Math.Round((decimal)e.NewPosition.Z, 3) && Math.Round((decimal)e.NewPosition.Z, 3) >= m_zPositionNumericUpDown.Minimum && Math.Round((decimal)e.NewPosition.Z, 3) <= m_zPositionNumericUpDown.Maximum)
+					decimal dZ = Math.Round((decimal)e.NewPosition.Z, 3);
+					if (m_dCurrentZ != dZ && dZ >= m_zPositionNumericUpDown.Minimum && dZ <= m_zPositionNumericUpDown.Maximum)
 					{
-						m_dCurrentZ = Math.Round((decimal)e.NewPosition.Z, 3);
+						m_dCurrentZ = dZ;
 						m_zPositionNumericUpDown.Value = m_dCurrentZ;
                         m_zPositionSlider.CurrentValue = (double)m_dCurrentZ;
 					}
