@@ -294,9 +294,7 @@ namespace XLabGUI
 					// reported once.
 					if(!Facility.Utils.EqualsD(value, oldValue))
 					{
-						if (value >= 0 && value <= 360)
-							m_xRotation = value;
-						else if (value < 0)
+						if (value < 0)
 							for(; value < 0; value = value + 360);
 						else if (value > 360)
 							for(; value > 360; value = value - 360);
