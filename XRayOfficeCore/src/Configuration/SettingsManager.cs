@@ -759,7 +759,7 @@ namespace XRayOfficeCore.Configuration
                 if (currentStructureElement != null)
                     ((ISettingItemInternal)currentStructureElement).Node.AppendChild(settings);
                 else
-                    s_mXML.SelectSingleNode(SettingsManager.c_strROOTNAME).AppendChild(settings);
+                    s_mXML.DocumentElement.AppendChild(settings);
                 //Set the Node to this item and a few other properties
                 ((ISettingItemInternal)retVal).Node = settings;
                 retVal.Name = properties[properties.Length - 1];
