@@ -233,6 +233,9 @@ namespace XRayOffice.Tests
                 scatter.AddComponent(new MaterialComponent("O", 0.89));
                 scatter.CombinedLength = 4;
                 TrajectoryClass.GetInstance().NumberOfProjections = 90;
+                // a rotation axis along x, whose y of 0 is not the default
+                TrajectoryClass.GetInstance().RotationAxisDirX = 1;
+                TrajectoryClass.GetInstance().RotationAxisDirY = 0;
 
                 Click("m_tmiSave");
                 XmlDocument doc = Read(strFile);

@@ -162,10 +162,8 @@ namespace XLabGUI.PropertyClasses
             {
                 try
                 {
-                    // A freshly created node is not a child of PROJECT, so RemoveChild throws and
-                    // the catch hides it; an existing Trajectory node stays and a second one is
-                    // appended below.
-                    XmlNode nodeTheChildToBeRemoved = docParent.CreateNode(XmlNodeType.Element, "Trajectory", null);
+                    // The existing Trajectory node is replaced by the one appended below.
+                    XmlNode nodeTheChildToBeRemoved = nodeParent.SelectSingleNode("Trajectory");
                     nodeParent.RemoveChild(nodeTheChildToBeRemoved);
                 }
                 catch (Exception)
@@ -188,10 +186,8 @@ namespace XLabGUI.PropertyClasses
             {
                 procSpiralTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirX")).Value = XmlConvert.ToString(RotationAxisDirX);
             }
-            if (RotationAxisDirY != 0)
-            {
-                procSpiralTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirY")).Value = XmlConvert.ToString(RotationAxisDirY);
-            }
+            // Y is written even when 0: its default is 1, so a 0 left out would load back as 1.
+            procSpiralTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirY")).Value = XmlConvert.ToString(RotationAxisDirY);
             if (RotationAxisDirZ != 0)
             {
                 procSpiralTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirZ")).Value = XmlConvert.ToString(RotationAxisDirZ);

@@ -219,12 +219,11 @@ namespace XLabGUI.PropertyClasses
 
             nodeObjRotTrajectory = docParent.CreateNode(XmlNodeType.Element, "ObjRotationTrajectory", null);
             // Axis, position and wobble values equal to zero are left out. The load step then
-            // keeps whatever the object already holds for them, which is zero only on a fresh
-            // object.
+            // keeps whatever the object already holds for them, which is zero on a fresh
+            // object. The axis' Y is written always, as its default is 1.
             if (this.RotationAxisDirX != 0)
                 nodeObjRotTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirX")).Value = XmlConvert.ToString(this.RotationAxisDirX);
-            if (this.RotationAxisDirY != 0)
-                nodeObjRotTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirY")).Value = XmlConvert.ToString(this.RotationAxisDirY);
+            nodeObjRotTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirY")).Value = XmlConvert.ToString(this.RotationAxisDirY);
             if (this.RotationAxisDirZ != 0)
                 nodeObjRotTrajectory.Attributes.Append(docParent.CreateAttribute("RotDirZ")).Value = XmlConvert.ToString(this.RotationAxisDirZ);
             if (this.RotationAxisPosX != 0)
