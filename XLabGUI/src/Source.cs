@@ -140,8 +140,8 @@ namespace XLabGUI {
             // Returned as-is when the node has no children.
             string result = "Source type not found";
 
-            // Each child switches the type again, so the last child decides the final type and the
-            // returned name; the whole node, not the child, is passed to the source.
+            // Each source child switches the type again, so the last one decides the final type and
+            // the returned name; the whole node, not the child, is passed to the source.
             foreach (XmlNode child in node.ChildNodes) {
                 switch (child.Name) {
                     case "ComputedSource":
@@ -162,8 +162,10 @@ namespace XLabGUI {
                         result = "IsotopeSource";
                         break;
                     default:
-                        // Any other child name also selects the computed source and loads it, but
-                        // leaves the result text unchanged.
+                        // Any other child selects the computed source and loads it while no source
+                        // has been read, and leaves the result text unchanged.
+                        if (result != "Source type not found")
+                            break;
                         SetType(eSourceType.ComputedSource);
                         ((ComputedSourceClass)m_objSelectedSource).SetXmlNode(node);
                         break;

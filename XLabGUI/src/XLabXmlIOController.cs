@@ -731,8 +731,10 @@ namespace XLabGUI
 
                 Messenger.getInstance().SendMessage(this, "REFRESH_ALL", true);
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
+                System.Windows.Forms.MessageBox.Show("Loading project failed!\n The following error occurred:\n" + e.Message);
+                Logger.getInstance().Write(e.Message, LogType.Error);
             }
 
         }

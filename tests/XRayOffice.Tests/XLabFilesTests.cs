@@ -465,7 +465,7 @@ namespace XRayOffice.Tests
             {
                 string folder = TempFolder();
                 string strOld = Path.Combine(folder, "old.xml"), strUnknown = Path.Combine(folder, "unknown.xml");
-                File.WriteAllText(strOld, "<PROJECT BaseDir=\"\" BaseName=\"old\"><Source><CustomerSource File=\"spectrum.txt\"/></Source></PROJECT>");
+                File.WriteAllText(strOld, "<PROJECT BaseDir=\"\" BaseName=\"old\"><Source><CustomerSource File=\"spectrum.txt\"/><!-- older name --></Source></PROJECT>");
                 File.WriteAllText(strUnknown, "<PROJECT BaseDir=\"\" BaseName=\"unknown\"><Source><LaserSource/></Source></PROJECT>");
                 XLabXmlIOController.GetInstance().SetProjectChanged(false);
                 AnswerFile(strOld);
@@ -478,6 +478,15 @@ namespace XRayOffice.Tests
                     Click("m_tmiOpen");
                 }));
                 Assert.IsType<ComputedSourceClass>(Source.GetInstance());
+
+                // a section that cannot be read is reported, here a shape whose STL file is gone
+                string strGone = Path.Combine(folder, "gone.xml");
+                File.WriteAllText(strGone, "<PROJECT BaseDir=\"\" BaseName=\"gone\"><Phantom><AbsorberImpl><Composition><STL File=\"" + Path.Combine(folder, "gone.stl") + "\"/></Composition></AbsorberImpl></Phantom></PROJECT>");
+                Assert.StartsWith("Loading project failed!", MessageOf(() =>
+                {
+                    AnswerFile(strGone);
+                    Click("m_tmiOpen");
+                }));
             });
         }
     }
