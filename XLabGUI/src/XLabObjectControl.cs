@@ -1899,9 +1899,8 @@ namespace XLabGUI
                     Messenger.getInstance().SendMessage(this, "OBJECT_CTRL_VALUES_CHANGED", null);
                 }
                 // Switches the mesh between the left and right side of the composition's CSG node
-                // when the sign of Weight changes. Weight is a double and LastWeight an int, and
-                // they are compared after the cast to int is stored. Any Weight that differs from
-                // the stored value triggers a move.
+                // when the sign of Weight changes. LastWeight holds the side the mesh is on (1 left,
+                // -1 right), as the shapes are added; a new weight on the same side moves nothing.
                 if (e.ChangedItem.PropertyDescriptor.Name == "Weight")
                 {
                     // handle weight changed event (Left/Right)
@@ -1913,14 +1912,14 @@ namespace XLabGUI
                     {
                         return;
                     }
-                    // The new side is stored first, so a second edit with the same value returns
-                    // early above.
-                    geomObj.LastWeight = (int)geomObj.Weight;
+                    // The new side is stored first; the old one decides below whether the mesh moves.
+                    int iLastSide = geomObj.LastWeight;
+                    geomObj.LastWeight = (geomObj.Weight < 0) ? -1 : 1;
                     MultimeshClass MVObjRef = geomObj.MVObjectRef;
                     System.Windows.Forms.TreeNode tnComposition = geomObj.MyNode.Parent;
                     MultiCSGMesh CSGNode = ((CompositionClass)tnComposition.Tag).CSGNodeRef;
                     // Remove old object from csgtree
-                    if (geomObj.Weight < 0)
+                    if (geomObj.Weight < 0 && iLastSide >= 0)
                     {
                         // Negative weight goes to the right side, anything else to the left. The
                         // old mesh is added to the new side before it is removed from the old one,
@@ -1934,7 +1933,7 @@ namespace XLabGUI
                         // on the removed one.
                         this.SetSelectedObjectMesh(mesh);
                     }
-                    else
+                    else if (geomObj.Weight >= 0 && iLastSide < 0)
                     {
                         this.SetSelectedObjectMesh(null);
                         MultimeshClass mesh = CSGNode.AddL(MVObjRef);

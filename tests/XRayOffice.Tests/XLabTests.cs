@@ -224,7 +224,10 @@ namespace XRayOffice.Tests
                 Edit("TranslX", 5.0);
                 Assert.Equal(5.5f, Box(composition, eViews.XY)[3]);
 
-                // -1 moves the cube to the subtracted side: the adding side is the cuboid alone
+                // another weight on the adding side leaves the cube there, -1 moves it to the
+                // subtracted side: the adding side is the cuboid alone
+                Edit("Weight", 2.0);
+                Assert.Equal(5.5f, Box(composition, eViews.XY)[3]);
                 Edit("Weight", -1.0);
                 Assert.Equal(0.75f, Box(composition, eViews.XY)[3]);
                 GeometricObject geomCube = (GeometricObject)cube.Tag;
