@@ -59,6 +59,9 @@ public class SlidingFrame : System.Windows.Forms.Form
 	    m_Offset.Width      = 0;
 	    m_Offset.Height     = 0;
 	    m_bIsExpanded       = false;
+	    // -99 places the frame against its owner until a location is given.
+	    m_iLocationX        = -99;
+	    m_iLocationY        = -99;
 	    // Expansion runs until the form reaches this size, which EndSize can replace before
 	    // ShowDialog.
 	    m_objMaximumSize.Width  = 531;
@@ -116,9 +119,8 @@ public class SlidingFrame : System.Windows.Forms.Form
                 nX = m_objOwner.Location.X;
                 nY = m_objOwner.Location.Y;
 
-                // The owner's own Location is passed in, so the screen point depends on where the
-                // owner sits inside its parent.
-                objPoint = m_objOwner.PointToScreen(m_objOwner.Location);
+                // The owner's top left corner on the screen.
+                objPoint = m_objOwner.PointToScreen(objPoint);
 
                 nX = objPoint.X;
                 nY = objPoint.Y;

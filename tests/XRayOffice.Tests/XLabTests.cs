@@ -346,10 +346,14 @@ namespace XRayOffice.Tests
                 SimpleFilter filter = new SimpleFilter();
                 using (MaterialDlg dlg = new MaterialDlg(filter, eXLabTypes.FILTER))
                 {
-                    Answer<PeriodensystemDlg>(table => Invoke(table, "m_btn_Fe_Click"));
+                    System.Drawing.Point location = System.Drawing.Point.Empty;
+                    Answer<PeriodensystemDlg>(table => { location = table.Location; Invoke(table, "m_btn_Fe_Click"); });
                     Invoke(dlg, "m_btnAddElement_Click");
                     DataGridView components = Get<DataGridView>(dlg, "m_grdComponents");
                     Assert.Equal("Fe", components.Rows[0].Cells[0].Value);
+                    // the table opens right below the button
+                    Button add = Get<Button>(dlg, "m_btnAddElement");
+                    Assert.Equal(add.PointToScreen(new System.Drawing.Point(0, add.Height)), location);
 
                     // the close button of the table adds nothing
                     Answer<PeriodensystemDlg>(table => Invoke(table, "m_btnClose_Click"));
