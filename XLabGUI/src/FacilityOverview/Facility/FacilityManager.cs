@@ -67,25 +67,25 @@ namespace XLabGUI.FacilityOverview.Facility
 	    public bool SourceLocked
         {
 		    get { return m_sourceLocked; }
-		    set { this.m_sourceLocked = value; }
+		    set { this.m_sourceLocked = value; foreach (Facility facility in m_facilityDictionary.Values) facility.SourceLocked = value; }
 	    }
 
 	    public bool ObjectLocked
         {
             get { return m_objectLocked; }
-            set { this.m_objectLocked = value; }
+            set { this.m_objectLocked = value; foreach (Facility facility in m_facilityDictionary.Values) facility.ObjectLocked = value; }
         }
 
 	    public bool TrajectoryLocked
         {
             get { return m_trajectoryLocked; }
-            set { this.m_trajectoryLocked = value; }
+            set { this.m_trajectoryLocked = value; foreach (Facility facility in m_facilityDictionary.Values) facility.TrajectoryLocked = value; }
         }
 
 	    public bool DetectorLocked
         {
             get { return m_detectorLocked; }
-            set { this.m_detectorLocked = value; }
+            set { this.m_detectorLocked = value; foreach (Facility facility in m_facilityDictionary.Values) facility.DetectorLocked = value; }
         }
 
         public Vector3F SourcePosition
@@ -379,8 +379,8 @@ namespace XLabGUI.FacilityOverview.Facility
 
         /// <summary>
         /// A view reports a move, and the new position is copied to the manager and to every other
-        /// view. If the sender is the only view, the loop body never runs and the manager's stored
-        /// position stays as it was.
+        /// view. If the sender is the only view, it is set itself, so that the manager stores the
+        /// position.
         /// </summary>
         void m_PositionChanged(object sender, PositionChangedEventArgs e)
         {
@@ -390,7 +390,7 @@ namespace XLabGUI.FacilityOverview.Facility
 	        InitMode = true;
             
 	        foreach (Facility facility in m_facilityDictionary.Values)
-		        if (!facility.Equals(sender))
+		        if (!facility.Equals(sender) || m_facilityDictionary.Count == 1)
 		        {
 			        switch (e.ObjectType)
 			        {
