@@ -48,7 +48,8 @@ namespace XRayOfficeCore.Configuration
         /// <param name="bReadOnly">Gibt an, ob der Bag schreibgeschützt ist.</param>
         internal SettingPropertyBag(List<ISettingItem> listItems, bool bReadOnly)
         {
-            // Must be set before FillBag runs, because FillBag returns early for read-only bags.
+            // Must be set before FillBag runs, because FillBag makes the properties of a read-only
+            // bag read-only.
             _bReadOnly = bReadOnly;
             _listItems = listItems;
             // Initialize is a virtual hook called from the constructor, so overrides run before a
@@ -78,11 +79,6 @@ namespace XRayOfficeCore.Configuration
         /// </summary>
         protected void FillBag()
         {
-            // Read-only bags get no properties and no get/set handlers, so a nested bag created
-            // read-only shows as empty.
-            if (_bReadOnly)
-                return;
-
             base.GetValue += new PropertySpecEventHandler(bag_GetValue);
             base.SetValue += new PropertySpecEventHandler(bag_SetValue);
 
@@ -164,8 +160,8 @@ namespace XRayOfficeCore.Configuration
                     {
                         SettingStructureElement sse = (SettingStructureElement)item;
                         // Recursion: each nested structure gets its own bag, stored by name so
-                        // bag_GetValue can return it.
-                        SettingPropertyBag spbag = new SettingPropertyBag(sse.Items, bReadOnly);
+                        // bag_GetValue can return it; inside a read-only bag it is read-only too.
+                        SettingPropertyBag spbag = new SettingPropertyBag(sse.Items, bReadOnly || _bReadOnly);
                         // Add throws on duplicate names; the surrounding catch then skips the
                         // nested element silently and leaves property null.
                         _dictBags.Add(sse.Name, spbag);
