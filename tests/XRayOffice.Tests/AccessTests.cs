@@ -59,7 +59,7 @@ namespace XRayOffice.Tests
         private static void Drive(Action show, params Step[] steps)
         {
             Queue<Step> queue = new Queue<Step>(steps);
-            HashSet<Form> busy = new HashSet<Form>();
+            HashSet<Form> busy = new HashSet<Form>(), answered = new HashSet<Form>();
             Exception error = null;
             Stopwatch watch = Stopwatch.StartNew();
             Timer timer = new Timer { Interval = 50 };
@@ -77,6 +77,7 @@ namespace XRayOffice.Tests
                     return;
                 Step step = queue.Dequeue();
                 busy.Add(top);
+                answered.Add(top);
                 top.BeginInvoke(new MethodInvoker(() =>
                 {
                     try
@@ -100,6 +101,10 @@ namespace XRayOffice.Tests
             {
                 timer.Stop();
                 timer.Dispose();
+                // Mono's finalizer of an undisposed dialog that owns a message box lays out the
+                // owner, which fails when the domain unloads and the owner's fonts are gone.
+                foreach (Form form in answered)
+                    form.Dispose();
             }
             if (error != null)
                 throw new Exception("dialog step failed", error);

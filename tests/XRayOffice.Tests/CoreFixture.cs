@@ -65,7 +65,10 @@ namespace XRayOffice.Tests
             // No tray balloons in tests: Mono's NotifyIcon fails when finalized after the display is gone.
             SettingsManager.getInstance().SetValue("errorlog/file/usenotifyicon", false);
 
-            _splashThread = new Thread(() => ((Form)Manager.SplashScreen).ShowDialog()) { IsBackground = true };
+            // Disposed after its loop: it owns the message boxes shown while it was the modal form,
+            // and Mono's finalizer of such a box lays the splash out, which fails when the domain
+            // unloads and the fonts are gone.
+            _splashThread = new Thread(() => { ((Form)Manager.SplashScreen).ShowDialog(); ((Form)Manager.SplashScreen).Dispose(); }) { IsBackground = true };
             _splashThread.SetApartmentState(ApartmentState.STA);
             _splashThread.Start();
             while (!((Form)Manager.SplashScreen).IsHandleCreated)
@@ -140,6 +143,9 @@ namespace XRayOffice.Tests
                 Form splash = (Form)Manager.SplashScreen;
                 splash.Invoke(new MethodInvoker(splash.Close));
                 _splashThread.Join(2000);
+                // the dialogs that the tests left are finalized while the fonts are still there
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
                 Directory.Delete(Folder, true);
             }
             catch (Exception)
