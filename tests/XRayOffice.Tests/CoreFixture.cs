@@ -68,10 +68,11 @@ namespace XRayOffice.Tests
             // Disposed after its loop: it owns the message boxes shown while it was the modal form,
             // and Mono's finalizer of such a box lays the splash out, which fails when the domain
             // unloads and the fonts are gone.
-            _splashThread = new Thread(() => { ((Form)Manager.SplashScreen).ShowDialog(); ((Form)Manager.SplashScreen).Dispose(); }) { IsBackground = true };
+            Form splash = (Form)Manager.SplashScreen;
+            _splashThread = new Thread(() => { splash.ShowDialog(); splash.Dispose(); }) { IsBackground = true };
             _splashThread.SetApartmentState(ApartmentState.STA);
             _splashThread.Start();
-            while (!((Form)Manager.SplashScreen).IsHandleCreated)
+            while (!splash.IsHandleCreated)
                 Thread.Sleep(10);
             Manager.ParseOfficeXML();
         }
