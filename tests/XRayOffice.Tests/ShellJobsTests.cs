@@ -140,6 +140,17 @@ namespace XRayOffice.Tests
         }
 
         [Fact]
+        public void StartThatFailsToLoadTheSettingsSaysSoAndGoesOnWithAnEmptyWorkbench()
+        {
+            // a language named twice fails the load before the splash screen is shown
+            using (ShellFixture shell = new ShellFixture(doc => doc.SelectSingleNode("XRayOffice/Languages").InnerXml += "<English>en</English>", "OK"))
+            {
+                Assert.Contains("Loading the settings file failed", Assert.Single(shell.StartDialogs));
+                Assert.Empty(shell.Shell.Hosted());
+            }
+        }
+
+        [Fact]
         public void StartWithXLabInFrontTakesTheTitleBarsTextAndTheStatusBarKeepsItsHeight()
         {
             using (ShellFixture shell = new ShellFixture(doc => ((XmlElement)doc.SelectSingleNode("XRayOffice/Layout/DocumentContainer/Group")).SetAttribute("Selected", c_strXLab)))

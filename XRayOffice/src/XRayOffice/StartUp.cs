@@ -125,7 +125,7 @@ namespace XRayOffice
                         String strStartArgument = String.Empty;
                         if (astrArgs.Length > 0)
                         {
-                            strStartArgument = astrArgs[0] + " ADMINSTART";
+                            strStartArgument = "\"" + astrArgs[0] + "\" ADMINSTART";
                         }
                         else
                         {

@@ -558,7 +558,9 @@ namespace XRayOffice
                     return;
                 }
 				
-                ((System.Windows.Forms.Form)_resMng.SplashScreen).Invoke(new XRayOfficeCore.CloseDelegate(((System.Windows.Forms.Form)_resMng.SplashScreen).Close));
+                // Closed directly, as it runs on this thread: when loading failed before it was
+                // shown, it has no handle, which Invoke needs.
+                ((System.Windows.Forms.Form)_resMng.SplashScreen).Close();
                 Show();
                 ApplyLayout(_resMng.ConfigFile.AppSection.SelectedLayout);
                 this.BringToFront();
