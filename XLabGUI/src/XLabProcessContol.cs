@@ -155,9 +155,10 @@ namespace XLabGUI
         private void WorkerDoWork()
         {
             // A process left from an earlier run is killed and disposed before a new one is
-            // created; Kill throws if it already exited, which is ignored.
+            // created, without reporting its end; Kill throws if it already exited, which is ignored.
             if (m_Process != null)
             {
+                m_Process.Exited -= new EventHandler(this.OnProcessExit);
                 try
                 {
                     m_Process.Kill();
@@ -168,6 +169,7 @@ namespace XLabGUI
                 m_Process.Dispose();
                 m_Process = null;
             }
+            Process process = null;
             try
             {
                 m_Process = new Process();
@@ -176,12 +178,14 @@ namespace XLabGUI
                 m_Process.StartInfo.FileName = SettingsController.getInstance().getValue("XLabGUI/GUISettings", "XLabPath", "");
                 // Arguments are host, port and the quoted project path, in that order.
                 m_Process.StartInfo.Arguments = SettingsController.getInstance().getValue("XLabGUI/UDPSettings", "Host" , "127.0.0.1") + " " + SettingsController.getInstance().getValue("XLabGUI/UDPSettings","Port","11234") + " " + m_strExchange;
-                // Exited is only raised when EnableRaisingEvents is set, which this method does
-                // not do.
+                // Exited is only raised when EnableRaisingEvents is set.
                 m_Process.Exited += new EventHandler(this.OnProcessExit);
+                m_Process.EnableRaisingEvents = true;
 
                 if (m_Process.Start() == false)
                     return;
+                // This run's own process: a newer run replaces m_Process and kills this one.
+                process = m_Process;
                 m_bProcessRunning = true;
                 // >>>>>> Enable/Disable buttons in Function View while projection
                 Messenger.getInstance().SendMessageAsync(this, "SET_TOOL_BAR_BUTTON_ENABLE", true);
@@ -193,14 +197,20 @@ namespace XLabGUI
 
                 // Blocks this worker thread until the program ends, which is why the run is on its
                 // own thread and not the UI thread.
-                m_Process.WaitForExit();
+                process.WaitForExit();
 
                 m_bProcessRunning = false;
 
             }
             catch (Exception e)
             {
+                // A program that cannot be started (a file that is no program, say) is reported.
+                if (process == null)
+                    System.Windows.Forms.MessageBox.Show("The projection could not be started.\n" + e.Message, "Error");
             }
+            // A newer run has killed this one; its own worker reports its end and ends its listener.
+            if (process != null && process != m_Process)
+                return;
             // >>>>>> Enable/Disable buttons in Function View while projection
             Messenger.getInstance().SendMessageAsync(this, "SET_TOOL_BAR_BUTTON_ENABLE", false);
 
@@ -224,7 +234,7 @@ namespace XLabGUI
         {
             // Runs on the thread raising the Exited event, not the UI thread.
             System.Windows.Forms.MessageBox.Show("Finish");
-            if (m_Process.ExitCode == 0)
+            if (((Process)sender).ExitCode == 0)
             {
                 
                 System.Windows.Forms.MessageBox.Show("Finished!");
@@ -278,6 +288,8 @@ namespace XLabGUI
             try
             {
                 // m_Process may be null or already exited; both cases throw and are ignored.
+                // A stopped run does not report its end as an error.
+                m_Process.Exited -= new EventHandler(this.OnProcessExit);
                 m_Process.Kill();
             }
             catch

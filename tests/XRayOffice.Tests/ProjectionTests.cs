@@ -201,6 +201,31 @@ namespace XRayOffice.Tests
             Thread.Sleep(1000);
         }
 
+        /// <summary>
+        /// The texts of the next iCount message boxes, each answered with OK in turn. The end of
+        /// a run is shown from the thread that reports the process' exit.
+        /// </summary>
+        private static string[] Messages(int iCount)
+        {
+            List<string> texts = new List<string>();
+            Stopwatch watch = Stopwatch.StartNew();
+            while (texts.Count < iCount)
+            {
+                Assert.True(watch.ElapsedMilliseconds < c_iTimeout, "timed out waiting for a message");
+                Form box = System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray()
+                    .FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible && !s_answered.Contains(f));
+                if (box == null)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+                s_answered.Add(box);
+                texts.Add(Get<string>(box, "msgbox_text"));
+                box.Invoke(new MethodInvoker(box.Close));
+            }
+            return texts.ToArray();
+        }
+
         /// <summary>Make Projections from the preview, then waits until the run has ended and its files are listed.</summary>
         private string[] MakeProjections(string strResults, int iProjections)
         {
@@ -209,6 +234,8 @@ namespace XRayOffice.Tests
                 Invoke(s_panel, "m_tsbMakeProjectjion_Click");
                 return 0;
             });
+            // the worker that waits for the process shows them, so they come before the run's end
+            Assert.Equal(new[] { "Finish", "Finished!" }, Messages(2));
             WaitForTheEnd();
             WaitFor(() => FileList.Items.Count == iProjections, "the list");
             return Directory.GetFiles(Path.Combine(strResults, "raw")).Select(Path.GetFileName).OrderBy(s => s).ToArray();
@@ -298,6 +325,16 @@ namespace XRayOffice.Tests
                 });
                 WaitFor(() => Directory.Exists(strRaw) && Directory.GetFiles(strRaw).Length >= 2, "the first projections");
                 Assert.True(OnUi(() => Get<ToolStripButton>(s_panel, "m_tsbStop").Enabled));
+                // a second start (a second click before the button is off) ends the first run
+                // silently; the second keeps running with its listener
+                OnUi(() =>
+                {
+                    XLabProcessContol.GetInstance().StartMakeProjecton();
+                    return 0;
+                });
+                Thread.Sleep(2000);
+                Assert.True(XLabProcessContol.GetInstance().Running);
+                Assert.True(Get<Thread>(XLabProcessContol.GetInstance(), "m_UDPServerThread").IsAlive);
                 OnUi(() =>
                 {
                     Invoke(s_panel, "m_tsbStop_Click");
@@ -375,8 +412,19 @@ namespace XRayOffice.Tests
                 });
                 Assert.Equal(new[] { "exe - file|*.exe" }, filters);
                 Assert.Equal(s_strSimulator, SettingsController.getInstance().getValue("XLabGUI/GUISettings", "XLabPath", ""));
+                Assert.Equal(new[] { "Finish", "Finished!" }, Messages(2));
                 WaitForTheEnd();
                 WaitFor(() => FileList.Items.Count == 2, "the list");
+
+                // a file that is no program is reported, and the run ends
+                SettingsController.getInstance().setValue("XLabGUI/GUISettings", "XLabPath", strResults + ".xml");
+                OnUi(() =>
+                {
+                    Invoke(s_panel, "m_tsbMakeProjectjion_Click");
+                    return 0;
+                });
+                Assert.StartsWith("The projection could not be started.", Messages(1)[0]);
+                WaitForTheEnd();
             }
             finally
             {
