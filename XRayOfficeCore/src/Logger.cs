@@ -339,8 +339,7 @@ namespace XRayOfficeCore
 			{
 				string strAssembly = Assembly.GetCallingAssembly().FullName;
 				string strType = string.Empty;
-				// qualifiedObjName takes stack frame 2, which is the caller of this public Write
-				// overload.
+				// qualifiedObjName names the caller of the public Write overloads.
 				string strObjName = qualifiedObjName();
 				List<string> lstMsgs = new List<string>();
 
@@ -561,14 +560,17 @@ namespace XRayOfficeCore
 			}
 		}
 		/// <summary>
-		/// Frame 2 skips this method and its direct caller; the line number is 0 when no PDB is
-		/// available.
+		/// Frame 2 skips this method and its direct caller, and the Write overloads that hand on
+		/// to that one are skipped too; the line number is 0 when no PDB is available.
 		/// </summary>
 		private String qualifiedObjName()
 		{
 			string strQualifiedObject = null;
 			StackTrace st = new StackTrace(true);
-			StackFrame sf = st.GetFrame(2);
+			int nFrame = 2;
+			while(st.GetFrame(nFrame).GetMethod().DeclaringType == typeof(Logger) && st.GetFrame(nFrame).GetMethod().Name == "Write")
+				nFrame++;
+			StackFrame sf = st.GetFrame(nFrame);
 
 			string strMethod = sf.GetMethod().Name;
 			strQualifiedObject = sf.GetMethod().DeclaringType.Name;

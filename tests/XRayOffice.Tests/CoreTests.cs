@@ -103,6 +103,16 @@ namespace XRayOffice.Tests
                 Assert.Equal(42, SettingsManager.getInstance().GetValue("coretest/number", 0));
                 Assert.Equal(7, SettingsManager.getInstance().GetValue("coretesttop", 0));
                 Assert.Equal(Color.Teal.ToArgb(), SettingsManager.getInstance().GetValue("coretest/color", Color.Black).ToArgb());
+
+                // a range that starts at 0 refuses a value outside it and keeps the old one
+                SettingProperty<int> ranged = SettingsManager.getInstance().GetProperty("coretest/ranged", 5, 0, 10);
+                Assert.Throws<ArgumentOutOfRangeException>(() => ranged.Value = 11);
+                Assert.Equal(5, ranged.Value);
+                // a serialized value set to null reads back as null
+                SettingProperty<List<int>> list = SettingsManager.getInstance().GetProperty("coretest/list", new List<int> { 1, 2 });
+                Assert.Equal(new[] { 1, 2 }, list.Value);
+                list.Value = null;
+                Assert.Null(list.Value);
             });
             Assert.True(File.Exists(Path.Combine(_core.Folder, "settings", "CoreTestXsettings.xml")));
         }

@@ -140,6 +140,8 @@ namespace XRayOfficeCore.Configuration
                                 }
                             }
                             _value = value;
+                            // else the getter would read the old value back from the node
+                            Node.RemoveAttribute("value");
                             if (ValueChanged != null)
                                 ValueChanged(this, new SettingPropertyEventArgs<T>(this, oldValue));
 
@@ -151,7 +153,8 @@ namespace XRayOfficeCore.Configuration
                 
                 if(_value == null || !_value.Equals(value) || typeof(T).Equals(typeof(bool)))
                 {
-                    if (Min != null && !Min.Equals(default(T)) && Max != null && !Max.Equals(default(T)))
+                    // A range is given when Min and Max differ, as GetProperty sets it; either may be 0.
+                    if (Min != null && Max != null && !Min.Equals(Max))
                     {
                         if(!InRange(value))
                         {
