@@ -303,7 +303,7 @@ namespace XLabGUI
 			//one child-node with several user-defined FIELDS used for reconstruction settings
 			XmlNode cn;
 			// The Reko child is built only when reconstruction is on. Each attribute is left out
-			// while it holds its sentinel or default (-1, INULL_HVALUE, false), and on load a
+			// while it holds its sentinel or default (-1, INULL_HVALUE, false, empty), and on load a
 			// missing attribute keeps the current value.
 			if(this.DoReko)
 			{
@@ -326,6 +326,8 @@ namespace XLabGUI
 				if(this.I0Method==eI0Method.INULL_USERREGION) cn.Attributes.Append(docParent.CreateAttribute("xDelta")).Value = System.Xml.XmlConvert.ToString(this.XDelta);
 				//yDelta
 				if(this.I0Method==eI0Method.INULL_USERREGION) cn.Attributes.Append(docParent.CreateAttribute("yDelta")).Value = System.Xml.XmlConvert.ToString(this.YDelta);
+				//Lut
+				if(this.Lut!=string.Empty) cn.Attributes.Append(docParent.CreateAttribute("Lut")).Value = this.Lut;
 				//CubicVoxel
 				if(this.CubicVoxel) cn.Attributes.Append(docParent.CreateAttribute("CubicVoxel")).Value = System.Xml.XmlConvert.ToString(this.CubicVoxel);				
 				//reko-settings-node has to be appended

@@ -1759,9 +1759,9 @@ namespace XLabGUI
                             foreach (CompositionClass composition in absorber.Composition)
                             {
                                 Vector3f firstEuler = new Vector3f(composition.RotX, composition.RotY, composition.RotZ);
-                                Vector3f firstTransl = new Vector3f(composition.TranslX, composition.TranslY, composition.TranslZ);
+                                Vector3f firstTransl = new Vector3f(composition.TranslX / m_fAxisUnits, composition.TranslY / m_fAxisUnits, composition.TranslZ / m_fAxisUnits);
                                 Vector3f lastEuler = new Vector3f( composition.ParentRotX, composition.ParentRotY, composition.ParentRotZ);
-                                Vector3f lastTransl = new Vector3f( composition.ParentTranslX, composition.ParentTranslY, composition.ParentTranslZ);
+                                Vector3f lastTransl = new Vector3f( composition.ParentTranslX / m_fAxisUnits, composition.ParentTranslY / m_fAxisUnits, composition.ParentTranslZ / m_fAxisUnits);
                                 getEffectiveTransformation(firstEuler, firstTransl, ref lastEuler, ref lastTransl);
                                 foreach (eViews view in Enum.GetValues(typeof(eViews)))
                                 {
@@ -1900,7 +1900,8 @@ namespace XLabGUI
                 }
                 // Switches the mesh between the left and right side of the composition's CSG node
                 // when the sign of Weight changes. LastWeight holds the side the mesh is on (1 left,
-                // -1 right), as the shapes are added; a new weight on the same side moves nothing.
+                // -1 right), as the shapes are added and deleted: a positive weight on the left, zero
+                // or less on the right; a new weight on the same side moves nothing.
                 if (e.ChangedItem.PropertyDescriptor.Name == "Weight")
                 {
                     // handle weight changed event (Left/Right)
@@ -1914,14 +1915,14 @@ namespace XLabGUI
                     }
                     // The new side is stored first; the old one decides below whether the mesh moves.
                     int iLastSide = geomObj.LastWeight;
-                    geomObj.LastWeight = (geomObj.Weight < 0) ? -1 : 1;
+                    geomObj.LastWeight = (geomObj.Weight > 0) ? 1 : -1;
                     MultimeshClass MVObjRef = geomObj.MVObjectRef;
                     System.Windows.Forms.TreeNode tnComposition = geomObj.MyNode.Parent;
                     MultiCSGMesh CSGNode = ((CompositionClass)tnComposition.Tag).CSGNodeRef;
                     // Remove old object from csgtree
-                    if (geomObj.Weight < 0 && iLastSide >= 0)
+                    if (geomObj.Weight <= 0 && iLastSide > 0)
                     {
-                        // Negative weight goes to the right side, anything else to the left. The
+                        // A weight of zero or less goes to the right side, a positive one to the left. The
                         // old mesh is added to the new side before it is removed from the old one,
                         // and the returned mesh becomes MVObjectRef.
                         this.SetSelectedObjectMesh(null);
@@ -1933,7 +1934,7 @@ namespace XLabGUI
                         // on the removed one.
                         this.SetSelectedObjectMesh(mesh);
                     }
-                    else if (geomObj.Weight >= 0 && iLastSide < 0)
+                    else if (geomObj.Weight > 0 && iLastSide < 0)
                     {
                         this.SetSelectedObjectMesh(null);
                         MultimeshClass mesh = CSGNode.AddL(MVObjRef);

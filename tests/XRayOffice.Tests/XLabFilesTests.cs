@@ -191,6 +191,7 @@ namespace XRayOffice.Tests
                 project.ScatterRadiation = eScatterRadiation.both;
                 project.DoReko = true;
                 project.FirstSlice = 3;
+                project.Lut = Path.Combine(folder, "lut.raw");
 
                 FlatPanelDetectorClass detector = (FlatPanelDetectorClass)DetectorClass.GetInstance();
                 detector.PixelX = 256;
@@ -245,6 +246,7 @@ namespace XRayOffice.Tests
                 Assert.Equal(new[] { "-1", "2", "-1", "-1", "-1", "-1", "-1" },
                     doc.SelectNodes("PROJECT/Phantom/AbsorberImpl/Composition/*[name() != 'STL']").Cast<XmlElement>().Select(e => e.GetAttribute("Weight")));
                 Assert.Equal(1, doc.SelectNodes("PROJECT/Detector/FlatPanelDetector/QuantumEfficiency").Count);
+                Assert.Equal(Path.Combine(folder, "lut.raw"), doc.SelectSingleNode("PROJECT/Reko/@Lut").Value);
                 AssertLoadsBackTheSame();
 
                 // the loaded model, not only its file

@@ -224,10 +224,13 @@ namespace XRayOffice.Tests
                 Edit("TranslX", 5.0);
                 Assert.Equal(5.5f, Box(composition, eViews.XY)[3]);
 
-                // another weight on the adding side leaves the cube there, -1 moves it to the
-                // subtracted side: the adding side is the cuboid alone
+                // another weight on the adding side leaves the cube there, 0 moves it to the
+                // subtracted side (as it is added and deleted), -1 leaves it there: the adding side
+                // is the cuboid alone
                 Edit("Weight", 2.0);
                 Assert.Equal(5.5f, Box(composition, eViews.XY)[3]);
+                Edit("Weight", 0.0);
+                Assert.Equal(0.75f, Box(composition, eViews.XY)[3]);
                 Edit("Weight", -1.0);
                 Assert.Equal(0.75f, Box(composition, eViews.XY)[3]);
                 GeometricObject geomCube = (GeometricObject)cube.Tag;
@@ -285,6 +288,33 @@ namespace XRayOffice.Tests
                 Button("TSB_DeleteSel").PerformClick();
                 Assert.Empty(Names(Node("project", "phantom", "absorber")));
                 Assert.False(View(eViews.XZ).HitTest((uint)View(eViews.XZ).Width / 2, (uint)y).IsValid());
+            });
+        }
+
+        [Fact]
+        public void PhantomPlacementKeepsTheCompositionsPlaceInOtherAxisUnits()
+        {
+            Run(_core, () =>
+            {
+                // millimetres, as the setting AxisUnits gives them: 60 is 6 in the views
+                FieldInfo units = typeof(XLabObjectControl).GetField("m_fAxisUnits", BindingFlags.Instance | BindingFlags.NonPublic);
+                units.SetValue(ObjectControl, 10f);
+                try
+                {
+                    TreeNode composition = AddComposition();
+                    AddShape(composition, "TSB_Cuboid");
+                    Tree.SelectedNode = composition;
+                    Edit("TranslX", 60.0);
+                    int x = View(eViews.XZ).Width / 2 + View(eViews.XZ).Height * 3 / 10, y = View(eViews.XZ).Height / 2;
+                    Assert.True(View(eViews.XZ).HitTest((uint)x, (uint)y).IsValid());
+                    Select("project", "phantom");
+                    Edit("TranslX", 0.0);
+                    Assert.True(View(eViews.XZ).HitTest((uint)x, (uint)y).IsValid());
+                }
+                finally
+                {
+                    units.SetValue(ObjectControl, 1f);
+                }
             });
         }
 
