@@ -126,6 +126,23 @@ namespace XRayOffice.Tests
                 Assert.Equal("Trajectory", p.Sliding.Item(0).Form.Text);
                 Assert.Same(p.Helix, Get<object>(p.Overview, "m_frmHelix"));
                 Assert.Equal(Math.Abs(Source.GetInstance().TranslZDir), p.Sliding.Manipulator.ZAxis.CurrentPosition, 2);
+
+                // a view placed elsewhere in its parent draws the same picture in its own area
+                Facility top = p.Manager["TOP"];
+                Func<int[]> paint = () =>
+                {
+                    using (Bitmap bmp = new Bitmap(top.Width, top.Height))
+                    {
+                        using (Graphics g = Graphics.FromImage(bmp))
+                            Raise(top, "OnPaint", new PaintEventArgs(g, top.ClientRectangle));
+                        return Enumerable.Range(0, bmp.Width * bmp.Height).Select(i => bmp.GetPixel(i % bmp.Width, i / bmp.Width).ToArgb()).ToArray();
+                    }
+                };
+                top.Dock = DockStyle.None;
+                top.Location = Point.Empty;
+                int[] atOrigin = paint();
+                top.Location = new Point(40, 30);
+                Assert.Equal(atOrigin, paint());
             });
         }
 
@@ -430,6 +447,13 @@ namespace XRayOffice.Tests
                 // the detector may travel -2000..2000 in X and Y, -3000..3000 in Z
                 manager.DetectorPosition = new Vector3F(2500, -100, -4000);
                 Assert.Equal(new Vector3F(2000, -100, -3000), manager.DetectorPosition);
+                // a source moved past the detector mirrors the views' Z axis; the trajectory keeps its place
+                manager.ObjectPosition = new Vector3F(0, 0, 0);
+                manager.DetectorPosition = new Vector3F(0, 0, 500);
+                manager.TrajectoryPosition = new Vector3F(0, 0, 100);
+                manager.SourcePosition = new Vector3F(0, 0, -800);
+                manager.SourcePosition = new Vector3F(0, 0, 800);
+                Assert.Equal(new Vector3F(0, 0, 100), manager["TOP"].TrajectoryPosition);
 
                 AxisPositioner axis = new AxisPositioner();
                 axis.SetLimits(10, -5);

@@ -170,9 +170,9 @@ namespace XLabGUI.FacilityOverview.Facility
 			Box3F b = new Box3F();
 			// The fit target leaves 18 px above and below and 28 px on each side. Example: a 400 ×
 			// 300 control gives a length of 344 and a height of 264.
-			b.X = this.Bounds.Y + 18f;
-			b.Y = this.Bounds.Y + 18f;
-			b.Z = this.Bounds.X + 28f;
+			b.X = this.ClientRectangle.Y + 18f;
+			b.Y = this.ClientRectangle.Y + 18f;
+			b.Z = this.ClientRectangle.X + 28f;
 			b.Depth = base.Bounds.Height - 36f;
 			b.Height = base.Bounds.Height - 36f;
 			b.Length = base.Bounds.Width - 56f;
@@ -547,8 +547,8 @@ namespace XLabGUI.FacilityOverview.Facility
 				// value.
 				value = Utils.Arrange(value, this.SourceLimits);
 				this.m_sourcePosition = new Vector3F(value.X, -value.Y, (float)(this.m_bMirrored ? -1 : 1) * value.Z);
-				// If the clamped source now lies past the detector on the stored Z axis, all three
-				// stored Z values are negated and m_bMirrored is flipped. The public values stay
+				// If the clamped source now lies past the detector on the stored Z axis, the stored Z
+				// values (and the trajectory's) are negated and m_bMirrored is flipped. The public values stay
 				// the same, because the getters undo the mirror, but the stored source Z is again
 				// the smaller one. Example: stored source 500 and detector 300 become -500 and
 				// -300. Once a detector position exists, the object position must also be set
@@ -558,6 +558,8 @@ namespace XLabGUI.FacilityOverview.Facility
 					this.m_sourcePosition.Z = -this.m_sourcePosition.Z;
 					this.m_objectPosition.Z = -this.m_objectPosition.Z;
 					this.m_detectorPosition.Z = -this.m_detectorPosition.Z;
+					if (this.m_trajectoryPosition != null)
+						this.m_trajectoryPosition.Z = -this.m_trajectoryPosition.Z;
 					this.m_bMirrored = !this.m_bMirrored;
 				}
 				// The event fires only if the clamped value differs from the previous public
@@ -641,6 +643,8 @@ namespace XLabGUI.FacilityOverview.Facility
 					this.m_sourcePosition.Z = -this.m_sourcePosition.Z;
 					this.m_objectPosition.Z = -this.m_objectPosition.Z;
 					this.m_detectorPosition.Z = -this.m_detectorPosition.Z;
+					if (this.m_trajectoryPosition != null)
+						this.m_trajectoryPosition.Z = -this.m_trajectoryPosition.Z;
 					this.m_bMirrored = !this.m_bMirrored;
 				}
 				if (!vector3F.Equals(value) && this.PositionChanged != null && !this.m_initMode)
