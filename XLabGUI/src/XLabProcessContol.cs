@@ -199,7 +199,9 @@ namespace XLabGUI
                 // own thread and not the UI thread.
                 process.WaitForExit();
 
-                m_bProcessRunning = false;
+                // a newer run that killed this one is still running
+                if (process == m_Process)
+                    m_bProcessRunning = false;
 
             }
             catch (Exception e)
